@@ -1,0 +1,47 @@
+using ZalleVia.Core.View;
+using ZalleVia.Core.ViewModel;
+using ZalleVia.Entities;
+using ZalleVia.Modules.Blocks;
+using ZalleVia.Modules.CurrentAccount.Payment;
+using ZalleVia.Modules.Menu;
+using ZalleVia.Shared.Models;
+using ZalleVia.Utility;
+using Autofac;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalleVia.Modules.CurrentAccount
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CurrentAccountDetailView : BaseCurrentAccountDetail
+    {
+        /// <summary>
+        /// Autofac matches these parameters by type when it builds CurrentAccountDetailViewModel,
+        /// so the two types must stay distinct.
+        /// </summary>
+        public CurrentAccountDetailView(CurrentAccountListDto dto,BlocksDto Block)
+          : base(new TypedParameter(typeof(CurrentAccountListDto), dto),
+                new TypedParameter(typeof(BlocksDto),Block))
+        {
+            InitializeComponent();
+        }
+    }
+    public class BaseCurrentAccountDetail : BaseViewPage
+    {
+        public BaseCurrentAccountDetail(params TypedParameter[] param) : base()
+        {
+            // The view model is created here, before the derived constructor runs
+            // InitializeComponent.
+            InitViewModel<CurrentAccountDetailViewModel>(param);
+        }
+
+        public override MenuAuthority[] UnauthorizedTypesForNavigation => new MenuAuthority[1];
+
+        /// <summary>
+        /// Page access is decided by the "CurrentAccount" menu code.
+        /// </summary>
+        public override string AuthorityCode => "CurrentAccount";
+
+        public override bool UseAuthorityControlTemplate => false;
+    }
+}

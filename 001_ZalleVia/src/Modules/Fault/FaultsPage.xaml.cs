@@ -1,0 +1,9 @@
+using ZalleVia.CustomControls;
+
+namespace ZalleVia.Modules.Fault
+{    
+    public partial class FaultsPage : FaultsPageBase
+    {
+       
+    }
+}

@@ -1,0 +1,31 @@
+using ZalleVia.Core.View;
+using ZalleVia.Modules.Menu;
+using Autofac;
+using Autofac.Core;
+
+namespace ZalleVia.Modules.SpecialOffers
+{
+    public class CampaignSummaryPageBase: BaseViewPage
+    {
+        public CampaignSummaryPageBase(params TypedParameter[] parameters)
+        {
+            var _parameters = parameters;
+            // The Autofac parameters are handed on unchanged when the summary view model is
+            // resolved.
+            this.InitViewModel<CampaignSummaryPageViewModel>(_parameters);
+        }
+
+        public override MenuAuthority[] UnauthorizedTypesForNavigation
+        {
+            get
+            {
+                // A one-element array holding MenuAuthority's default value.
+                return new MenuAuthority[1];
+            }
+        }
+
+        public override string AuthorityCode => "SpecialOffers";
+
+        public override bool UseAuthorityControlTemplate => false;
+    }
+}

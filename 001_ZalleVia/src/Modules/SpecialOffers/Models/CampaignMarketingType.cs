@@ -1,0 +1,16 @@
+using ZalleVia.Core.Localize;
+
+namespace ZalleVia.Modules.SpecialOffers.Models
+{
+    /// <summary>
+    /// No member is 0, so the default value matches none.
+    /// </summary>
+    public enum CampaignMarketingType
+    {
+        Insurance = 1,          
+        All = 2,                
+        SliderCampaign = 3,     
+        CampaignOfTheMonth = 4  
+    }
+    
+}
