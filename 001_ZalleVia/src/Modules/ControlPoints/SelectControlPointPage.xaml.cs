@@ -1,35 +1,21 @@
-using ZalleVia.Core.Base;
-using ZalleVia.Core.View;
-using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Tour.Models;
-using Autofac;
-using ZalleVia.Globalization;
-using ZalleVia.Utility;
-using ZalleVia.Core.Service;
-using ZalleVia.Extensions;
-using Xamarin.Forms;
-using ControlPointDto = ZalleVia.Modules.ControlPoints.Models.ControlPointDto;
+using ZalleVia.Modules.ControlPoints.Models;
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.ControlPoints
 {
-    /// <summary>
-    /// Access to this page is checked through the "ControlPoints" authority code.
-    /// </summary>
-    public class SelectControlPointPageBase : BaseViewPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectControlPointPage : SelectControlPointPageBase
     {
-        public SelectControlPointPageBase(params NamedParameter[] param)
-        {
-            this.InitViewModel<SelectControlPointViewModel>(param);
-        }
-
         /// <summary>
-        /// Each access returns a new array holding one element with the enum's default value.
+        /// Passes the selection list and callback to the base as Autofac named parameters, so the
+        /// names "selectedControlPoints" and "isSelectedAction" must match the receiving
+        /// constructor parameters.
         /// </summary>
-        public override MenuAuthority[] UnauthorizedTypesForNavigation => new MenuAuthority[1];
-
-        public override string AuthorityCode => "ControlPoints";
-
-        public override bool UseAuthorityControlTemplate => true;
+        public SelectControlPointPage(List<ZalleVia.Modules.ControlPoints.Models.ControlPointDto> selectedControlPoints, Action<object> isSelectedAction = null) : base(new Autofac.NamedParameter("selectedControlPoints", selectedControlPoints), new Autofac.NamedParameter("isSelectedAction", isSelectedAction))
+        {
+            InitializeComponent();
+        }
     }
-
 }

@@ -1,23 +1,15 @@
-using ZalleVia.Core.View;
-using ZalleVia.Modules.Menu;
-using System;
+using System.CodeDom.Compiler;
+using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Dashboard
 {
-    public class DashboardViewBase : BaseViewPage
-    {
-        public DashboardViewBase()
-        {
-            HasNavigationBar = false;
-            InitViewModel<DashboardViewModel>();
-        }
-
-        /// <summary>
-        /// Null blocking list, empty code and no authority template: the page needs no extra
-        /// authority.
-        /// </summary>
-        public override MenuAuthority[] UnauthorizedTypesForNavigation => null;
-        public override string AuthorityCode => String.Empty;
-        public override bool UseAuthorityControlTemplate => false;
-    }
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class DashboardView : DashboardViewBase
+	{
+		public DashboardView()
+		{
+			// Loads the XAML layout; named elements stay null until this runs.
+			InitializeComponent();
+		}
+	}
 }

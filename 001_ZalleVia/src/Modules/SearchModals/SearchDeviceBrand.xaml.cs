@@ -1,24 +1,18 @@
-using Autofac.Core;
-using ZalleVia.Core.View;
-using ZalleVia.Modules.Menu;
+using ZalleVia.CustomControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.SearchModals
 {
-    public class SearchDeviceBrandBase : BaseViewPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SearchDeviceBrand : SearchDeviceBrandBase
     {
-        public SearchDeviceBrandBase()
+        public SearchDeviceBrand()
         {
-            InitViewModel<SearchDeviceBrandViewModel>();
+            InitializeComponent();
+            // Focus is requested after InitializeComponent, because searchLabel exists only once
+            // the XAML has been loaded.
+            searchLabel.FocusCustom();
         }
-
-        /// <summary>
-        /// An array of length one holding the enum's default value.
-        /// </summary>
-        public override MenuAuthority[] UnauthorizedTypesForNavigation { get => new MenuAuthority[1]; }
-        /// <summary>
-        /// Opening this page needs maintenance-order authority.
-        /// </summary>
-        public override string AuthorityCode { get => "MaintenanceOrder"; }
-        public override bool UseAuthorityControlTemplate => true;
     }
 }

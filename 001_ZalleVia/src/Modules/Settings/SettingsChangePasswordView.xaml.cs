@@ -1,25 +1,16 @@
-using ZalleVia.Core.View;
-using ZalleVia.Modules.Menu;
-using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Settings
 {
-    public class SettingsChangePasswordViewBase : BaseViewPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SettingsChangePasswordView : SettingsChangePasswordViewBase
     {
-        public SettingsChangePasswordViewBase()
+        public SettingsChangePasswordView()
         {
-            this.InitViewModel<SettingsChangePasswordViewModel>();
+            // Builds the compiled XAML; field and button bindings resolve through Root's
+            // BindingContext.
+            InitializeComponent();
         }
-
-        public override MenuAuthority[] UnauthorizedTypesForNavigation => null;
-
-        /// <summary>
-        /// No authority code is required for this page, and no authority template is shown.
-        /// </summary>
-        public override string AuthorityCode => String.Empty;
-
-        public override bool UseAuthorityControlTemplate => false;
     }
 }

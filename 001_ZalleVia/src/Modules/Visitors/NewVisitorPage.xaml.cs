@@ -1,37 +1,23 @@
-using ZalleVia.Core.View;
-using ZalleVia.Modules.Menu;
+using System.Xml.Serialization;
+using ZalleVia.CustomControls;
+using ZalleVia.Globalization;
+using ZalleVia.Modules.Campaigns;
+using ZalleVia.Modules.Visitors;
 using Autofac;
+using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Visitors
 {
-    public class NewVisitorPageBase : BaseViewPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NewVisitorPage : NewVisitorPageBase
     {
-        /// <summary>
-        /// Every read builds a new one-element array holding the default MenuAuthority value.
-        /// </summary>
-        public override MenuAuthority[] UnauthorizedTypesForNavigation => new MenuAuthority[1];
-
-        public NewVisitorPageBase(params TypedParameter[] parameters)
+        public NewVisitorPage() : base()
         {
-            InitViewModel<NewVisitorViewModel>(parameters);
-        }
-
-
-        public override string AuthorityCode
-        {
-            get
-            {
-                return "Visitors";
-            }
-        }
-
-        public override bool UseAuthorityControlTemplate
-        {
-            get
-            {
-                return false;
-            }
+            // Builds the XAML form; every field binds through NewVisitorPageRoot's BindingContext,
+            // so the page's BindingContext must hold the visitor state.
+            InitializeComponent();
         }
     }
 }

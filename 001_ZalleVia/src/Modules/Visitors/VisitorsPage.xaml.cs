@@ -1,29 +1,18 @@
-using ZalleVia.Core.View;
-using Autofac;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Visitors
 {
-    public class VisitorsPageBase : BaseViewPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class VisitorsPage : VisitorsPageBase
     {
-        #region Ctor
-
-        public VisitorsPageBase(params TypedParameter[] parameters)
+        /// <summary>
+        /// Page behaviour and bindings live in VisitorsPageBase and the XAML.
+        /// </summary>
+        public VisitorsPage() : base()
         {
-            InitViewModel<VisitorsViewModel>(parameters);
+            // Must run first so XAML-declared controls and bindings exist before use.
+            InitializeComponent();
         }
-
-        #endregion Ctor
-
-        /// <summary>
-        /// This is a one-element array, and its single entry is the default MenuAuthority value.
-        /// </summary>
-        public override Menu.MenuAuthority[] UnauthorizedTypesForNavigation => new Menu.MenuAuthority[1];
-
-        public override string AuthorityCode => "Visitors";
-
-        /// <summary>
-        /// Access is checked against the "Visitors" code without the authority control template.
-        /// </summary>
-        public override bool UseAuthorityControlTemplate => false;
     }
 }
