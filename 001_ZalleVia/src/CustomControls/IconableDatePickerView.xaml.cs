@@ -71,9 +71,9 @@ namespace ZalleVia.CustomControls
                 // picked in the field is written back into the bound object's Value. The paths are
                 // matched by name only, so any source exposing Value, IsValid and ErrorMessage
                 // works.
-                view.SetBinding(SelectedDateProperty, new Binding(nameof(VelledorValidateableObject<string>.Value), BindingMode.TwoWay, source: newValue));
-                view.SetBinding(IsValidProperty, new Binding(nameof(VelledorValidateableObject<string>.IsValid), source: newValue));
-                view.SetBinding(ErrorMessageProperty, new Binding(nameof(VelledorValidateableObject<string>.ErrorMessage), source: newValue));
+                view.SetBinding(SelectedDateProperty, new Binding(nameof(Core.Validation.ValidatableProperty<string>.Value), BindingMode.TwoWay, source: newValue));
+                view.SetBinding(IsValidProperty, new Binding(nameof(Core.Validation.ValidatableProperty<string>.IsValid), source: newValue));
+                view.SetBinding(ErrorMessageProperty, new Binding(nameof(Core.Validation.ValidatableProperty<string>.ErrorMessage), source: newValue));
             }
         }
         //End ValidatableObject Property

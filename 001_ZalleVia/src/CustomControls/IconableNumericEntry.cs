@@ -1,5 +1,5 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Validatable;
+using ZalleVia.Core.Validation;
 using Syncfusion.SfNumericTextBox.XForms;
 using System;
 using System.Globalization;
@@ -211,8 +211,8 @@ namespace ZalleVia.CustomControls
             };
             // The path goes through ValidatableObject to its Value, so the amount follows
             // whichever object is bound. Any object exposing a Value member works, because the
-            // path is resolved by name rather than through the IValidatable type.
-            NumericTextBox.SetBinding(SfNumericTextBox.ValueProperty, new Binding(nameof(ValidatableObject) + "." + nameof(IValidatable.Value), source: this));
+            // path is resolved by name rather than through the ValidatableProperty type.
+            NumericTextBox.SetBinding(SfNumericTextBox.ValueProperty, new Binding(nameof(ValidatableObject) + "." + nameof(ValidatableProperty<object>.Value), source: this));
             // This binding overrides the Maximum literal set above as soon as it is applied.
             // Unless MaximumValue is set, the effective ceiling is int.MaxValue, 2,147,483,647,
             // not 999,999,999,999,999.
@@ -326,8 +326,8 @@ namespace ZalleVia.CustomControls
             {
                 // SetBinding replaces any earlier binding on the same property, so a new
                 // validatable object takes over IsValid and ErrorMessage from the previous one.
-                item.SetBinding(IsValidProperty, new Binding(nameof(IValidatable.IsValid), source: newValue));
-                item.SetBinding(ErrorMessageProperty, new Binding(nameof(IValidatable.ErrorMessage), source: newValue));
+                item.SetBinding(IsValidProperty, new Binding(nameof(ValidatableProperty<object>.IsValid), source: newValue));
+                item.SetBinding(ErrorMessageProperty, new Binding(nameof(ValidatableProperty<object>.ErrorMessage), source: newValue));
             }
         }
 

@@ -46,6 +46,8 @@ namespace ZalleVia.Entities
 
         public bool IsManager { get; set; }
 
+        public int? LoginId { get; set; }
+
         /// <summary>
         /// Derived from ImageUrl through Helper.DefaultImages and not stored.
         /// </summary>

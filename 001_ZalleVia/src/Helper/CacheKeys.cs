@@ -36,5 +36,6 @@ namespace ZalleVia.Helper
         public static readonly string Apartments = "apartments";
         public static readonly string Facilities = "Facilities";
         public static readonly string Tour = "Tour";
+        public static readonly string InstalledPackages = "InstalledPackages";
     }
 }

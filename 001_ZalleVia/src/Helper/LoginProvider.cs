@@ -14,7 +14,6 @@ using Xamarin.Forms;
 using Acr.UserDialogs;
 using ZalleVia.Utility;
 using ZalleVia.Modules.Login;
-using ZalleVia.Platfrom;
 
 namespace ZalleVia.Helper
 {
@@ -155,6 +154,15 @@ namespace ZalleVia.Helper
             }
 
             return deviceId;
+        }
+
+        /// <summary>
+        /// Keeps the push token the platform hands over; NotificationTokenService sends it later.
+        /// </summary>
+        public static Task SetDeviceToken(string token)
+        {
+            Preferences.Set(CacheKeys.DeviceToken, token);
+            return Task.CompletedTask;
         }
 
         public static async Task Logout()

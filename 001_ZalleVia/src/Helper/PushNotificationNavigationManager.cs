@@ -30,9 +30,9 @@ namespace ZalleVia.Helper
 
             try
             {
-                var notificationObjectList = JsonConvert.DeserializeObject<List<PushNotificationDto>>(notificationParameter);
+                var notificationObjectList = JsonConvert.DeserializeObject<List<PushNotificationObject>>(notificationParameter);
 
-                foreach (PushNotificationDto notificationObject in notificationObjectList)
+                foreach (PushNotificationObject notificationObject in notificationObjectList)
                 {
                     Type pageType = MyAssembly.GetType(notificationObject.FullAssemblyName);
 

@@ -40,7 +40,10 @@ namespace ZalleVia.Utility
             return true;
         }
 
-        public static async Task NavigateTo(Page targetPage, bool controlAuthority)
+        /// <summary>
+        /// clearStack removes the page that was on top before the push, so Back skips it.
+        /// </summary>
+        public static async Task NavigateTo(Page targetPage, bool controlAuthority = true, bool isAnimate = true, bool clearStack = false)
         {
             if (!NavigationCompleted)
                 return;
@@ -48,6 +51,7 @@ namespace ZalleVia.Utility
 
             if (Application.Current.MainPage is NavigationPage navPage)
             {
+                var previousPage = navPage.CurrentPage;
                 if (controlAuthority)
                 {
                     if (await PageHasAuthorize(targetPage))
@@ -56,7 +60,9 @@ namespace ZalleVia.Utility
                         // below, not the push finishing, is what releases the flag.
                         Device.BeginInvokeOnMainThread(async () =>
                         {
-                            await navPage.Navigation.PushAsync(targetPage);
+                            await navPage.Navigation.PushAsync(targetPage, isAnimate);
+                            if (clearStack)
+                                navPage.Navigation.RemovePage(previousPage);
                         });
                     }
                 }
@@ -64,7 +70,9 @@ namespace ZalleVia.Utility
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        await navPage.Navigation.PushAsync(targetPage);
+                        await navPage.Navigation.PushAsync(targetPage, isAnimate);
+                        if (clearStack)
+                            navPage.Navigation.RemovePage(previousPage);
                     });
                 }
 
@@ -83,7 +91,7 @@ namespace ZalleVia.Utility
             await GoBack();
         }
 
-        public static async Task PopToRootAndPushAsync(Page targetPage, bool controlAuthority)
+        public static async Task PopToRootAndPushAsync(Page targetPage, bool controlAuthority = true, bool animated = true)
         {
             if (Application.Current.MainPage is NavigationPage navPage)
             {
@@ -91,7 +99,7 @@ namespace ZalleVia.Utility
                 // root at 0 and the new page on top. For example, [A,B,C] plus D becomes [A,D].
                 var stackCount = navPage.Navigation.NavigationStack.Count;
 
-                await NavigateTo(targetPage, controlAuthority);
+                await NavigateTo(targetPage, controlAuthority, animated);
 
                 for (var i = stackCount; i > 1; i--)
                 {
@@ -107,7 +115,7 @@ namespace ZalleVia.Utility
             }
         }
 
-        public static async Task PushModalAsync(Page targetPage, bool controlAuthority)
+        public static async Task PushModalAsync(Page targetPage, bool controlAuthority = true, bool showAnimation = true)
         {
             if (!NavigationCompleted)
                 return;
@@ -123,7 +131,7 @@ namespace ZalleVia.Utility
                         {
                             try
                             {
-                                await navPage.Navigation.PushModalAsync(targetPage);
+                                await navPage.Navigation.PushModalAsync(targetPage, showAnimation);
                             }
                             catch (Exception e)
                             {
@@ -138,7 +146,7 @@ namespace ZalleVia.Utility
                     {
                         try
                         {
-                            await navPage.Navigation.PushModalAsync(targetPage);
+                            await navPage.Navigation.PushModalAsync(targetPage, showAnimation);
                         }
                         catch (Exception e)
                         {

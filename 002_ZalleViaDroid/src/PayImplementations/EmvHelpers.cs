@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Android.Text;
-using ZalleVia.Droid.DS;
+using ZalleVia.Modules.CollectionEntry;
 
 namespace ZalleVia.Droid.PayImplementations
 {

@@ -12,6 +12,7 @@ using ZalleVia.Globalization;
 using ZalleVia.Modules.Feedback;
 using ZalleVia.Templates.Popups;
 using ZalleVia.Utility;
+using ZalleVia.Utility.Services;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -142,6 +143,12 @@ namespace ZalleVia.Core.ViewModel
             CurrentPage = currentPage;
             currentPage.BindingContext = this;
             InitBaseCommands();
+        }
+
+        protected BaseViewModel(Page currentPage, bool useGoogleAnalytics, string googleAnalyticsTitle) : this(currentPage)
+        {
+            if (useGoogleAnalytics)
+                FirebaseAnalyticsConnecter.Track_App_Page(googleAnalyticsTitle);
         }
 
         /// <summary>

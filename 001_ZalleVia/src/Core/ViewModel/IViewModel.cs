@@ -1,5 +1,3 @@
-using ZalleVia.Core.Authorization.Service;
-
 namespace ZalleVia.Core.ViewModel
 {
     /// <summary>

@@ -3,12 +3,13 @@ using ZalleVia.Globalization;
 using ZalleVia.Modules.Audit.Models;
 using CarouselView.FormsPlugin.Abstractions;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Audit
 {
-    public partial class AuditFillingPage : AuditFillingPageBase
+    public partial class AuditFillingPage
     {
+        private AuditFillingPageBase AuditFillingPageRoot;
+
         /// <summary>
         /// Builds the page in code; template resources are registered before the carousel uses the
         /// selector.
@@ -154,6 +155,66 @@ namespace ZalleVia.Modules.Audit
             rootGrid.Children.Add(footerStack);
 
             Content = rootGrid;
+        }
+
+        /// <summary>
+        /// The comment question cell: number, question text, a free-text editor bound to Comment
+        /// and the photo gallery.
+        /// </summary>
+        private View LoadQuestionCommentTemplate()
+        {
+            var container = new StackLayout { BackgroundColor = Color.White, Spacing = 0d, VerticalOptions = LayoutOptions.FillAndExpand };
+
+            var numberSpan = new Span();
+            numberSpan.SetBinding(Span.TextProperty, nameof(AuditQuestionDto.QuestionNumber));
+            var formattedText = new FormattedString();
+            formattedText.Spans.Add(numberSpan);
+            formattedText.Spans.Add(new Span { Text = AppResources.AuditFillingPage_Soru });
+            container.Children.Add(new MediumLabel
+            {
+                Margin = new Thickness(20d, 20d, 20d, 0d),
+                TextColor = (Color)Application.Current.Resources["VelledorColor"],
+                FormattedText = formattedText
+            });
+
+            var questionLabel = new LargeLabel { Margin = new Thickness(20d, 3d, 20d, 0d), LineBreakMode = LineBreakMode.WordWrap };
+            questionLabel.SetBinding(Label.TextProperty, nameof(AuditQuestionDto.Question));
+            container.Children.Add(questionLabel);
+
+            var commentEditor = new TransparentEditor
+            {
+                BackgroundColor = Color.Transparent,
+                FontFamily = (string)Application.Current.Resources["NormalFont"],
+                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Editor)),
+                VerticalOptions = LayoutOptions.Center,
+                MaxLength = 500,
+                HeightRequest = 100d,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            commentEditor.SetBinding(Editor.TextProperty, nameof(AuditQuestionDto.Comment));
+            container.Children.Add(new Frame
+            {
+                Margin = new Thickness(20d),
+                Padding = new Thickness(10d),
+                BorderColor = (Color)Application.Current.Resources["BorderColor"],
+                CornerRadius = 6f,
+                HasShadow = false,
+                IsClippedToBounds = true,
+                Content = commentEditor
+            });
+
+            var gallery = new ImageGallery { Margin = new Thickness(20d, 0d, 20d, 20d), HorizontalOptions = LayoutOptions.FillAndExpand };
+            gallery.SetValue(ImageGallery.BodyTextProperty, AppResources.ImageGallery_FotografCek);
+            gallery.SetBinding(ImageGallery.ByteItemsSourceProperty, nameof(AuditQuestionDto.Images));
+            gallery.SetValue(ImageGallery.HasRemoveAccessProperty, false);
+            gallery.SetValue(ImageGallery.IsEditableProperty, true);
+            gallery.SetValue(ImageGallery.IsOnlyTakePhotoProperty, true);
+            gallery.SetBinding(VisualElement.IsVisibleProperty, nameof(AuditQuestionDto.HasPhoto));
+            gallery.SetBinding(ImageGallery.ItemsSourceProperty, nameof(AuditQuestionDto.ImageUrls));
+            gallery.SetValue(ImageGallery.ShowLabelProperty, true);
+            container.Children.Add(gallery);
+
+            return container;
         }
     }
 }

@@ -1,21 +1,15 @@
-using System;
-
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using ZalleVia.Globalization;
-using ZalleVia.Utilities.Themes;
 using ZalleVia.CustomControls;
 using ZalleVia.Modules.Audit.Models;
-using ZalleVia.Utilities.TypeExtentions;
 
 namespace ZalleVia.Modules.Audit {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class AuditFillingPage : AuditFillingPageBase {
+    public partial class AuditFillingPage {
         /// <summary>
         /// Builds the view for one audit question; the bindings without an explicit source resolve
         /// against the item's binding context, expected to be an AuditQuestionDto.
         /// </summary>
-        private View LoadQuestionTemplate() {
+        private View LoadQuestionPointTemplate() {
             var container = new StackLayout {
                 BackgroundColor = Color.White,
                 Spacing = 0d,

@@ -1,27 +1,11 @@
 namespace ZalleVia.Modules.Bank
 {
-    using Rg.Plugins.Popup.Contracts;
-    using Rg.Plugins.Popup.Services;
-    using System.CodeDom.Compiler;
-    using System.Runtime.CompilerServices;
-    using System.Diagnostics;
     using Xamarin.Forms;
-    using Xamarin.Forms.Xaml;
     using ZalleVia.CustomControls;
     
-    [XamlFilePathAttribute("Modules/Bank/BankCategories.xaml")]
-    [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
-    public partial class BankCategories : global::ZalleVia.Modules.Bank.BankCategoriesBase {
+    public partial class BankCategories {
         
-        [GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::ZalleVia.Modules.Bank.BankCategoriesBase BankCategoriesRoot;
-        
-        [GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        [DebuggerNonUserCodeAttribute()]
-        private void __InitComponentRuntime() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(BankCategories));
-            BankCategoriesRoot = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::ZalleVia.Modules.Bank.BankCategoriesBase>(this, "BankCategoriesRoot");
-        }
 
         private DataTemplate CreateApartmentTemplate() {
             return new DataTemplate(() => {

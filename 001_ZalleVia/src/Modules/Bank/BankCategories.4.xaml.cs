@@ -1,18 +1,6 @@
-using System;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using ZalleVia.Globalization;
-using ZalleVia.Models.TmaModels.Builder;
-using ZalleVia.Models.TmaModels.Result;
-using ZalleVia.Modules.Bank.ModalPages.Sections.Filters;
-using ZalleVia.Managers;
-using ZalleVia.CustomControls;
-using System.Runtime.CompilerServices;
-
 namespace ZalleVia.Modules.Bank
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class BankCategories : BankCategoriesBase
+    public partial class BankCategories
     {
         bool  isBusy;
         string nodeText;

@@ -1,14 +1,10 @@
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.Templates;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Bank
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Modules/Bank/BankCategories.xaml")]
-	public partial class BankCategories : BankCategoriesBase
+	public partial class BankCategories
 	{
 		public BankCategories()
 		{

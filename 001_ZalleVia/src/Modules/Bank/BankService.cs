@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ZalleVia.Core.Constants;
 using ZalleVia.Core.Service;
 using ZalleVia.Helper;
 using ZalleVia.Utility;

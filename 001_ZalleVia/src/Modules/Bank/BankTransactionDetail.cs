@@ -140,6 +140,8 @@ namespace ZalleVia.Modules.Bank
 
     public class BankTransactionDetailRow
     {
+        public int ApartmentId { get; set; }
+
         public string ApartmentExternalId { get; set; }
 
         public string ApartmentName { get; set; }

@@ -9,6 +9,8 @@ namespace ZalleVia.Modules.Bank
     {
         private bool isOpened;
 
+        public int Id { get; set; }
+
         public string VoucherCategoryExternalId { get; set; }
 
         public string Name { get; set; }

@@ -138,6 +138,8 @@ namespace ZalleVia.Modules.CollectionEntry
 
         public CollectionEntryViewModel(Page currentPage, ICollectionService collectionService, Modules.Bank.IBankService bankService) : base(currentPage, false, "")
         {
+            CollectionService = collectionService;
+            BankService = bankService;
             BankService = bankService;
             CollectionService = collectionService;
             // The collection date defaults to the moment the page opens.
@@ -284,7 +286,7 @@ namespace ZalleVia.Modules.CollectionEntry
         public async Task GetUserDepts()
         {
             AccordionInited = false;
-            var serviceResult = await BankService.GetUserCollectionDetail(SelectedUser.Id, 0);
+            var serviceResult = await BankService.GetUserBankDetail(SelectedUser.ExternalId, null);
 
             await ControlServiceResult(serviceResult);
 

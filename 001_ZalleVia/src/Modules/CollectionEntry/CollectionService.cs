@@ -57,6 +57,13 @@ namespace ZalleVia.Modules.CollectionEntry
                 .UseRetryPolicy()
                 .PostAsync(collection));
         }
+        public Task<ServiceResult<CollectionPrintDto>> CreateCollection(CollectionEntryPostDto collection)
+        {
+            return Task.Run(() => new ApiCallerBuilder<CollectionPrintDto>("api/detaliedcollection/create?api-version=1.1")
+                .UseFallBackPolicy()
+                .UseRetryPolicy()
+                .PostAsync(collection));
+        }
         public Task<ServiceResult<CollectionDetailDto>> GetCollectionDetail(string externalId)
         {
             return Task.Run(() => new ApiCallerBuilder<CollectionDetailDto>("api/detaliedcollection/getbycollectionexternalid")

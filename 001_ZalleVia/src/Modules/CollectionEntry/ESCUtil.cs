@@ -1,10 +1,9 @@
-using Android.Graphics;
-using Java.IO;
-using Java.Lang;
-using System;
-using System.Numerics;
+using SkiaSharp;
+using System.IO;
+using System.Linq;
+using System.Text;
 
-namespace ZalleVia.Droid.DS
+namespace ZalleVia.Modules.CollectionEntry
 {
     /// <summary>
     /// Builds ESC/POS command bytes for thermal receipt printers; each method returns bytes meant
@@ -12,6 +11,12 @@ namespace ZalleVia.Droid.DS
     /// </summary>
     public static class ESCUtil
     {
+        /// <summary>
+        /// Text for QR and bar codes is sent as GB18030, as the printer expects; a .NET host must
+        /// register the code-pages encoding provider for it.
+        /// </summary>
+        private static Encoding Gb18030 => Encoding.GetEncoding("GB18030");
+
         public static byte ESC = 0x1b;
         public static byte FS = 0x1c;
         public static byte GS = 0x1d;
@@ -56,11 +61,11 @@ namespace ZalleVia.Droid.DS
          * @param errorlevel The parameter N determines the error correction capability of the symbol among L(7%), M(15%), Q(25%), and H(30%)  
          * @return
          */
-        public static byte[] GetPrintQRCode(Java.Lang.String code, int modulesize, int errorlevel)
+        public static byte[] GetPrintQRCode(string code, int modulesize, int errorlevel)
         {
             // Write errors are only logged, and whatever was written before the failure is still
             // returned.
-            ByteArrayOutputStream bytes = new ByteArrayOutputStream();
+            MemoryStream bytes = new MemoryStream();
 
             try
             {
@@ -75,7 +80,7 @@ namespace ZalleVia.Droid.DS
             {
                 System.Console.WriteLine(ex);
             }
-            return bytes.ToByteArray();
+            return bytes.ToArray();
         }
 
         /**
@@ -87,9 +92,9 @@ namespace ZalleVia.Droid.DS
          * @param errorlevel   The parameter N determines the error correction capability of the symbol among L(7%), M(15%), Q(25%), and H(30%)
          * @return
          */
-        public static byte[] getPrintDoubleQRCode(Java.Lang.String code1, Java.Lang.String code2, int modulesize, int errorlevel)
+        public static byte[] getPrintDoubleQRCode(string code1, string code2, int modulesize, int errorlevel)
         {
-            ByteArrayOutputStream bytes = new ByteArrayOutputStream();
+            MemoryStream bytes = new MemoryStream();
             
             try
             {
@@ -110,7 +115,7 @@ namespace ZalleVia.Droid.DS
             {
                 System.Console.WriteLine(ex);
             }
-            return bytes.ToByteArray();
+            return bytes.ToArray();
         }
         /**
          * Barcode printing
@@ -134,7 +139,7 @@ namespace ZalleVia.Droid.DS
          *        3 Both above and below the bar code
          * @return
          */
-        public static byte[] getPrintBarCode(Java.Lang.String data, int symbology, int height, int width, int textposition)
+        public static byte[] getPrintBarCode(string data, int symbology, int height, int width, int textposition)
         {
             // A symbology outside 0..10 prints only a line feed.
             if (symbology < 0 || symbology > 10)
@@ -155,7 +160,7 @@ namespace ZalleVia.Droid.DS
                 height = 162; //by default
             }
 
-            ByteArrayOutputStream bytes = new ByteArrayOutputStream();
+            MemoryStream bytes = new MemoryStream();
             try
             {
                 // Sets the HRI font (GS f), HRI position (GS H), module width (GS w) and height
@@ -171,7 +176,7 @@ namespace ZalleVia.Droid.DS
                 }
                 else
                 {
-                    bar = data.GetBytes("GB18030");
+                    bar = Gb18030.GetBytes(data);
                 }
                 // Above 7, GS k with m = 73 and a code set prefix: 8 gives "{A", 9 "{B" and 10
                 // "{C". The length byte counts the two prefix bytes.
@@ -192,7 +197,7 @@ namespace ZalleVia.Droid.DS
             {
                 System.Console.WriteLine(ex);
             }
-            return bytes.ToByteArray();
+            return bytes.ToArray();
         }
         /**
          * 打印位图
@@ -201,7 +206,7 @@ namespace ZalleVia.Droid.DS
          * @param mode   图片转换的模式，参考getBytesFromBitMap(bitmap,mode)
          * @return
          */
-        public static byte[] printBitmap(Bitmap bitmap, int mode)
+        public static byte[] printBitmap(SKBitmap bitmap, int mode)
         {
             //原点模式打印位图
             byte[] header = new byte[] { GS, 0x76, 0x30, (byte)mode };
@@ -211,7 +216,7 @@ namespace ZalleVia.Droid.DS
             return BytesUtil.ByteMerger(header, data);
         }
 
-        public static byte[] printBitmap(Bitmap bitmap)
+        public static byte[] printBitmap(SKBitmap bitmap)
         {
             //原点模式打印位图
             byte[] header = new byte[] { GS, 0x76, 0x30, 0x00 };
@@ -239,7 +244,7 @@ namespace ZalleVia.Droid.DS
          * @param mode   需要设置的模式，bitmap左旋或者右旋。参考:getBytesFromBitMap(bitmap,mode)
          * @return
          */
-        public static byte[] selectBitmap(Bitmap bitmap, int mode)
+        public static byte[] selectBitmap(SKBitmap bitmap, int mode)
         {
             // ESC 3 0 sets line spacing to zero so image rows print without gaps, and ESC 2
             // restores the default spacing afterwards.
@@ -381,6 +386,12 @@ namespace ZalleVia.Droid.DS
          *
          * @return
          */
+        public static byte[] byteMerger(byte[][] byteList)
+        {
+            // Null parts are skipped, so an empty optional section adds nothing.
+            return byteList.Where(b => b != null).SelectMany(b => b).ToArray();
+        }
+
         public static byte[] alignLeft()
         {
             return new byte[] { ESC, 0x61, 0x00 };
@@ -460,29 +471,29 @@ namespace ZalleVia.Droid.DS
          * @param code
          * @return
          */
-        private static byte[] getQCodeBytes(Java.Lang.String code)
+        private static byte[] getQCodeBytes(string code)
         {
-            ByteArrayOutputStream bytes = new ByteArrayOutputStream();
+            MemoryStream bytes = new MemoryStream();
             try
             {
-                byte[] type = code.GetBytes("GB18030");
+                byte[] type = Gb18030.GetBytes(code);
                 // The stored length is the data plus the three bytes cn, fn and m. For example,
                 // 100 data bytes give 103, sent as 0x67 then 0x00, low byte first.
                 int store_len = type.Length + 3;
                 // The cap limits both the length field and the number of data bytes copied below.
                 if (store_len > 7092) store_len = 7092;
-                bytes.Write(0x1D);
-                bytes.Write(0x28);
-                bytes.Write(0x6B);
-                bytes.Write((byte)store_len);
-                bytes.Write((byte)(store_len >> 8));
-                bytes.Write(0x31);
-                bytes.Write(0x50);
-                bytes.Write(0x30);
+                bytes.WriteByte(0x1D);
+                bytes.WriteByte(0x28);
+                bytes.WriteByte(0x6B);
+                bytes.WriteByte((byte)store_len);
+                bytes.WriteByte((byte)(store_len >> 8));
+                bytes.WriteByte(0x31);
+                bytes.WriteByte(0x50);
+                bytes.WriteByte(0x30);
 
                 for (int i = 0; i < type.Length && i < store_len; i++)
                 {
-                    bytes.Write(type[i]);
+                    bytes.WriteByte(type[i]);
                 }
 
 
@@ -491,7 +502,7 @@ namespace ZalleVia.Droid.DS
             {
                 System.Console.WriteLine(ex);
             }
-            return bytes.ToByteArray();
+            return bytes.ToArray();
         }
 
       
@@ -503,33 +514,9 @@ namespace ZalleVia.Droid.DS
             return s.Substring(start, end - start);
         }
 
-        /// <summary>
-        /// Renders one key:value pair per line, without a trailing newline; a null bundle gives an
-        /// empty string.
-        /// </summary>
-        public static string BundletoString(this Android.OS.Bundle bundle)
+        private static void Write(this MemoryStream stream, byte[] data)
         {
-            if (bundle == null) return string.Empty;
-            else
-            {
-
-                var sb = new StringBuilder();
-
-                var keys = bundle.KeySet();
-
-                foreach (var key in keys)
-                {
-                    sb.Append(key);
-                    sb.Append(":");
-                    sb.Append(bundle.Get(key));
-                    sb.Append("\n");
-                }
-                if (sb.Length() > 0)
-                    sb.DeleteCharAt(sb.Length() - 1);
-
-                return sb+"";
-
-            }
+            stream.Write(data, 0, data.Length);
         }
 
     }

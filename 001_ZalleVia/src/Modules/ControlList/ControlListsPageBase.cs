@@ -17,7 +17,7 @@ namespace ZalleVia.Modules.ControlList
         /// <summary>
         /// Access to this page is checked against the ControlLists menu authority.
         /// </summary>
-        public override string AuthorityCode => nameof(MenuAuthority.ControlLists);
+        public override string AuthorityCode => "ControlLists";
         /// <summary>
         /// A one-element array whose only item is the default MenuAuthority value.
         /// </summary>

@@ -47,7 +47,7 @@ namespace ZalleVia.Modules.ControlList
                 _selectedQuestionType = value;
                 // Type id 0 maps to yes/no and any other id to multiple choice. Question must be
                 // set before this setter runs, or it throws.
-                Question.Type = SelectedQuestionType.Id == 0 ? QuestionType.BinaryType : QuestionType.MultiSelection;
+                Question.Type = SelectedQuestionType.Id == 0 ? QuestionType.Selection : QuestionType.MultiSelection;
                 OnPropertyChanged(nameof(SelectedQuestionType));
             }
         }

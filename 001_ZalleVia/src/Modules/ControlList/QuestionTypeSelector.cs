@@ -14,7 +14,7 @@ namespace ZalleVia.Modules.ControlList
             {
                 // Only Selection gets its own template. Every other question type falls through to
                 // the multiple-selection template.
-                return question.Type == Entities.Enums.QuestionType.Selection ? SelectionTemplate : MultiSelectionTemplate;
+                return question.Type == Models.QuestionType.Selection ? SelectionTemplate : MultiSelectionTemplate;
             }
 
             // Items that are not QuestionInfoDto also get the multiple-selection template, so a

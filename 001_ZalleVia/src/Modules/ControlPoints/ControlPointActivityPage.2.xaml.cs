@@ -1,22 +1,6 @@
-using ZalleVia.Common;
-using ZalleVia.Modules.ControlList.Models;
-using ZalleVia.Modules.ControlPoints.ApiServices;
-using ZalleVia.Modules.ControlPoints.Models;
-using ZalleVia.Repo.Services.ErrorLog;
-using ZalleVia.Services.Asset;
-using ZalleVia.Services.FaultReq;
-using ZalleVia.Services.Sentry.Monile.Services;
-using ZalleVia.Views.BaseViews;
-using ZalleVia.Views.Mediator;
-using FFImageLoading.Forms;
-using Xamarin.Essentials;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace ZalleVia.Modules.ControlPoints
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ControlPointActivityPage : ControlPointActivityPageBase
+    public partial class ControlPointActivityPage
     {
         /// <summary>
         /// Page constructor; all view and binding setup lives in the XAML, which is compiled ahead

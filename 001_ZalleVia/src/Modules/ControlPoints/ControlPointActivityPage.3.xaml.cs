@@ -5,8 +5,11 @@ namespace ZalleVia.Modules.ControlPoints
 {
     public partial class ControlPointActivityPage : ControlPointActivityPageBase
     {
-        private sealed partial class aza
+        private sealed partial class QuestionTemplateLoader
         {
+            internal object[] parentValues;
+            internal ControlPointActivityPage root;
+
             /// <summary>
             /// Builds one row of the list. The bindings have no source, so they resolve against the
             /// item the row is bound to.

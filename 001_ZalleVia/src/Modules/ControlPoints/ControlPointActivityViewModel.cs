@@ -1,23 +1,11 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Modules.ControlList.Models;
 using ZalleVia.Modules.ControlPoints.Models;
 using ZalleVia.Utility;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.ControlPoints
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)] [XamlFilePath("Modules/ControlPoints/ControlPointActivityPage.xaml")]
-    public partial class ControlPointActivityPage : ControlPointActivityPageBase
-    {
-	    /// <summary>
-	    /// Narrows the inherited binding context to the activity view model; the cast throws if the
-	    /// page was bound to another type.
-	    /// </summary>
-	    public new ControlPointActivityViewModel BindingContext => (ControlPointActivityViewModel)base.BindingContext;
-    }
-
     /// <summary>
     /// Loads one recorded visit by id and exposes its questions; the only command closes the modal
     /// view.

@@ -81,13 +81,13 @@ namespace ZalleVia.Modules.ControlPoints
                 {
                     // Opening an existing point passes its external id; the new point command
                     // passes none, so the same page handles both editing and creating.
-                    await NavigationManager.NavigateTo(new NewControlPointPage(controlPoint.ExternalId), showNavbar: true);
+                    await NavigationManager.NavigateTo(new NewControlPointPage(controlPoint.ExternalId), controlAuthority: true);
                 }
             });
 
             NewControlPointCommand = new CustomCommand(async () =>
             {
-                await NavigationManager.NavigateTo(new NewControlPointPage(), showNavbar: true);
+                await NavigationManager.NavigateTo(new NewControlPointPage(), controlAuthority: true);
             });
         }
 

@@ -1,12 +1,10 @@
 using ZalleVia.Core.Base;
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Tour.Models;
 using Autofac;
 using ZalleVia.Globalization;
 using ZalleVia.Utility;
 using ZalleVia.Core.Service;
-using ZalleVia.Extensions;
 using Xamarin.Forms;
 using ControlPointDto = ZalleVia.Modules.ControlPoints.Models.ControlPointDto;
 

@@ -92,7 +92,7 @@ namespace ZalleVia.Modules.ControlPoints
         /// </summary>
         public async void Init()
         {
-            await LoadData(loadMoreAction: LoadListItems);
+            await LoadData(tasks: LoadListItems);
         }
 
         #region Command

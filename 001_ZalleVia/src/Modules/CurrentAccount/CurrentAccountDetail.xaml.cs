@@ -1,11 +1,5 @@
-using ZalleVia.ConstClasses;
-using ZalleVia.DynamicComponents;
 using ZalleVia.Entities;
-using ZalleVia.Shared;
-using ZalleVia.Shared.Services.Abstract;
 using Autofac;
-using Rg.Plugins.Popup;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,6 +8,11 @@ namespace ZalleVia.Modules.CurrentAccount
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CurrentAccountDetail : BaseCurrentAccountDetail
 	{
+		public CurrentAccountDetail()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// The base receives both values as Autofac typed parameters, matched by type rather than
 		/// position, so each type must appear once.

@@ -1,58 +1,20 @@
-using ZalleVia.Cache;
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Extensions;
-using ZalleVia.Core.Service;
-using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Core.Validation;
 using ZalleVia.Core.Validation.Rules;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
-using ZalleVia.Services;
-using ZalleVia.Utility;
-using Autofac;
-using Autofac.Core;
+using ZalleVia.Modules.Persons.Models;
+using ZalleVia.Modules.WebView;
 using Rg.Plugins.Popup.Extensions;
-using Syncfusion.SfNumericTextBox.XForms;
-using Syncfusion.SfPdfViewer.XForms;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using Lottie.Forms;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Timers;
-using ZalleVia.Modules.Menu;
-using Newtonsoft.Json.Linq;
-using Rg.Plugins.Popup.Pages;
-using ZalleVia.Modules.Persons.Models;
-using ZalleVia.Modules.WebView;
-using ZalleVia.Modules.CommentPage.Models;
-using ZalleVia.Modules.DocumentPage.Models;
-using ZalleVia.Modules.Documents.Models;
-using ZalleVia.Modules.EducationPage.Models;
-using ZalleVia.Parameters;
-using ZalleVia.Modules.Document.Models;
-using Plugin.Media.Abstractions;
-using Plugin.Media;
-using ZalleVia.Modules.DebtPage;
 
 namespace ZalleVia.Modules.CurrentAccount
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CurrentAccountDetail : BaseCurrentAccountDetail
-    {
-        public CurrentAccountDetail()
-        {
-            InitializeComponent();
-        }
-    }
-
     /// <summary>
     /// View model for one account's statement: holds the date range, loads the PDF from the
     /// service, and shares or emails it.
@@ -235,27 +197,5 @@ namespace ZalleVia.Modules.CurrentAccount
             InternalEndDate.Validate();
             return InternalStartDate.IsValid && InternalEndDate.IsValid;
         }
-    }
-    /// <summary>
-    /// Base page for the account list, bound to CurrentAccountViewModel and checked under the
-    /// "CurrentAccount" authority code.
-    /// </summary>
-    public class CurrentAccountListBase : BaseViewPage
-    {
-        public CurrentAccountListBase() : base()
-        {
-            InitViewModel<CurrentAccountViewModel>();
-        }
-        /// <summary>
-        /// The array holds only the default MenuAuthority value.
-        /// </summary>
-        public override MenuAuthority[] UnauthorizedTypesForNavigation => new MenuAuthority[]
-        {
-            default(MenuAuthority)
-        };
-
-        public override string AuthorityCode => "CurrentAccount";
-
-        public override bool UseAuthorityControlTemplate => false;
     }
 }

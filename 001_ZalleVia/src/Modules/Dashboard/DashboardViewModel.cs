@@ -29,7 +29,6 @@ using ZalleVia.Shared.Models;
 using ZalleVia.Shared.Models.FilterDto;
 using ZalleVia.Utility;
 using Autofac;
-using Lottie.Forms;
 using Newtonsoft.Json;
 using Plugin.FirebasePushNotification;
 using System;
@@ -38,7 +37,6 @@ using System.Net.Http;
 using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using System.Web.Services.Description;
 using System.Windows.Input;
 using Xamarin.Forms;
 using ServiceResult = ZalleVia.Core.Service.ServiceResult;
@@ -150,7 +148,7 @@ namespace ZalleVia.Modules.Dashboard
         {
             Task.Run(async () =>
             {
-                await LoadData(showLoading: false, showNoInternetConnection: false, GetForceUpdateStatus);
+                await LoadData(usePartialLoading: false, usePageLoading: false, GetForceUpdateStatus);
 
                 if (IsForceUpdateActive)
                 {
@@ -182,7 +180,7 @@ namespace ZalleVia.Modules.Dashboard
                 switch (type)
                 {
                     case "ticket":
-                        await NavigationManager.NavigateTo(new TicketListLayout(true),isChildPage:true);
+                        await NavigationManager.NavigateTo(new TicketListLayout(true),controlAuthority:true);
                         break;
                     case "pendingReservations":
 
@@ -190,7 +188,7 @@ namespace ZalleVia.Modules.Dashboard
                         // the normal reservations page opens.
                         if (IsReservationNotPurchased)
                         {
-                            await NavigationManager.NavigateTo(new MenuOffPage(typeof(ReservationsPage)), isChildPage: false);
+                            await NavigationManager.NavigateTo(new MenuOffPage(typeof(ReservationsPage)), controlAuthority: false);
                         }
                         else
                         {
@@ -217,7 +215,7 @@ namespace ZalleVia.Modules.Dashboard
 
         public async Task RefreshDashboard()
         {
-            await LoadData(showLoading: false, showNoInternetConnection: false, GetDashboard);
+            await LoadData(usePartialLoading: false, usePageLoading: false, GetDashboard);
         }
 
         public async Task GetDashboard()

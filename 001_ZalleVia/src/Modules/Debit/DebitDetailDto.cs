@@ -65,7 +65,7 @@ namespace ZalleVia.Modules.Debit
         /// Only the charge date validates on change, which lets the callback re-check the due date
         /// as soon as it moves.
         /// </summary>
-        [JsonIgnore] public ValidatableProperty<DateTime?> InternalDebitDate { get; set; } = new ValidatableProperty<DateTime?>(validateOnChange: true);
+        [JsonIgnore] public ValidatableProperty<DateTime?> InternalDebitDate { get; set; } = new ValidatableProperty<DateTime?>(showValidationMessageAfterFirstChange: true);
         [JsonIgnore] public ValidatableProperty<DateTime?> InternalDebitDueDate { get; set; } = new ValidatableProperty<DateTime?>();
         [JsonIgnore] public ValidatableProperty<string> InternalFiscalQuarterId { get; set; } = new ValidatableProperty<string>();
         [JsonIgnore] public ValidatableProperty<string> InternalUserId { get; set; } = new ValidatableProperty<string>();

@@ -1,11 +1,6 @@
-using System.Drawing.Imaging;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace ZalleVia.Modules.Debit
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class DebitDetailView : DebitDetailViewBase
+    public partial class DebitDetailView
     {
         public DebitDetailView()
         {

@@ -1,17 +1,14 @@
-using Plugin.FirebasePushNotification;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Debit
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class DebitDetailView : DebitDetailViewBase
+    public partial class DebitDetailView
     {
         /// <summary>
         /// Builds the template for one expense row; the factory runs once per row, so each row gets
         /// its own gesture recognizers and labels.
         /// </summary>
-        protected override DataTemplate LoadDataTemplate()
+        private DataTemplate LoadDataTemplate()
         {
             return new DataTemplate(() =>
             {
@@ -38,9 +35,9 @@ namespace ZalleVia.Modules.Debit
                 grid.Children.Add(nameLabel, 0, 0);
 
                 var moneyLabel = new CustomControls.MoneyLabel { VerticalOptions = LayoutOptions.Center };
-                // The amount passes through the page's money converter resource before reaching
+                // The amount passes through the app's money converter resource before reaching
                 // MoneyProperty.
-                moneyLabel.SetBinding(CustomControls.MoneyLabel.MoneyProperty, new Binding("Amount", converter: (Resources["moneyConverter"] as IValueConverter)));
+                moneyLabel.SetBinding(CustomControls.MoneyLabel.MoneyProperty, new Binding("Amount", converter: (Application.Current.Resources["moneyConverter"] as IValueConverter)));
 
                 var removeTap = new TapGestureRecognizer();
                 removeTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.RemoveExpenseCommand", source: FindByName("DebitDetailRoot")));
@@ -51,7 +48,7 @@ namespace ZalleVia.Modules.Debit
                     FitType = CustomControls.FitType.Horizontal,
                     Image = "GarbageIcon.svg",
                     ImageColor = (Color)Application.Current.Resources["VelledorColor"],
-                    Style = Resources["svgStyle"] as Style,
+                    Style = Application.Current.Resources["svgStyle"] as Style,
                     SvgHeight = 15,
                     SvgWidth = 15,
                     VerticalOptions = LayoutOptions.Center

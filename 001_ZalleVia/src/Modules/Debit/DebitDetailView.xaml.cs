@@ -1,4 +1,3 @@
-using System.CodeDom.Compiler;
 using Autofac;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -8,13 +7,11 @@ namespace ZalleVia.Modules.Debit
     [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DebitDetailView : DebitDetailViewBase
     {
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private DebitDetailViewBase DebitDetailRoot;
-        
         public DebitDetailView (string externalId)
             : base(new TypedParameter(typeof(string), externalId))
 		{
 			InitializeComponent();
+			BindableLayout.SetItemTemplate(expenseList, LoadDataTemplate());
 		}
     }
 }

@@ -1,29 +1,14 @@
-using ZalleVia.Controllers;
 using ZalleVia.CustomControls;
-using ZalleVia.Extensions;
-using ZalleVia.Interfaces.Services;
-using ZalleVia.Interfaces.ViewCallbacks;
-using ZalleVia.Managers;
-using Autofac;
-using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Debit
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class NewDebitPage : NewDebitPageBase
+    public partial class NewDebitPage
     {
-
-        public NewDebitPage()
-        {
-            InitializeComponent();
-        }
-        
         /// <summary>
         /// Supplies the item template for the expense list shown by the base page.
         /// </summary>
-        protected override DataTemplate DataTemplate()
+        private DataTemplate CreateExpenseItemTemplate()
         {
             // The factory runs once per row, so each row gets its own gesture recognizers and
             // labels; none are shared between rows.
@@ -48,9 +33,9 @@ namespace ZalleVia.Modules.Debit
                     VerticalOptions = LayoutOptions.Center
                 };
                 moneyLabel.SetBinding(MoneyLabel.CurrencyProperty, new Binding("Currency"));
-                // Looked up in this page's Resources when each row is built; a missing
+                // Looked up in the app's Resources when each row is built; a missing
                 // "moneyConverter" key throws at that point rather than at page load.
-                moneyLabel.SetBinding(MoneyLabel.MoneyProperty, new Binding("Amount", converter: (IValueConverter)Resources["moneyConverter"]));
+                moneyLabel.SetBinding(MoneyLabel.MoneyProperty, new Binding("Amount", converter: (IValueConverter)Application.Current.Resources["moneyConverter"]));
 
                 var removeTapGesture = new TapGestureRecognizer();
                 // This also resolves against NewDebitRoot's BindingContext, with the row's expense
@@ -102,8 +87,8 @@ namespace ZalleVia.Modules.Debit
                                             {
                                                 FitType = FitType.Horizontal,
                                                 Image = "GarbageIcon.svg",
-                                                ImageColor = (Color)Resources["VelledorColor"],
-                                                Style =  (Style)Resources["svgStyle"],                                            
+                                                ImageColor = (Color)Application.Current.Resources["VelledorColor"],
+                                                Style =  (Style)Application.Current.Resources["svgStyle"],                                            
                                                 SvgHeight = 15, 
                                                 SvgWidth = 15,
                                                 

@@ -1,4 +1,3 @@
-using ZalleVia.Helpers;
 using ZalleVia.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -16,6 +15,7 @@ namespace ZalleVia.Modules.Debit
         {
             // Compiled XAML fails at build time, not at runtime, on invalid markup.
             InitializeComponent();
+            BindableLayout.SetItemTemplate(expenseList, CreateExpenseItemTemplate());
         }
     }
 }

@@ -13,6 +13,7 @@ namespace ZalleVia.Modules.Fault
         public CreateFaultPage(string externalId, bool isUpdate = false) : base(new TypedParameter(typeof(string), externalId), new TypedParameter(typeof(bool), isUpdate))
         {
             InitializeComponent();
+            appliedMaintenanceList.ItemTemplate = CreateAppliedMaintenanceItemTemplate();
         }
     }
 }

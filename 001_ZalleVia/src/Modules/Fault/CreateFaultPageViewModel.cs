@@ -155,7 +155,7 @@ namespace ZalleVia.Modules.Fault
             _menuService = menuService;
             // In edit mode externalId identifies the fault; in add mode it identifies the device
             // the new fault belongs to. Only add mode creates an empty Fault here.
-            PageMode = isUpdate ? OperationMode.Edit : OperationMode.Add;
+            PageMode = isUpdate ? OperationMode.Edit : OperationMode.Create;
 
             if (isUpdate)
             {
@@ -180,7 +180,7 @@ namespace ZalleVia.Modules.Fault
         {
             InitCommands();
 
-            if (PageMode == OperationMode.Add)
+            if (PageMode == OperationMode.Create)
             {
                 await LoadData(false, true, GetDeviceDetail, GetFaultTypes, GetPriorities, GetPermission);
             }
@@ -244,7 +244,7 @@ namespace ZalleVia.Modules.Fault
             {
                 if (await ValidateFields())
                 {
-                    if (PageMode == OperationMode.Add)
+                    if (PageMode == OperationMode.Create)
                     {
                         await LoadData(true, false, SaveFault, GetPermission);
                     }

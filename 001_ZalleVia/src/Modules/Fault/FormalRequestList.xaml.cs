@@ -1,4 +1,3 @@
-using ZalleVia.Base;
 using ZalleVia.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

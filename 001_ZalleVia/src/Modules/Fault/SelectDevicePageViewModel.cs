@@ -23,7 +23,7 @@ namespace ZalleVia.Modules.Fault
     /// ends on the maintenance create page or the fault create page, chosen by the constructor
     /// flag.
     /// </summary>
-    public class SelectDevicePageViewModel : BaseViewModel
+    public class SelectDevicePageViewModel : Core.ViewModel.BaseViewModel
 	{
 		#region Fields
 

@@ -11,7 +11,7 @@ namespace ZalleVia.Modules.Fault
     /// <summary>
     /// Paged fault list. IsOnlyCreatedByMe narrows it to the user's own faults.
     /// </summary>
-    public class UncompletedFaultsViewModel : BaseViewModel, IListPagination
+    public class UncompletedFaultsViewModel : Core.ViewModel.BaseViewModel, IListPagination
     {
         #region Fields
         private readonly IFaultService Service;

@@ -69,7 +69,7 @@ namespace ZalleVia.Modules.IncomingShipment
         async void Init()
         {
             InitCommands();
-            await LoadData(loadAllDataList: true, showLoading: true, LoadListItems);
+            await LoadData(usePartialLoading: true, usePageLoading: true, LoadListItems);
         }
 
         public override void InitCommands()
@@ -91,11 +91,11 @@ namespace ZalleVia.Modules.IncomingShipment
                         Filter = filter;
                         // A new filter starts again from the first page.
                         ResetPagination();
-                        await LoadData(loadAllDataList: false, showLoading: false, LoadListItems);
+                        await LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
                         IsSearchRunning = false;
 
                     }
-                }), isAnimate: true);
+                }), showAnimation: true);
 
             });
 
@@ -108,7 +108,7 @@ namespace ZalleVia.Modules.IncomingShipment
                     IsSearchRunning = true;
                     SearchText = filter;
                     ResetPagination();
-                    await LoadData(loadAllDataList: false, showLoading: false, LoadListItems);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
                     IsSearchRunning = false;
                 }
 
@@ -135,9 +135,8 @@ namespace ZalleVia.Modules.IncomingShipment
             await ControlServiceResult(result);
             if (result.Success && result.Data != null)
             {
-                result.CheckIsLastPage(out bool isLastPage);
                 // Marks the end of paging so that no further pages are requested.
-                EndOfPage = isLastPage;
+                result.CheckIsLastPage(ref EndOfPage);
 
                 // Only a new search or filter clears the list. Normal paging appends the next
                 // page.

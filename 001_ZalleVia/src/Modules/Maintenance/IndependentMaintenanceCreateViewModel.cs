@@ -107,7 +107,7 @@ namespace ZalleVia.Modules.Maintenance
                 }
                 // This runs in the background, so the setter returns before the detail arrives.
                 // CheckListDetail keeps its previous value until the load completes.
-                Task.Run(async () => await LoadData(LoadPage: false, blockUI: false, GetCheckListDetail));
+                Task.Run(async () => await LoadData(usePartialLoading: false, usePageLoading: false, GetCheckListDetail));
             }
         }
 
@@ -128,7 +128,7 @@ namespace ZalleVia.Modules.Maintenance
                 (new CheckListDto { ExternalId = "1", IsSelected = false, Text =AppResources.MaintenanceDetailPageViewModel_BakimTalimati,SecondText=AppResources.MaintenanceCreateViewModel_NiOkudumAnladim }),
                 (new CheckListDto { ExternalId = "2", IsSelected = true, Text = AppResources.MaintenanceDetailPageViewModel_MalzemeListesi, SecondText = AppResources.MaintenanceCreateViewModel_NiOkudumAnladim1})
             };
-            InternalSelectedControl = new ValidatableProperty<string>(isNumericValidation: false, isPositiveValue: false);
+            InternalSelectedControl = new ValidatableProperty<string>();
             ControlList = new ObservableRangeCollection<KeyValueDto>();
             MaintenanceCreateForPost = new MaintenanceCreateDto();
             Init();
@@ -163,7 +163,7 @@ namespace ZalleVia.Modules.Maintenance
 
 
             // Device detail and the checklist choices are both loaded here.
-            await LoadData(LoadPage: false, blockUI: true, GetDeviceDetail, GetControlList);
+            await LoadData(usePartialLoading: false, usePageLoading: true, GetDeviceDetail, GetControlList);
         }
         public override void InitCommands()
         {

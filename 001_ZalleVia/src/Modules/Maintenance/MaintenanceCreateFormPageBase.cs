@@ -2,7 +2,6 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.View;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
-using ZalleVia.Helpers;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Utility;
 using Autofac;

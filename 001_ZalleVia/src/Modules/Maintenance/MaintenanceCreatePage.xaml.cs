@@ -1,12 +1,9 @@
-using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Autofac;
-using ZalleVia.Core.Navigation;
 using ZalleVia.Modules.Maintenance.Models;
 using ZalleVia.Globalization;
 using ZalleVia.CustomControls;
-using Lottie.Forms;
 
 namespace ZalleVia.Modules.Maintenance
 {
@@ -21,17 +18,6 @@ namespace ZalleVia.Modules.Maintenance
          : base(new TypedParameter(typeof(string), externalId))
         {
             InitializeComponent();
-        }
-    }
-
-    /// <summary>
-    /// Non-generic base lets the XAML root name this page type without type arguments.
-    /// </summary>
-    public class MaintenanceCreatePageBase : ContentBasePage<MaintenanceCreateViewModel>
-    {
-        public MaintenanceCreatePageBase(params TypedParameter[] parameters)
-         : base(parameters)
-        {
         }
     }
 }

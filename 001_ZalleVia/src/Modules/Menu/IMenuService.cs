@@ -15,13 +15,16 @@ namespace ZalleVia.Modules.Menu
     }
 
     /// <summary>
-    /// UnAuthority is 0, so an unset value reads as UnAuthority.
+    /// UnAuthority is 0, so an unset value reads as UnAuthority. The server sends only 0 to 3;
+    /// the names after them are listed by some pages and match no user's authority.
     /// </summary>
     public enum MenuAuthority
     {
         UnAuthority = 0,
         Full = 1,
         OnlyRead = 2,
-        ReadAndInsert = 3
+        ReadAndInsert = 3,
+        TechnicalManager, VisitorRead, NeedTwoFactorSetup, FullAccess, Tenant, Ticket, Settings, Read,
+        Anonymous, Violation, Student, Resident, NotAllowed, Navigate, CollectionEntryAdd, Worker
     }
 }

@@ -6,20 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
-namespace ZalleVia.Modules.MeterReadings
-{
-  [XamlCompilation(XamlCompilationOptions.Compile)]
-  public partial class NewMeterReadingPage : NewMeterReadingPageBase
-  {
-    public NewMeterReadingPage()
-    {
-      InitializeComponent();
-    }
-  }
-}
-
 
 namespace ZalleVia.Modules.MeterReadings
 {

@@ -15,7 +15,7 @@ namespace ZalleVia.Modules.Notification
     /// Pages of in-app notifications are appended to one list, and a tapped item opens its linked
     /// screen.
     /// </summary>
-    public class NotificationListViewModel : BaseViewModel, IListPagination
+    public class NotificationListViewModel : Core.ViewModel.BaseViewModel, IListPagination
     {
         private ObservableRangeCollection<NotificationDto> _notifications;
         private readonly INotificationTokenService Service;
@@ -44,7 +44,7 @@ namespace ZalleVia.Modules.Notification
             InitCommands();
             // Fetching goes through the base LoadData, which receives LoadListItems as the
             // callback for each page.
-            await LoadData(mParallel: true, fromCache: true, LoadListItems);
+            await LoadData(usePartialLoading: true, usePageLoading: true, LoadListItems);
         }
 
         public override void InitCommands()

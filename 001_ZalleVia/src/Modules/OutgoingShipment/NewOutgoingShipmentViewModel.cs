@@ -1,11 +1,9 @@
 using ZalleVia.Globalization;
-using ZalleVia.Modules.CommonComponents.Models;
 using ZalleVia.Modules.IncomingShipment;
 using ZalleVia.Modules.IncomingShipment.Models;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.Persons.Models;
 using ZalleVia.Modules.SearchModals;
-using ZalleVia.Modules.Shipments.Models;
 using ZalleVia.Utility;
 using Autofac;
 using ZalleVia.Core.View;
@@ -13,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Xamarin.Forms.Xaml;
 using System;
 using Rg.Plugins.Popup.Extensions;
 using MvvmHelpers;
@@ -24,25 +21,12 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Extensions;
 using ZalleVia.Helper;
-using ZalleVia.Core.MultiTenant;
-using ZalleVia.Core.Module.Common;
 using ZalleVia.Modules.Debit;
 using ZalleVia.Modules.Ticket;
 using ZalleVia.Modules.OutgoingShipment.Models;
 
 namespace ZalleVia.Modules.OutgoingShipment
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class NewOutgoingShipmentPage : NewOutgoingShipmentPageBase
-	{
-		public NewOutgoingShipmentPage() => InitializeComponent();
-	}
-
-	public class NewOutgoingShipmentPageBase : BaseViewPage
-	{
-		public NewOutgoingShipmentPageBase(params TypedParameter[] parameters) => InitViewModel<NewOutgoingShipmentViewModel>(parameters);
-	}
-
 	/// <summary>
 	/// View model behind the outgoing shipment form; the same instance serves both creating a new
 	/// shipment and viewing or editing an existing one, chosen by which constructor runs.

@@ -8,7 +8,14 @@ namespace ZalleVia.Modules.OutgoingShipment
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class OutgoingShipmentsPage : OutgoingShipmentsPageBase
 	{
-		public OutgoingShipmentsPage() => InitializeComponent();
+		/// <summary>
+		/// The base class, OutgoingShipmentsPageBase, is declared by the XAML root element.
+		/// </summary>
+		public OutgoingShipmentsPage() : base()
+		{
+			// Builds the XAML tree, which binds through this page's BindingContext.
+			InitializeComponent();
+		}
 	}
 
 	public class OutgoingShipmentsPageBase : BaseViewPage

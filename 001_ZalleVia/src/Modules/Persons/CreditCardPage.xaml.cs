@@ -2,7 +2,6 @@ using ZalleVia.CustomControls;
 using ZalleVia.DS;
 using ZalleVia.Helper;
 using Autofac;
-using Change.Tr.Localize;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using ZalleVia.Core.ViewModel;
 using ZalleVia.DS;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.CollectionEntry;
-using Change.Tr.Localize;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Text.RegularExpressions;

@@ -4,15 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Persons
 {
-    /// <summary>
-    /// The XAML root element is this type, so PendingPersonsView must inherit from it.
-    /// </summary>
-    [SelectionView]
-    public class PendingPersonsBase : ContentPage
-    {
-
-    }
-
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PendingPersonsView : PendingPersonsBase
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Change.Tr.Localize;
 using ZalleVia.Core.Base;
 using ZalleVia.Entities;
 using ZalleVia.Helper;

@@ -19,7 +19,7 @@ namespace ZalleVia.Modules.Persons
     public class PersonViewModel : BaseViewModel, IListPagination
     {
         SecurityGroupDto _permission;
-        ObservableRangeCollection<Grouping<string, PersonListDto>> persons;
+        ObservableRangeCollection<Utility.Grouping<string, PersonListDto>> persons;
 
         private string SearchText { get; set; }
         private readonly IPersonService Service;
@@ -29,7 +29,7 @@ namespace ZalleVia.Modules.Persons
             get { return _permission; }
             set { _permission = value;OnPropertyChanged(nameof(Permission)); }
         }
-        public ObservableRangeCollection<Grouping<string, PersonListDto>> Persons
+        public ObservableRangeCollection<Utility.Grouping<string, PersonListDto>> Persons
         {
             get { return persons; }
             set { persons = value; OnPropertyChanged(); }
@@ -41,14 +41,14 @@ namespace ZalleVia.Modules.Persons
         {
             Service = service;
             MenuService = menuService;
-            Persons = new ObservableRangeCollection<Grouping<string, PersonListDto>>();
-            Event.Subscribe(nameof(EventHandler.PersonListRefresh), async () =>
+            Persons = new ObservableRangeCollection<Utility.Grouping<string, PersonListDto>>();
+            Event.Subscribe(EventType.PersonListRefresh, async () =>
             {
                 // AddRange receives IsSearchRunning, so the flag must be set before the load and
                 // cleared only after it completes.
                 IsSearchRunning = true;
                 ResetPagination();
-                await LoadData(fullLoad: true,useLoading:true, LoadListItems);
+                await LoadData(usePartialLoading: true, usePageLoading: true, LoadListItems);
                 IsSearchRunning = false;
             });
             Init();
@@ -60,7 +60,7 @@ namespace ZalleVia.Modules.Persons
         public async void Init()
         {
             InitCommands();
-            await LoadData(useLoading:true, fullLoad: true, LoadListItems,GetPermission);
+            await LoadData(usePartialLoading: true, usePageLoading: true, LoadListItems, GetPermission);
         }
         public override void InitCommands()
         {
@@ -81,7 +81,7 @@ namespace ZalleVia.Modules.Persons
                     // LoadListItems reads SearchText and PageNumber, so both must be set before
                     // LoadData runs.
                     SearchText = item;
-                   await LoadData(useLoading:false, func: LoadListItems);
+                   await LoadData(usePartialLoading: false, tasks: LoadListItems);
                     IsSearchRunning =false;
                 }
             });

@@ -1,5 +1,4 @@
 using ZalleVia.Globalization;
-using ZalleVia.Helpers;
 using Autofac;
 using System;
 using Xamarin.Forms;
@@ -26,10 +25,5 @@ namespace ZalleVia.Modules.PoolValues
 		{
             InitializeComponent();
         }
-    }
-
-    public class NewPoolValuePageBase : BaseContentPage<NewPoolValueViewModel>
-	{
-        public NewPoolValuePageBase(params TypedParameter[] parameters) : base(parameters) { }
     }
 }

@@ -30,7 +30,7 @@ namespace ZalleVia.Modules.RequestLog
             {
                 // Ignores any parameter that is not a log entry, so a null or unexpected binding
                 // does nothing.
-                if (e is Helper.RequestLog log)
+                if (e is RequestLog log)
                 {
                     string curl = await log.Request.ToCurl();
                     await Clipboard.SetTextAsync(curl);
@@ -40,7 +40,7 @@ namespace ZalleVia.Modules.RequestLog
 
             ShareCommand = new Command(async e =>
             {
-                if (e is Helper.RequestLog log)
+                if (e is RequestLog log)
                 {
                     string curl = await log.Request.ToCurl();
                     await Share.RequestAsync(new ShareTextRequest
@@ -54,7 +54,7 @@ namespace ZalleVia.Modules.RequestLog
 
             RequestDetailCommand = new Command(async e =>
             {
-                if (e is Helper.RequestLog log)
+                if (e is RequestLog log)
                 {
                     string curl = await log.Request.ToCurl();
                     await Application.Current.MainPage.DisplayAlert("Request Curl", curl, "Kapat");
@@ -66,14 +66,14 @@ namespace ZalleVia.Modules.RequestLog
             ClearCommand = new MvvmHelpers.Commands.Command(() =>
             {
                 PerformanceProfiler.ClearRequestLogs();
-                lv_requestLogs.ItemsSource = new MvvmHelpers.ObservableRangeCollection<Helper.RequestLog>();
+                lv_requestLogs.ItemsSource = new MvvmHelpers.ObservableRangeCollection<RequestLog>();
             });
 
 
             InitializeComponent();
             // Takes a one-time snapshot sorted newest first; requests logged afterwards appear
             // only when the page is opened again.
-            lv_requestLogs.ItemsSource = new MvvmHelpers.ObservableRangeCollection<Helper.RequestLog>(PerformanceProfiler.GetRequestLogs().OrderByDescending(x => x.Date));
+            lv_requestLogs.ItemsSource = new MvvmHelpers.ObservableRangeCollection<RequestLog>(PerformanceProfiler.GetRequestLogs().OrderByDescending(x => x.Date));
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)

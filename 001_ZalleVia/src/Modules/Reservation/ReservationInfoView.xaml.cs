@@ -7,6 +7,15 @@ namespace ZalleVia.Modules.Reservation
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReservationInfoView : ReservationDetailBase
     {
+        #region Constructor
+        public ReservationInfoView()
+        {
+            // Builds the XAML page; all bindings read the view model through
+            // ReservationDetailRoot's BindingContext.
+            InitializeComponent();
+        }
+        #endregion
+
         /// <summary>
         /// Autofac matches NamedParameter by constructor parameter name, so these strings must stay
         /// identical to those names.

@@ -1,4 +1,3 @@
-using ZalleVia.Data.DataTransformObject.ReservationDtos;
 using Xamarin.Forms;
 
 namespace ZalleVia.Modules.Reservation
@@ -19,7 +18,7 @@ namespace ZalleVia.Modules.Reservation
                 return CompletedReservationItemTemplate;
             }
 
-            return dto.Status == ReservationStatus.Pending ?
+            return dto.Status == ReservationStatusType.Pending ?
                 PendingReservationItemTemplate :
                 CompletedReservationItemTemplate;
         }

@@ -92,7 +92,7 @@ namespace ZalleVia.Modules.Reservation
             ShowRejectPopupCommand = new CustomCommand(
                 async e =>
                 {
-                    (bool readAccess, bool writeAccess) = await AuthorizationManager.GetInsertUpdateAccesses("Reservations");
+                    (bool readAccess, bool writeAccess, _) = await AuthorizationManager.GetInsertUpdateAccesses("Reservations");
 
                     if (writeAccess)
                     {
@@ -130,7 +130,7 @@ namespace ZalleVia.Modules.Reservation
             AcceptReservationCommand = new CustomCommand(
                 async e =>
                 {
-                    (bool readAccess, bool writeAccess) = await AuthorizationManager.GetInsertUpdateAccesses("Reservations");
+                    (bool readAccess, bool writeAccess, _) = await AuthorizationManager.GetInsertUpdateAccesses("Reservations");
 
                     if (writeAccess)
                     {

@@ -18,14 +18,14 @@ namespace ZalleVia.Modules.SearchModals
         public SearchDeviceBrandViewModel(Page currentPage, Devices.IDeviceService service) : base(currentPage)
         {
             Service = service;
-            DeviceBrands = new ObservableRangeCollection<Grouping<string, KeyValueDto>>();
+            DeviceBrands = new ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>>();
             Init();
         }
 
         private string SearchText { get; set; }
 
-        private ObservableRangeCollection<Grouping<string, KeyValueDto>> _deviceBrands;
-        public ObservableRangeCollection<Grouping<string, KeyValueDto>> DeviceBrands
+        private ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> _deviceBrands;
+        public ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> DeviceBrands
         {
             get => _deviceBrands;
             set

@@ -16,12 +16,12 @@ namespace ZalleVia.Modules.SearchModals
     /// </summary>
     public class SearchDeviceTypeViewModel : ZalleVia.Core.ViewModel.BaseViewModel, IListPagination
     {
-        private ObservableRangeCollection<Grouping<string, KeyValueDto>> _deviceTypes;
+        private ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> _deviceTypes;
 
         private readonly IDeviceService Service;
         private string SearchText { get; set; }
 
-        public ObservableRangeCollection<Grouping<string, KeyValueDto>> DeviceTypes
+        public ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> DeviceTypes
         {
             get { return _deviceTypes; }
             set
@@ -41,7 +41,7 @@ namespace ZalleVia.Modules.SearchModals
         {
             Service = service;
 
-            DeviceTypes = new ObservableRangeCollection<Grouping<string, KeyValueDto>>();
+            DeviceTypes = new ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>>();
 
             Init();
         }
@@ -50,7 +50,7 @@ namespace ZalleVia.Modules.SearchModals
         {
             InitCommands();
 
-            await LoadData(useLoading: true, isRefreshing: true, functions: LoadListItems);
+            await LoadData(usePartialLoading: true, usePageLoading: true, tasks: LoadListItems);
         }
 
         public override void InitCommands()
@@ -86,7 +86,7 @@ namespace ZalleVia.Modules.SearchModals
                     // would continue from the page reached under the old text.
                     ResetPagination();
 
-                    await LoadData(useLoading: false, isRefreshing: false, functions: LoadListItems);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, tasks: LoadListItems);
 
                     IsSearchRunning = false;
                 }

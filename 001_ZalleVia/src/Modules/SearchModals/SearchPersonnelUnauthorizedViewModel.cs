@@ -20,7 +20,7 @@ namespace ZalleVia.Modules.SearchModals
     public class SearchPersonnelUnauthorizedViewModel : BaseViewModel, IListPagination
     {
 
-        private ObservableRangeCollection<Grouping<string, PersonnelDto>> _unauthorizedPersonnels;
+        private ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> _unauthorizedPersonnels;
         private readonly IPersonnelService Service;
         private string SearchText { get; set; }
         private Action<object> OnSelect { get; set; }
@@ -29,7 +29,7 @@ namespace ZalleVia.Modules.SearchModals
 
 
 
-        public ObservableRangeCollection<Grouping<string, PersonnelDto>> UnauthorizedPersonnels
+        public ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> UnauthorizedPersonnels
         {
             get { return _unauthorizedPersonnels; }
             set
@@ -45,7 +45,7 @@ namespace ZalleVia.Modules.SearchModals
         public SearchPersonnelUnauthorizedViewModel(Page currentPage, Action<object> isSelectedAction, bool isFromTourPage, IPersonnelService service) : base(currentPage)
         {
             Service = service;
-            UnauthorizedPersonnels = new ObservableRangeCollection<Grouping<string, PersonnelDto>>();
+            UnauthorizedPersonnels = new ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>>();
             IsFromTourPage = isFromTourPage;
             OnSelect = isSelectedAction;
             Init();

@@ -20,13 +20,13 @@ namespace ZalleVia.Modules.SearchModals
     public class SearchPersonnelViewModel : BaseViewModel, IListPagination
     {
 
-        private ObservableRangeCollection<Grouping<string, PersonnelDto>> _personnels;
+        private ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> _personnels;
         private readonly IPersonnelService Service;
         private Action<object> OnSelect { get; set; }
         private bool IsFromTourPage { get; set; }
         private string SearchText { get; set; }
 
-        public ObservableRangeCollection<Grouping<string, PersonnelDto>> Personnels
+        public ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> Personnels
         {
             get { return _personnels; }
             set
@@ -42,7 +42,7 @@ namespace ZalleVia.Modules.SearchModals
         public SearchPersonnelViewModel(Page currentPage, Action<object> isSelectedAction, bool isFromTourPage, IPersonnelService service) : base(currentPage)
         {
             Service = service;
-            Personnels = new ObservableRangeCollection<Grouping<string, PersonnelDto>>();
+            Personnels = new ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>>();
             OnSelect = isSelectedAction;
             IsFromTourPage = isFromTourPage;
             Init();

@@ -19,6 +19,15 @@ namespace ZalleVia.Modules.Settings
         private static readonly Color SpacerColor = Color.FromHex("#F5F5F5");
         private static readonly Color VersionTextColor = Color.FromHex("#C8C8C8");
 
+        private GeneralSettingsViewBase GeneralSettingsRoot;
+        private SmallLabel LabelVersionInfo;
+
+        public GeneralSettingsView()
+        {
+            // Must run first so the elements declared in the XAML exist.
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Builds the view tree in code; names are registered in the name scope before the fields
         /// are assigned so lookups by name find the same instances.

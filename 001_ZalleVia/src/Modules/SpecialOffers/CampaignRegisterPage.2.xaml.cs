@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.SpecialOffers
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CampaignRegisterPage : CampaignRegisterPageBase
     {
         public CampaignRegisterPage()

@@ -102,7 +102,7 @@ namespace ZalleVia.Modules.SpecialOffers
                 // LoadListItems clears Campaigns only when PageNumber is 0, so pagination must be
                 // reset before loading a new category.
                 ResetPagination();
-                await LoadData(is_main_thread_process: true, check_connection: true, process: LoadListItems);
+                await LoadData(usePartialLoading: true, usePageLoading: true, tasks: LoadListItems);
             }
         }
 
@@ -114,7 +114,7 @@ namespace ZalleVia.Modules.SpecialOffers
         {
             InitCommands();
             PageTitle = GetPageTitle();
-            await LoadData(is_main_thread_process: true, check_connection: true, process: GetCampaignCategories);
+            await LoadData(usePartialLoading: true, usePageLoading: true, tasks: GetCampaignCategories);
             // If the category load failed, Categories is null, SelectedCategory stays null and no
             // items are loaded.
             SelectedCategory = Categories?.FirstOrDefault();

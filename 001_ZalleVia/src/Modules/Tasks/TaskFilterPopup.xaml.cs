@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace ZalleVia.Modules.Tasks
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Modules/Tasks/TaskFilterPopup.xaml")]
     public partial class TaskFilterPopup : PopupPage
     {
         /// <summary>

@@ -4,15 +4,14 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tasks
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TaskPage : TaskPageBase
     {
         /// <summary>
         /// A new template is built on every read of this property.
         /// </summary>
-        private DataTemplate EmailTemplate => CreateContactTemplate("BindingContext.EmailPopupCommand");
+        public DataTemplate EmailTemplate => CreateContactTemplate("BindingContext.EmailPopupCommand");
 
-        private DataTemplate PhoneTemplate => CreateContactTemplate("BindingContext.PhonePopupCommand");
+        public DataTemplate PhoneTemplate => CreateContactTemplate("BindingContext.PhonePopupCommand");
 
         private DataTemplate CreateContactTemplate(string commandPath)
         {

@@ -1,14 +1,9 @@
-using ZalleVia.Core.AppResource;
-using ZalleVia.Models.DataModel;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Ticket.Localizations;
 using Autofac;
 using Xamarin.Essentials;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.View;
 using Xamarin.Forms;
-using ZalleVia.Core.Constants;
-using ZalleVia.Core.Helpers;
 
 namespace ZalleVia.Modules.Ticket
 {
@@ -25,10 +20,7 @@ namespace ZalleVia.Modules.Ticket
 		/// </summary>
 		public override MenuAuthority[] UnauthorizedTypesForNavigation => new MenuAuthority[1];
 
-		/// <summary>
-		/// nameof yields "Ticket", so renaming that MenuKey member changes this code.
-		/// </summary>
-		public override string AuthorityCode => nameof(MenuKey.Ticket);
+		public override string AuthorityCode => "Ticket";
 
 		public override bool UseAuthorityControlTemplate => false;
 	}

@@ -1,6 +1,4 @@
 using ZalleVia.CustomControls;
-using ZalleVia.Modules.Project;
-using ZalleVia.Modules.Ticket.Filter;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -9,6 +7,12 @@ namespace ZalleVia.Modules.Ticket
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewTicket : NewTicketBase
     {
+        public NewTicket()
+        {
+            InitializeComponent();
+            BindableLayout.SetItemTemplate(NotesLayout, new DataTemplate(CreateNoteCard));
+        }
+
         private CardView CreateNoteCard()
         {
             var layout = new StackLayout

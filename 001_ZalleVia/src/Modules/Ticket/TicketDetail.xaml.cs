@@ -1,6 +1,7 @@
 // ReSharper disable once CheckNamespace
 
 using ZalleVia.Entities;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Ticket
@@ -14,6 +15,7 @@ namespace ZalleVia.Modules.Ticket
       public TicketDetail(string externalId, SecurityGroupDto permission) : base(new Autofac.TypedParameter(typeof(string), externalId), new Autofac.TypedParameter(typeof(SecurityGroupDto), permission))
       {
          InitializeComponent();
+         BindableLayout.SetItemTemplate(NotesLayout, CreateNoteItemTemplate());
       }
    }
 }

@@ -319,13 +319,13 @@ namespace ZalleVia.Modules.Ticket
             if (e.PropertyName == nameof(SelectedFaultType))
             {
                 if (SelectedFaultType != null)
-                    await LoadData(showClock: false, clearOnError: false, functions: GetSubFaultTypes);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, tasks: GetSubFaultTypes);
             }
 
             if (e.PropertyName == nameof(SelectedSubFaultType))
             {
                 if (SelectedSubFaultType != null)
-                    await LoadData(showClock: false, clearOnError: false, functions: GetSecondSubFaultTypes);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, tasks: GetSecondSubFaultTypes);
             }
 
         }
@@ -336,8 +336,8 @@ namespace ZalleVia.Modules.Ticket
         /// </summary>
         public async void Init()
         {
-            await LoadData(showClock: false, clearOnError: true, functions: new Func<Task>[] { GetTicketTypes, GetDepartments, GetSections, GetTicketStatus, GetFaultTypes });
-            await LoadData(showClock: false, clearOnError: true, functions: new Func<Task>[] { GetTicketDetail });
+            await LoadData(usePartialLoading: false, usePageLoading: true, tasks: new Func<Task>[] { GetTicketTypes, GetDepartments, GetSections, GetTicketStatus, GetFaultTypes });
+            await LoadData(usePartialLoading: false, usePageLoading: true, tasks: new Func<Task>[] { GetTicketDetail });
 
             // Subscribed only after the detail load, so the selections GetTicketDetail restores
             // don't start a second cascade. It loads the sub lists itself.
@@ -362,7 +362,7 @@ namespace ZalleVia.Modules.Ticket
             {
                 if (Ticket.ValidateFields())
                 {
-                    await LoadData(showClock: true, clearOnError: false, functions: new Func<Task>[] { UpdateTicket });
+                    await LoadData(usePartialLoading: true, usePageLoading: false, tasks: new Func<Task>[] { UpdateTicket });
                 }
             });
             // With a note argument, only notes marked IsNew open for editing; other notes return
@@ -606,7 +606,7 @@ namespace ZalleVia.Modules.Ticket
                     // Loaded explicitly because the PropertyChanged handler isn't attached yet.
                     // The sub-type selection is restored only after this load, since the load
                     // resets it to null.
-                    await LoadData(showClock: false, clearOnError: false, functions: GetSubFaultTypes);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, tasks: GetSubFaultTypes);
 
                     if (!string.IsNullOrEmpty(Ticket.TicketSubTypeExternalId))
                         SelectedSubFaultType = SubFaultTypes?.FirstOrDefault(c => c.ExternalId == Ticket?.TicketSubTypeExternalId);
@@ -616,7 +616,7 @@ namespace ZalleVia.Modules.Ticket
                 // list.
                 if (SelectedSubFaultType != null)
                 {
-                    await LoadData(showClock: false, clearOnError: false, functions: GetSecondSubFaultTypes);
+                    await LoadData(usePartialLoading: false, usePageLoading: false, tasks: GetSecondSubFaultTypes);
 
                     if (!string.IsNullOrEmpty(Ticket.TicketSecondSubTypeExternalId))
                         SelectedSecondSubFaultType = SecondSubFaultTypes?.FirstOrDefault(c => c.ExternalId == Ticket?.TicketSecondSubTypeExternalId);

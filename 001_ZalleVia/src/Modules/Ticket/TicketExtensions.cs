@@ -1,5 +1,4 @@
 using ZalleVia.Entities;
-using ZalleVia.Tickets;
 using Xamarin.Forms;
 
 namespace ZalleVia.Modules.Ticket
@@ -14,27 +13,27 @@ namespace ZalleVia.Modules.Ticket
         /// Only Completed is green and Rejected red, while the other listed statuses share orange.
         /// Working has no case here, so it gets the grey default.
         /// </summary>
-        public static Color ToTicketStatusColor(this TicketStatusType status)
+        public static Color ToTicketStatusColor(this TicketStatus status)
         {
             switch (status)
             {
-                case TicketStatusType.Pending:
+                case TicketStatus.Pending:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.Checking:
+                case TicketStatus.Checking:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.Deferred:
+                case TicketStatus.Deferred:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.Completed:
+                case TicketStatus.Completed:
                     return Color.FromHex("#4cd964");
-                case TicketStatusType.Rejected:
+                case TicketStatus.Rejected:
                     return Color.FromHex("#fb3a2f");
-                case TicketStatusType.Delivered:
+                case TicketStatus.Delivered:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.Plan:
+                case TicketStatus.Plan:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.WaitingUserResponse:
+                case TicketStatus.WaitingUserResponse:
                     return Color.FromHex("#ff9500");
-                case TicketStatusType.NotCompleted:
+                case TicketStatus.NotCompleted:
                     return Color.FromHex("#ff9500");
                 default:
                     return Color.FromHex("#848484");
@@ -74,29 +73,29 @@ namespace ZalleVia.Modules.Ticket
 		/// <summary>
 		/// Any status without a case gets "Diğer", so a label is never empty.
 		/// </summary>
-		public static string ToTicketGroupText(this TicketStatusType status)
+		public static string ToTicketGroupText(this TicketStatus status)
         {
             switch (status)
             {
-                case TicketStatusType.Pending:
+                case TicketStatus.Pending:
                     return "Bekleyen";
-                case TicketStatusType.Completed:
+                case TicketStatus.Completed:
                     return "Tamamlanan";
-                case TicketStatusType.Rejected:
+                case TicketStatus.Rejected:
                     return "İptal Edilen";
-                case TicketStatusType.Checking:
+                case TicketStatus.Checking:
                     return "İnceleniyor";
-                case TicketStatusType.Deferred:
+                case TicketStatus.Deferred:
                     return "Ertelenen";
-                case TicketStatusType.Delivered:
+                case TicketStatus.Delivered:
                     return "İletilen";
-                case TicketStatusType.Plan:
+                case TicketStatus.Plan:
                     return "Planlanan";
-                case TicketStatusType.WaitingUserResponse:
+                case TicketStatus.WaitingUserResponse:
                     return "Site Sakininden Cevap Bekleniyor";
-                case TicketStatusType.NotCompleted:
+                case TicketStatus.NotCompleted:
                     return "Yapılamadı";
-                case TicketStatusType.Working:
+                case TicketStatus.Working:
                     return "Çalışıyor";
                 default:
                     return "Diğer";
@@ -107,29 +106,29 @@ namespace ZalleVia.Modules.Ticket
         /// Completed, Rejected and any status without a case open CompletedTicketDetail, and every
         /// other listed status opens TicketDetail. Each call builds a new page.
         /// </summary>
-        public static Page ToDetailPage(this TicketStatusType status, int ticketId, SecurityGroupDto permission)
+        public static Page ToDetailPage(this TicketStatus status, int ticketId, SecurityGroupDto permission)
         {
             switch (status)
             {
-                case TicketStatusType.Pending:
+                case TicketStatus.Pending:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.Completed:
+                case TicketStatus.Completed:
                     return new CompletedTicketDetail(ticketId, permission);
-                case TicketStatusType.Rejected:
+                case TicketStatus.Rejected:
                     return new CompletedTicketDetail(ticketId, permission);
-                case TicketStatusType.Checking:
+                case TicketStatus.Checking:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.Deferred:
+                case TicketStatus.Deferred:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.Delivered:
+                case TicketStatus.Delivered:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.Plan:
+                case TicketStatus.Plan:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.WaitingUserResponse:
+                case TicketStatus.WaitingUserResponse:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.NotCompleted:
+                case TicketStatus.NotCompleted:
                     return new TicketDetail(ticketId, permission);
-                case TicketStatusType.Working:
+                case TicketStatus.Working:
                     return new TicketDetail(ticketId, permission);
                 default:
                     return new CompletedTicketDetail(ticketId, permission);

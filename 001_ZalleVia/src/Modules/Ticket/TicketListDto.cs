@@ -36,7 +36,7 @@ namespace ZalleVia.Modules.Ticket
         /// <summary>
         /// durum 
         /// </summary>
-        public TicketStatusType Status { get; set; }
+        public TicketStatus Status { get; set; }
 
         /// <summary>
         /// This value is worked out from Status on every read and raises no change notification. A

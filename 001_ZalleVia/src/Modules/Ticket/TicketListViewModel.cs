@@ -31,8 +31,8 @@ namespace ZalleVia.Modules.Ticket
 
         private SecurityGroupDto _permission;
         public SecurityGroupDto Permission { get => _permission; set { _permission = value; OnPropertyChanged(nameof(Permission)); } }
-        private ObservableRangeCollection<Grouping<string, TicketListDto>> _groupedTickets;
-        public ObservableRangeCollection<Grouping<string, TicketListDto>> GroupedTickets { get => _groupedTickets; set { _groupedTickets = value; OnPropertyChanged(nameof(GroupedTickets)); } }
+        private ObservableRangeCollection<Utility.Grouping<string, TicketListDto>> _groupedTickets;
+        public ObservableRangeCollection<Utility.Grouping<string, TicketListDto>> GroupedTickets { get => _groupedTickets; set { _groupedTickets = value; OnPropertyChanged(nameof(GroupedTickets)); } }
 
         public TicketFilterDto TicketFilter { get; set; }
         private readonly ITicketService Service;
@@ -49,7 +49,7 @@ namespace ZalleVia.Modules.Ticket
         {
             Service = service;
             MenuService = menuService;
-            GroupedTickets = new ObservableRangeCollection<Grouping<string, TicketListDto>>();
+            GroupedTickets = new ObservableRangeCollection<Utility.Grouping<string, TicketListDto>>();
             IsNotAssigned = isNotAssigned;
             IsCompleted = isCompleted;
             // The filter starts with a non-null empty BlockDto so that block handlers and

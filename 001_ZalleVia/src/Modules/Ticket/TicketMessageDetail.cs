@@ -12,7 +12,7 @@ namespace ZalleVia.Modules.Ticket
 
         public string Subject { get; set; }
 
-        public TicketStatusType Status { get; set; }
+        public TicketStatus Status { get; set; }
 
         /// <summary>
         /// Colour and group text come from Status and stay out of JSON, so they are never sent or

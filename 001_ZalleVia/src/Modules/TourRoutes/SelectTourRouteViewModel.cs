@@ -22,7 +22,7 @@ namespace ZalleVia.Modules.TourRoutes
     /// Modal picker that lists tour routes page by page and, on selection, opens the start-tour
     /// page for the chosen route.
     /// </summary>
-    public class SelectTourRouteViewModel : BaseViewModel, IListPagination
+    public class SelectTourRouteViewModel : Core.ViewModel.BaseViewModel, IListPagination
     {
         #region Backing Fields
 
@@ -78,7 +78,7 @@ namespace ZalleVia.Modules.TourRoutes
         {
             // Async void so the constructor can start the first page load; exceptions here are not
             // observed by any caller.
-            await LoadData(showIsBusy: true, isRefresh: false, LoadListItems);
+            await LoadData(usePartialLoading: true, usePageLoading: false, LoadListItems);
         }
 
         #endregion
@@ -98,7 +98,7 @@ namespace ZalleVia.Modules.TourRoutes
                     // A new search term starts again from the first page; otherwise the next page
                     // of the old query would be appended.
                     ResetPagination();
-                    await LoadData(false, isRefresh: false, LoadListItems);
+                    await LoadData(false, usePageLoading: false, LoadListItems);
                     IsSearchRunning = false;
                 }
             });

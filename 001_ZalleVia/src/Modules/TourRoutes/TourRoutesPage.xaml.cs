@@ -26,7 +26,7 @@ namespace ZalleVia.Modules.TourRoutes
         public override bool UseAuthorityControlTemplate => true;
     }
 
-    [XamlFilePath("Modules/TourRoutes/TourRoutesPage.xaml")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TourRoutesPage : TourRoutesPageBase
     {
         public TourRoutesPage() : base()

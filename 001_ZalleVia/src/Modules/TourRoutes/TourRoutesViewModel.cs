@@ -21,7 +21,7 @@ namespace ZalleVia.Modules.TourRoutes
     /// <summary>
     /// Main route list: paged search, opening a route for editing, and creating a new one.
     /// </summary>
-    public class TourRoutesViewModel : BaseViewModel, IListPagination
+    public class TourRoutesViewModel : Core.ViewModel.BaseViewModel, IListPagination
     {
         #region Backing Fields
 
@@ -75,7 +75,7 @@ namespace ZalleVia.Modules.TourRoutes
 
         private async void Init()
         {
-            await LoadData(showIsBusy: true, isRefresh: false, LoadListItems);
+            await LoadData(usePartialLoading: true, usePageLoading: false, LoadListItems);
         }
 
         #endregion
@@ -95,7 +95,7 @@ namespace ZalleVia.Modules.TourRoutes
                     SearchText = searchText;
                     // Paging restarts so results for the new term begin at the first page.
                     ResetPagination();
-                    await LoadData(false, isRefresh: false, LoadListItems);
+                    await LoadData(false, usePageLoading: false, LoadListItems);
                     IsSearchRunning = false;
                 }
             });

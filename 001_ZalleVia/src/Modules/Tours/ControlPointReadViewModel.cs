@@ -134,7 +134,7 @@ namespace ZalleVia.Modules.Tours
             // QR checkpoints keep a status of their own, so the running tour can tell them apart
             // from checkpoints read by other means.
             ControlPoint.Status = ControlPoint.IsQr
-                ? ControlPointStatus.QrRead
+                ? ControlPointStatus.ReadWithQR
                 : ControlPointStatus.Read;
             // The checkpoint is copied back into TourInfo first, because the whole tour is what
             // gets saved.

@@ -11,7 +11,7 @@ namespace ZalleVia.Modules.Tours
         public DataTemplate UnreadItemTemplate { get; set; }
         public DataTemplate NotSetItemTemplate { get; set; }
         /// <summary>
-        /// Picks the list row template from the checkpoint status. QrRead has no case of its own,
+        /// Picks the list row template from the checkpoint status. ReadWithQR has no case of its own,
         /// so it falls through to NotSetItemTemplate, as do items that are not checkpoints.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)

@@ -1,27 +1,14 @@
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.ControlList;
-using ZalleVia.Utils;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Modules/Tours/ControlPointUnreadPage.xaml")]
     public partial class ControlPointUnreadPage : ControlPointUnreadPageBase
     {
-	    /// <summary>
-	    /// Builds the unread-checkpoint screen; CommonInitialize runs before InitializeComponent so
-	    /// base setup precedes the view tree built here.
-	    /// </summary>
-	    public ControlPointUnreadPage ()
-		{
-			CommonInitialize();
-			InitializeComponent();
-		}
-
 		/// <summary>
 		/// Template resources are registered before ControlPointUnreadPageRoot is set, which the
 		/// picker and description bindings use as their source.
@@ -33,8 +20,8 @@ namespace ZalleVia.Modules.Tours
 			var velledorColor = (Color)Application.Current.Resources["VelledorColor"];
 			var darkTextColor = Color.FromHex("#232323");
 
-			var multiSelectionItemTemplate = new DataTemplate(LoadControlListMultiSelectionItemTemplate);
-			var selectionItemTemplate = new DataTemplate(LoadControlListSelectionItemTemplate);
+			var multiSelectionItemTemplate = CreateQuestionItemTemplate();
+			var selectionItemTemplate = CreateQuestionTemplate();
 			var questionTypeSelector = new QuestionTypeSelector
 			{
 				MultiSelectionTemplate = multiSelectionItemTemplate,

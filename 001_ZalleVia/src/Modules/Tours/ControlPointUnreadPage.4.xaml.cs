@@ -1,16 +1,11 @@
-using Akavache;
-using ZalleVia.Abstraction;
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.LogIn;
-using ZalleVia.Modules.MessageBox;
 using ZalleVia.Modules.Tours.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ControlPointUnreadPage : ControlPointUnreadPageBase
     {
         private DataTemplate CreateQuestionItemTemplate()

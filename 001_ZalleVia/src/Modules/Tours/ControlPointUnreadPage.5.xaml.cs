@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ControlPointUnreadPage : ControlPointUnreadPageBase
     {
         /// <summary>

@@ -1,7 +1,4 @@
-using ZalleVia.Models;
-using ZalleVia.Models.DTOs;
 using ZalleVia.Modules.Tours;
-using ZalleVia.Services.ApiService;
 using Autofac;
 using Newtonsoft.Json;
 using System;
@@ -13,6 +10,8 @@ namespace ZalleVia.Modules.Tours
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ControlPointUnreadPage : ControlPointUnreadPageBase
     {
+        private ControlPointUnreadPageBase ControlPointUnreadPageRoot;
+
         /// <summary>
         /// The tour id and arrival time are passed to the base as Autofac TypedParameters, matched
         /// by type, so each must stay the only string and DateTime argument.

@@ -1,5 +1,4 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Controller;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
@@ -15,20 +14,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ControlPointUnreadPage : ControlPointUnreadPageBase
-    {
-        public ControlPointUnreadPage(string tourId, DateTime arrivalTime)
-        {
-            InitializeComponent();
-            BindingContext = new ControlPointUnreadViewModel(this, tourId, arrivalTime, ZalleVia.Core.Core.ServiceLocator.Instance.GetService<IToursService>());
-        }
-    }
-
     public class ControlPointUnreadViewModel : BaseViewModel
     {
         private readonly string TourId;

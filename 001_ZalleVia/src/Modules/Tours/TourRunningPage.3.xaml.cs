@@ -1,9 +1,6 @@
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.Shared;
 using ZalleVia.Modules.Tours.Models;
-using ZalleVia.Modules.Tours.ViewModels;
-using ZalleVia.Services;
 using Autofac;
 using System;
 using Xamarin.Essentials;
@@ -12,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TourRunningPage : TourRunningPageBase
 	{
         private DataTemplate CreateControlPointTemplate()

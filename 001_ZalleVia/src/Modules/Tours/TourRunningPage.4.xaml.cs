@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Tours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TourRunningPage : TourRunningPageBase
     {
 		private sealed partial class ControlPointDataTemplate

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using ZalleVia.CustomControls;
 using ZalleVia.Extensions;
 using ZalleVia.Modules.Tours.Models;
+using Autofac;
 using MvvmHelpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -15,11 +16,37 @@ namespace ZalleVia.Modules.Tours
         public TourRunningPage()
         {
             InitializeComponent();
+            SetControlPointTemplates();
             // The message's bool payload selects the fast pulse speed; the view model decides when
             // the pulse should run.
             MessagingCenter.Subscribe<TourRunningViewModel, bool>(this, NotificationParams.RunAnimation, (viewModel, value) =>
             {
                 StartTourRunningAnimation(value);
+            });
+        }
+
+        public TourRunningPage(string tourId) : base(new TypedParameter(typeof(string), tourId))
+        {
+            InitializeComponent();
+            SetControlPointTemplates();
+            MessagingCenter.Subscribe<TourRunningViewModel, bool>(this, NotificationParams.RunAnimation, (viewModel, value) =>
+            {
+                StartTourRunningAnimation(value);
+            });
+        }
+
+        /// <summary>
+        /// Gives the timeline one row template per checkpoint status (see ControlPointTemplateSelector).
+        /// </summary>
+        private void SetControlPointTemplates()
+        {
+            BindableLayout.SetItemTemplateSelector(ControlPointsLayout, new ControlPointTemplateSelector
+            {
+                TourStartItemTemplate = CreateControlPointTemplate(),
+                TourPersonItemTemplate = CreateControlPointTemplate(),
+                ReadItemTemplate = (DataTemplate)Resources["ReadPointTemplate"],
+                UnreadItemTemplate = new DataTemplate(new ControlPointDataTemplate().LoadDataTemplate),
+                NotSetItemTemplate = ControlPointItemTemplate
             });
         }
 
@@ -134,10 +161,5 @@ namespace ZalleVia.Modules.Tours
                 System.Diagnostics.Debug.WriteLine(ex);
             }
         }
-    }
-
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class TourRunningPageBase : BasePage<TourRunningViewModel, TourInfoDto>
-    {
     }
 }

@@ -39,8 +39,8 @@ namespace ZalleVia.Modules.Tours
             Service = service;
             Filter = filter;
             OnFiltered = onFiltered;
-            StartDate = new Core.Validation.ValidatableProperty<DateTime?>(isAddEmptyOption: false);
-            EndDate = new Core.Validation.ValidatableProperty<DateTime?>(isAddEmptyOption: false);
+            StartDate = new Core.Validation.ValidatableProperty<DateTime?>();
+            EndDate = new Core.Validation.ValidatableProperty<DateTime?>();
             AddValidations();
             InitCommands();
             Init();
@@ -78,7 +78,7 @@ namespace ZalleVia.Modules.Tours
         {
             // Filling the selections waits until the status list has loaded, so the loaded list is
             // already in place when the saved status is set.
-            await LoadData(isCheckInternetConnection: true, isClearProperties: true, GetTourStatus);
+            await LoadData(usePartialLoading: true, usePageLoading: true, GetTourStatus);
             FillInternalValues();
         }
         public override void InitCommands()
@@ -119,7 +119,7 @@ namespace ZalleVia.Modules.Tours
             });
             SearchPersonnelCommand = new Core.Base.CustomCommand(async () =>
             {
-                await NavigationManager.NavigateToPersonnel(OnPersonnelSelect, isCanSelect: true);
+                await NavigationManager.NavigateToPersonnel(OnPersonnelSelect, isFromTourPage: true);
             });
             base.InitCommands();
         }

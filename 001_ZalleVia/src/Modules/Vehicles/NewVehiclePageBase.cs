@@ -29,7 +29,7 @@ namespace ZalleVia.Modules.Vehicles
         /// Permission is checked against the VehicleList code, not a separate code for adding
         /// vehicles.
         /// </summary>
-        public override string AuthorityCode => nameof(MenuAuthority.VehicleList);
+        public override string AuthorityCode => "VehicleList";
         public override bool UseAuthorityControlTemplate => false;
     }
 }

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.Campaigns;
 using ZalleVia.Modules.Visitors;
 using Autofac;
 using Xamarin.Essentials;

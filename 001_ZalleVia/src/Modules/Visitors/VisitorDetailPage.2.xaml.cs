@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.Visitors
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VisitorDetailPage : VisitorDetailPageBase
     {
         private DataTemplate CreateBannedPersonTemplate()

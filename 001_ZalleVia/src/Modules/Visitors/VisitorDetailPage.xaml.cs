@@ -4,14 +4,14 @@ using Autofac;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZalleVia.Common;
-using ZalleVia.Common.Enums;
 
 namespace ZalleVia.Modules.Visitors
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VisitorDetailPage : VisitorDetailPageBase
     {
+        private VisitorDetailPageBase VisitorDetailPageRoot;
+
         /// <summary>
         /// The id reaches the base as an Autofac TypedParameter keyed on string, so it resolves
         /// only where a string dependency is expected.

@@ -55,7 +55,7 @@ namespace ZalleVia.Modules.Visitors {
             forbiddenCheckbox.SetValue(CheckboxRadio.ControlTypeProperty, RadioType.Checkbox);
             forbiddenCheckbox.SetValue(View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
             forbiddenCheckbox.SetBinding(CheckboxRadio.IsSelectedProperty, Bind("BindingContext.Visitor.IsForbiddenUser"));
-            forbiddenCheckbox.SetValue(CheckboxRadio.LabelTemplateProperty, new DataTemplate(LoadForbiddenUserLabelTemplate));
+            forbiddenCheckbox.SetValue(CheckboxRadio.LabelTemplateProperty, CreateBannedPersonTemplate());
             formStack.Children.Add(forbiddenCheckbox);
 
             var authorityGroupPicker = new IconablePickerView();

@@ -68,7 +68,7 @@ namespace ZalleVia.Modules.Visitors
         {
             this.InitCommands();
             // Commands must exist before the first load so bindings find them.
-            await this.LoadData(useLoading: false, showLoadingIndicator: true, LoadListItems);
+            await this.LoadData(usePartialLoading: false, usePageLoading: true, LoadListItems);
         }
         public override void InitCommands()
         {
@@ -85,7 +85,7 @@ namespace ZalleVia.Modules.Visitors
                     this.SearchText = searchText;
                     // Paging restarts for each new query, so the first page of results is fetched.
                     this.ResetPagination();
-                    await this.LoadData(useLoading: false, showLoadingIndicator: false, LoadListItems);
+                    await this.LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
                     // This reset is skipped if the load throws, which leaves later page loads
                     // clearing the list.
                     IsSearchRunning = false;
@@ -96,13 +96,13 @@ namespace ZalleVia.Modules.Visitors
             {
                 if (e is VisitorDto visitor)
                 {
-                    await NavigationManager.NavigateTo<VisitorDetailPage>(new VisitorDetailPage(visitor.ExternalId));
+                    await NavigationManager.NavigateTo(new VisitorDetailPage(visitor.ExternalId));
                 }
             });
 
             NewVisitorCommand = new CustomCommand(async () =>
             {
-                await NavigationManager.NavigateTo<NewVisitorPage>(new NewVisitorPage(), true);
+                await NavigationManager.NavigateTo(new NewVisitorPage(), true);
             });
         }
         /// <summary>

@@ -45,6 +45,6 @@ namespace ZalleVia.Modules.Audit.Models
         /// Built not to validate on change or focus, so rules run only when Validate is called.
         /// </summary>
         [JsonIgnore]
-        public ValidatableProperty<int> InternalRatedValue { get; set; } = new ValidatableProperty<int>(validateOnValueChanged: false, validateOnFocus: false);
+        public ValidatableProperty<int> InternalRatedValue { get; set; } = new ValidatableProperty<int>(showValidationMessageAfterFirstChange: false, showValidationMessageJustWhenFocused: false);
     }
 }

@@ -32,10 +32,10 @@ namespace ZalleVia.Modules.Audit.Models
         public ValidatableProperty<string> InternalSupervisorId { get; set; }
         public AuditRecordDto()
         {
-            InternalDate = new ValidatableProperty<DateTime?>(validateOnValueChanged: false, validateOnFocus: false);
-            InternalAuditFormId = new ValidatableProperty<string>(validateOnValueChanged: false, validateOnFocus: false);
-            InternalSubject = new ValidatableProperty<string>(validateOnValueChanged: false, validateOnFocus: false);
-            InternalSupervisorId = new ValidatableProperty<string>(validateOnValueChanged: false, validateOnFocus: false);
+            InternalDate = new ValidatableProperty<DateTime?>(showValidationMessageAfterFirstChange: false, showValidationMessageJustWhenFocused: false);
+            InternalAuditFormId = new ValidatableProperty<string>(showValidationMessageAfterFirstChange: false, showValidationMessageJustWhenFocused: false);
+            InternalSubject = new ValidatableProperty<string>(showValidationMessageAfterFirstChange: false, showValidationMessageJustWhenFocused: false);
+            InternalSupervisorId = new ValidatableProperty<string>(showValidationMessageAfterFirstChange: false, showValidationMessageJustWhenFocused: false);
             // A new record starts dated now; no rule is added for the date below.
             InternalDate.Value = DateTime.Now;
 

@@ -127,7 +127,7 @@ namespace ZalleVia.Modules.IncomingShipment.Models
         {
             // The Internal properties must be created before AddValidations and before any date
             // setter runs, since those setters write into them.
-            InternalIncomingDate = new ValidatableProperty<DateTime>(selectFirstItemIfNotSet: true);
+            InternalIncomingDate = new ValidatableProperty<DateTime>();
             InternalIncomingTime = new ValidatableProperty<TimeSpan>();
             InternalTypeId = new ValidatableProperty<int>();
             InternalCompanyId = new ValidatableProperty<string>();

@@ -9,6 +9,8 @@ namespace ZalleVia.Modules.Persons.Models
     {
         #region Properties
 
+        public int Id { get; set; }
+
         public string ExternalId { get; set; }
 
         public string FullName { get; set; }

@@ -66,7 +66,7 @@ namespace ZalleVia.Modules.Tours.Models
 
                 // A boolean question maps the first answer to true and the second to false; this
                 // reads Answers[1], so it needs at least two answers.
-                if (Type == QuestionType.BooleanAnswer)
+                if (Type == QuestionType.Selection)
                 {
                     if (Answers[0].IsSelected)
                         IsLeft = true;

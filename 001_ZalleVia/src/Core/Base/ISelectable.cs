@@ -1,0 +1,7 @@
+namespace ZalleVia.Core.Base
+{
+    public interface ISelectable
+    {
+        bool IsSelected { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZalleVia.Core.Base
+{
+    public enum RepeaterSelectionMode
+    {
+        Single,
+        Multiple
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalleVia.Core.Service
+{
+    public interface IServiceBase
+    {
+    }
+}

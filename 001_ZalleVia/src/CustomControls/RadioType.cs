@@ -1,0 +1,8 @@
+namespace ZalleVia.CustomControls
+{
+    public enum RadioType
+    {
+        Radio,
+        Checkbox
+    }
+}

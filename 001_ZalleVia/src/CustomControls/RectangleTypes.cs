@@ -1,0 +1,13 @@
+namespace ZalleVia.CustomControls
+{
+    /// <summary>
+    /// The outline RoundedRectangle draws.
+    /// </summary>
+    public enum RectangleTypes
+    {
+        Standard,
+        Custom,
+        LeftCurve,
+        RightCurve
+    }
+}

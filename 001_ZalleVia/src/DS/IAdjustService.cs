@@ -1,0 +1,7 @@
+namespace ZalleVia.DS
+{
+    public interface IAdjustService
+    {
+        void TrackAppEvent(string eventName);
+    }
+}

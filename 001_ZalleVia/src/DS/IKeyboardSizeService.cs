@@ -1,0 +1,10 @@
+namespace ZalleVia.DS
+{
+    public interface IKeyboardSizeService
+    {
+        /// <summary>
+        /// Returns (keyboard height, bottom Y) in DP.
+        /// </summary>
+        (int, int) GetKeyboardHeightAndY();
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalleVia.Helper
+{
+    public enum BaseUrlType
+    {
+        Alpha,
+        Beta,
+        Release
+    }
+}

@@ -1,0 +1,215 @@
+// Part of the stand-in for the app's back ends: the manager API ("managerapi", routes under api/).
+// Every answer is HTTP 200 with {Success, Data, Message, Action}. One generic store per SiteId
+// serves the plain list/get/create/update/delete/lookup routes; the few routes of another shape
+// are mapped onto it in Aliases, and the dashboard counters are computed from it.
+using System.Globalization;
+using System.Text.Json.Nodes;
+
+namespace ZalleVia.Backend;
+
+public static class Manager
+{
+    const int PageSize = 20;
+    static readonly string[] PageKeys = { "page", "pageNumber", "pageId" };
+    static readonly string[] SearchKeys = { "searchText", "search", "text" };
+    static readonly string[] BaseIds = { "ExternalId", "Id", "Guid" };
+
+    /// <summary>Record ids that some resources send under another name.</summary>
+    static readonly Dictionary<string, string> OtherIds = new()
+    {
+        ["ticket"] = "TicketExternalId", ["person"] = "ProfileExternalId",
+        ["detaliedcollection"] = "CollectionExternalId", ["banktransaction"] = "BankTransactionExternalId",
+    };
+
+    /// <summary>Resources whose create/update answer with the stored record (TicketDto, receipts) instead of its id.</summary>
+    static readonly string[] RecordReplies = { "ticket", "debit", "detaliedcollection" };
+
+    /// <summary>
+    /// Routes not of the plain shape (list at C, record at C/{id}): pattern, resource, operation.
+    /// A "get" without {id} in the pattern takes the id from its ...ExternalId query value.
+    /// </summary>
+    static readonly (string Pattern, string Resource, string Op)[] Aliases =
+    {
+        ("fault/list", "fault", "list"), ("maintenance/list", "maintenance", "list"), ("audit/list", "audit", "list"),
+        ("person/list", "person", "list"), ("ticket/person", "person", "list"), ("debit/list", "debit", "list"),
+        ("ticket/filter", "ticket", "list"), ("ticket/getnotassigned", "ticket", "list"),
+        ("personnel/unauthorizelist", "personnel", "list"), ("securitytourlist/personnel", "personnel", "list"),
+        ("currentaccount/getcurrentaccountlist", "currentaccount", "list"),
+        ("detaliedcollection/getdetaliedcollectionlist", "detaliedcollection", "list"),
+        ("detaliedcollection/getbytransactionexternalid", "detaliedcollection", "list"),
+        ("detaliedcollection/getbycollectionexternalid", "detaliedcollection", "get"),
+        ("maintenance/v2/{id}", "maintenance", "get"), ("maintenance/devicev2/{id}", "maintenance/device", "get"),
+        ("maintenance/devicecreate", "maintenance/device", "create"),
+        ("tourroutes/{id}/detail", "tourroutes", "get"), ("securitytourlist/{id}/securitytourlistdetail", "securitytourlist", "get"),
+        ("ticket/completed", "ticket", "get"), ("ticket/uncompleted", "ticket", "get"),
+        ("personnel/byexternalid", "personnel", "get"), ("reservation/byexternalid", "reservation", "get"),
+        ("specialoffer/detailv2", "specialoffer/campaings", "get"),
+    };
+
+    public static async Task Handle(HttpContext ctx, Data data, string rawPath)
+    {
+        var request = ctx.Request;
+        var path = Site.Norm(rawPath);
+        if (request.Method == "GET" && path.StartsWith("files/") && data.Files.TryGetValue(path[6..], out var file))
+        {
+            ctx.Response.ContentType = file.Type;
+            await ctx.Response.Body.WriteAsync(file.Bytes);
+            return;
+        }
+        // The client's error log comes without a token; it is accepted and dropped.
+        if (path == "errorlog") { await Reply(ctx, null, null); return; }
+        var user = data.UserOf(request);
+        if (user == null) { ctx.Response.StatusCode = 401; await Reply(ctx, null, "Authorization has been denied for this request."); return; }
+        // Push-token register/unregister: there is no push service here.
+        if (path is "auth/token/add" or "auth/token/update") { await Reply(ctx, null, null); return; }
+        if (!int.TryParse(request.Headers["SiteId"], out var siteId) || data.Site(user, siteId) is not { } site)
+        {
+            await Reply(ctx, null, "No site is chosen, or the user has no profile on this site.");
+            return;
+        }
+        var body = request.Method is "POST" or "PUT" ? await J.ReadBody(request, data) : null;
+        var query = request.Query.Where(q => !string.IsNullOrEmpty(q.Value) && !q.Key.Equals("api-version", StringComparison.OrdinalIgnoreCase))
+            .ToDictionary(q => q.Key, q => q.Value.ToString(), StringComparer.OrdinalIgnoreCase);
+        JsonNode reply;
+        string error;
+        lock (data.Lock) (reply, error) = Route(site, request.Method, path, query, body);
+        await Reply(ctx, reply, error);
+    }
+
+    /// <summary>The envelope; data must be a node of its own (a copy, not a stored record).</summary>
+    static Task Reply(HttpContext ctx, JsonNode data, string error) => J.Send(ctx, ctx.Response.StatusCode,
+        new JsonObject { ["Success"] = error == null, ["Data"] = data, ["Message"] = error, ["Action"] = null });
+
+    static (JsonNode, string) Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
+    {
+        if (method == "GET" && path == "dashboard") return (Dashboard(site), null);
+        var seg = path.Split('/');
+        foreach (var (pattern, resource, op) in Aliases)
+            if (Match(pattern, seg, out var id) && (op == "create" ? method == "POST" : method == "GET"))
+                return Do(site, op, resource, id ?? query.FirstOrDefault(q => q.Key.EndsWith("ExternalId", StringComparison.OrdinalIgnoreCase)).Value, query, body);
+
+        if (seg.Length > 1 && seg[^1] == "v2") seg = seg[..^1];   // ticket/create/v2, ticket/update/v2
+        var whole = string.Join('/', seg);
+        var parent = seg.Length > 1 ? string.Join('/', seg[..^1]) : null;
+        var last = seg[^1];
+        switch (method)
+        {
+            case "GET":
+                if (site.Has(whole)) return site[whole] is JsonArray ? Do(site, "list", whole, null, query, body) : (site[whole]?.DeepClone(), null);
+                if (last == "count" && site.Arr(parent) != null) return (Filter(site.Arr(parent), query).Count(), null);
+                if (site.Arr(parent) != null) return Do(site, "get", parent, last, query, body);
+                break;
+            case "POST":
+                // POST C/create, C/update, C/delete (id in the query or as a bare JSON string), C/delete/{id}.
+                if (last is "create" or "update" or "delete" && site.Arr(parent) != null)
+                    return Do(site, last, parent, last == "delete" ? query.Values.FirstOrDefault() ?? (body as JsonValue)?.ToString() : null, query, body);
+                if (seg.Length > 2 && seg[^2] == "delete" && site.Arr(string.Join('/', seg[..^2])) != null)
+                    return Do(site, "delete", string.Join('/', seg[..^2]), last, query, body);
+                // POST on the device list resolves an NFC tag to a device id.
+                if (whole == "maintenance/device" && J.Str(body, "tagSignature") is { } tag)
+                    return (Find(site.Arr(whole), whole, null, tag) is { } device ? J.Str(device, "ExternalId") : "", null);
+                if (site.Arr(whole) != null) return Do(site, "create", whole, null, query, body);
+                break;
+            case "PUT":
+                if (site.Arr(whole) != null) return Do(site, "update", whole, null, query, body);
+                if (site.Arr(parent) != null) return Do(site, "update", parent, last, query, body);
+                break;
+            case "DELETE":
+                if (site.Arr(parent) != null) return Do(site, "delete", parent, last, query, body);
+                break;
+        }
+        return (null, $"No such resource: {method} api/{path}");
+    }
+
+    static bool Match(string pattern, string[] seg, out string id)
+    {
+        id = null;
+        var parts = pattern.Split('/');
+        if (parts.Length != seg.Length) return false;
+        for (var i = 0; i < parts.Length; i++)
+        {
+            if (parts[i] == "{id}") id = seg[i];
+            else if (parts[i] != seg[i]) return false;
+        }
+        return true;
+    }
+
+    static (JsonNode, string) Do(Site site, string op, string resource, string id, Dictionary<string, string> query, JsonNode body)
+    {
+        var items = site.Arr(resource);
+        if (items == null) return (null, $"No such resource: api/{resource}");
+        switch (op)
+        {
+            case "list":
+                var found = Filter(items, query);
+                var pageKey = PageKeys.FirstOrDefault(query.ContainsKey);
+                if (pageKey != null && int.TryParse(query[pageKey], out var page)) found = found.Skip(page * PageSize).Take(PageSize);
+                return (new JsonArray(found.Select(x => x.DeepClone()).ToArray()), null);
+            case "create":
+                var record = body as JsonObject ?? new JsonObject();
+                var externalId = J.Str(record, "ExternalId");
+                if (string.IsNullOrEmpty(externalId) || Guid.TryParse(externalId, out var g) && g == Guid.Empty)
+                    J.Set(record, "ExternalId", externalId = Guid.NewGuid().ToString());
+                if (OtherIds.TryGetValue(resource, out var other)) J.Set(record, other, externalId);
+                if (!int.TryParse(J.Str(record, "Id"), out var n) || n == 0)
+                    J.Set(record, "Id", items.OfType<JsonObject>().Select(x => int.TryParse(J.Str(x, "Id"), out var v) ? v : 0).DefaultIfEmpty().Max() + 1);
+                items.Add(record);
+                return (Answer(resource, record), null);
+        }
+        var target = Find(items, resource, id ?? IdKeys(resource).Select(k => J.Str(body, k)).FirstOrDefault(v => !string.IsNullOrEmpty(v)));
+        if (target == null) return (null, "The record was not found.");
+        switch (op)
+        {
+            case "get": return (target.DeepClone(), null);
+            case "delete":
+                items.Remove(target);
+                return (J.Str(target, "ExternalId"), null);
+            default: // update
+                foreach (var (key, value) in (body as JsonObject)?.ToList() ?? new())
+                    if (!IdKeys(resource).Contains(key, StringComparer.OrdinalIgnoreCase)) J.Set(target, key, value?.DeepClone());
+                return (Answer(resource, target), null);
+        }
+    }
+
+    static JsonNode Answer(string resource, JsonObject record) => RecordReplies.Contains(resource) ? record.DeepClone() : J.Str(record, "ExternalId");
+
+    static string[] IdKeys(string resource) => OtherIds.TryGetValue(resource, out var other) ? BaseIds.Append(other).ToArray() : BaseIds;
+
+    /// <summary>The record with this id; with anyValue, the first record with that value in any top-level property.</summary>
+    static JsonObject Find(JsonArray items, string resource, string id, string anyValue = null) => items.OfType<JsonObject>().FirstOrDefault(x =>
+        anyValue != null ? x.Any(p => p.Value is JsonValue v && string.Equals(v.ToString(), anyValue, StringComparison.OrdinalIgnoreCase))
+            : id != null && IdKeys(resource).Any(k => string.Equals(J.Str(x, k), id, StringComparison.OrdinalIgnoreCase)));
+
+    /// <summary>
+    /// Query filters: searchText/search/text match any text property; any other value must equal
+    /// the record's property of that name, when the record has one. "only..."/"has..." flags
+    /// filter only when True; empty values, page numbers and the record's own id are not filters.
+    /// </summary>
+    static IEnumerable<JsonObject> Filter(JsonArray items, Dictionary<string, string> query) => items.OfType<JsonObject>().Where(x => query.All(q =>
+    {
+        if (PageKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) || BaseIds.Contains(q.Key, StringComparer.OrdinalIgnoreCase)) return true;
+        if (SearchKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase))
+            return x.Any(p => p.Value is JsonValue v && v.ToString().Contains(q.Value, StringComparison.OrdinalIgnoreCase));
+        if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
+        return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
+    }));
+
+    /// <summary>The dashboard counters, counted from the site's records.</summary>
+    static JsonObject Dashboard(Site site)
+    {
+        int Count(string resource, Func<JsonObject, bool> where) => site.Arr(resource)?.OfType<JsonObject>().Count(where) ?? 0;
+        bool True(JsonNode x, string key) => J.Str(x, key) is "true" or "True";
+        return new JsonObject
+        {
+            ["CashBalance"] = site.Arr("financialstatus/cash")?.OfType<JsonObject>()
+                .Sum(x => decimal.TryParse(J.Str(x, "Balance"), NumberStyles.Any, CultureInfo.InvariantCulture, out var b) ? b : 0) ?? 0,
+            ["CashBalanceCurrency"] = J.Str(site["site/usevat"], "Currency") ?? "TL",
+            ["HasPermission"] = True(site["auth/securitygroup"], "ViewBalance"),
+            ["InvoiceCount"] = Count("unpaidinvoice", _ => true),
+            ["UnassignedTicketCount"] = Count("ticket", x => string.IsNullOrEmpty(J.Str(x, "PersonelExternalId")) && J.Str(x, "Status") is not ("4" or "Completed")),
+            ["PendingUserCount"] = Count("person", x => True(x, "IsPending")),
+            ["PendingReservationCount"] = Count("reservation", x => J.Str(x, "Status") is null or "0" or "Pending"),
+            ["NotificationCount"] = Count("notifications/in-app", _ => true),
+        };
+    }
+}
