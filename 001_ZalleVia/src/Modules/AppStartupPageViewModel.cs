@@ -166,7 +166,7 @@ namespace ZalleVia.Modules
                 await HandleExceptionState();
                 return;
             }
-            NavigationManager.SetToMainPage(new MainPage(MenuItems));
+            NavigationManager.SetToMainPage(new MainPage(MenuItems), true);
         }
 
         private async Task HandleExceptionState()

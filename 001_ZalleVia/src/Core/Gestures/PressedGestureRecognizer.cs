@@ -25,6 +25,6 @@ namespace ZalleVia.Core.Gestures
     {
         public event EventHandler PressChanged;
 
-        public void SendPressChanged(View sender, PressChangedStatus status) => PressChanged?.Invoke(sender, new PressChangedEventArgs(status));
+        public void SendPressChanged(Element sender, PressChangedStatus status) => PressChanged?.Invoke(sender, new PressChangedEventArgs(status));
     }
 }

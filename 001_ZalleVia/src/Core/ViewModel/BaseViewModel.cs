@@ -1,3 +1,5 @@
+// The view models import MvvmHelpers, which has a BaseViewModel of its own; they all mean this one.
+global using BaseViewModel = ZalleVia.Core.ViewModel.BaseViewModel;
 using System;
 using System.Drawing;
 using System.Linq;

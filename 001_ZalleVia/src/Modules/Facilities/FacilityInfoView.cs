@@ -10,7 +10,7 @@ namespace ZalleVia.Modules.Facilities
         public FacilityInfoView(FacilityDto facility)
         {
             BindingContext = facility;
-            SetBinding(TitleProperty, nameof(FacilityDto.Title));
+            this.SetBinding(TitleProperty, nameof(FacilityDto.Title));
 
             var image = new Image { HeightRequest = 200, Aspect = Aspect.AspectFill };
             image.SetBinding(Image.SourceProperty, nameof(FacilityDto.MobileImageUrl));

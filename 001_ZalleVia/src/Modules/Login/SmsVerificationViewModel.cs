@@ -189,14 +189,14 @@ namespace ZalleVia.Modules.Login
                 // A failed call, a null list and an empty list are all treated as having no sites.
                 if (sitesResult.Success && sitesResult.Data != null && sitesResult.Data.Any())
                 {
-                    NavigationManager.SetToMainPage(new MainPage(), true);
+                    NavigationManager.SetToMainPage(new AppStartupPage());
                     App.SaveNotificationToken();
                 }
                 else
                 {
                     // This undoes the token stored above, so a profile without sites does not stay
                     // signed in.
-                    await LoginProvider.Logout(false);
+                    await LoginProvider.Logout();
                     await ShowErrorInformationPopup("Profilinizle eşleşen herhangi bir site bulunamadı.", "Tamam");
                 }
 

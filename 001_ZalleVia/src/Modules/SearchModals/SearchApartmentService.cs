@@ -16,7 +16,7 @@ namespace ZalleVia.Modules.SearchModals
                 return new ApiCallerBuilder<List<SearchApartmentDto>>("api/site/apartments")
                        .UseFallBackPolicy()
                        .UseRetryPolicy()
-                       .UseCache(CacheHelper.GetCacheKey(CacheKeys.Apartments + blockExternalId), TimeSpan.FromMinutes(3), false)
+                       .UseCache(CacheHelper.GetCacheKey(CacheKeys.Apartments + blockExternalId, true), TimeSpan.FromMinutes(3), false)
                        .GetAsync(new ApiParameter("blockExternalId", blockExternalId),
                                  new ApiParameter("api-version", "1.1"));
             });
