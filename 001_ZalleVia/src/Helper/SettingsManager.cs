@@ -10,7 +10,7 @@ namespace ZalleVia.Helper
     {
         public static BaseUrlType BaseUrlType => (BaseUrlType)Preferences.Get(nameof(BaseUrlType), (int)BaseUrlType.Release);
 
-        public static string ApplicationVersion => AppInfo.VersionString;
+        public static string ApplicationVersion => typeof(SettingsManager).Assembly.GetName().Version.ToString();
 
         public static void ChangeBaseUrl(BaseUrlType baseUrlType) => Preferences.Set(nameof(BaseUrlType), (int)baseUrlType);
     }

@@ -166,7 +166,7 @@ namespace ZalleVia.Modules
                 await HandleExceptionState();
                 return;
             }
-            NavigationManager.SetToMainPage(new MainPage(MenuItems), true);
+            NavigationManager.SetToMainPage(new MainPage(MenuItems));
         }
 
         private async Task HandleExceptionState()

@@ -207,7 +207,7 @@ namespace ZalleVia.Utility
             await Task.Delay(50);
         }
 
-        public static void SetToMainPage(Page targetPage, bool addNavigationPage = false)
+        public static void SetToMainPage(Page targetPage, bool addNavigationPage = true)
         {
             // While ServiceUnavailablePage is shown, only AppStartupPage may replace it. Any other
             // page is ignored.

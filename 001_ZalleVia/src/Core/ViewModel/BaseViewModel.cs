@@ -304,7 +304,7 @@ namespace ZalleVia.Core.ViewModel
             }
         }
 
-        public void ShowSuccessToast(string message, TimeSpan duration)
+        public void ShowSuccessToast(string message, TimeSpan? duration = null)
         {
             try
             {
@@ -312,7 +312,7 @@ namespace ZalleVia.Core.ViewModel
                 var successConfiguration = new ToastConfig($"  {message}")
                     .SetMessageTextColor(System.Drawing.Color.White)
                     .SetBackgroundColor(System.Drawing.Color.FromArgb(0,165,223))
-                    .SetDuration(duration);
+                    .SetDuration(duration ?? TimeSpan.FromSeconds(3));
 
                 UserDialogs.Instance.Toast(successConfiguration);
             }

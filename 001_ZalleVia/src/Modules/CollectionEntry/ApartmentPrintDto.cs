@@ -1,4 +1,3 @@
-using ZalleVia.StringConstants;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

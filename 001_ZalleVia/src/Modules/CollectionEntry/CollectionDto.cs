@@ -1,6 +1,5 @@
 using ZalleVia.Core.Base;
 using ZalleVia.Entities;
-using ZalleVia.StringConstants;
 using Newtonsoft.Json;
 using System;
 

@@ -341,7 +341,7 @@ namespace ZalleVia.Modules.CollectionEntry
             // Appends without clearing, so this relies on being called once from Init.
             CashList.AddRange(cashResult.Data, NotifyCollectionChangedAction.Add);
         }
-        private CollectionEntryPrintDto PrintDto { get; set; }
+        private CollectionPrintDto PrintDto { get; set; }
         public async Task SaveCollection()
         {
 

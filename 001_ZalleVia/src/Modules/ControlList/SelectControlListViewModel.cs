@@ -14,7 +14,6 @@ using System.Windows.Input;
 
 using Xamarin.Forms;
 
-using BaseViewModel = ZalleVia.Core.ViewModel.BaseViewModel;
 
 namespace ZalleVia.Modules.ControlList
 {

@@ -354,9 +354,7 @@ namespace ZalleVia.Modules.Debit
                     AppResources.BaseViewModel_Hayir,
                     "InformationIcon.svg",
                     RemoveCommand,
-                    CancelPopupCommand,
-                    highlightPositiveButton: true,
-                    highlightNegativeButton: true);
+                    CancelPopupCommand);
             });
 
             NavigateToUserCommand = new CustomCommand(async () =>
@@ -473,9 +471,7 @@ namespace ZalleVia.Modules.Debit
                             AppResources.NfcManager_Iptal,
                             "InformationIcon.svg",
                             ConfirmCommand,
-                            CancelPopupCommand,
-                            highlightPositiveButton: true,
-                            highlightNegativeButton: true);
+                            CancelPopupCommand);
                         return;
                     }
 
@@ -556,9 +552,7 @@ namespace ZalleVia.Modules.Debit
                         AppResources.BaseViewModel_Hayir,
                         "Print.svg",
                         PrintCommand,
-                        CancelPopupCommand,
-                        highlightPositiveButton: true,
-                        highlightNegativeButton: true);
+                        CancelPopupCommand);
                     return;
                 }
                 await ShowErrorInformationPopup(AppResources.CollectionEntryViewModel_YazdirilacakEvrakBulunamadi);
@@ -848,9 +842,7 @@ namespace ZalleVia.Modules.Debit
                                 AppResources.BaseViewModel_Hayir,
                                 "Print.svg",
                                 PrintCommand,
-                                CancelCommand,
-                                highlightPositiveButton: true,
-                                highlightNegativeButton: true);
+                                CancelCommand);
                         }
                     }
                 }

@@ -4,13 +4,8 @@ using System.Windows.Input;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.Lists;
-using ZalleVia.Modules.Nfc;
 using ZalleVia.Modules.SpecialOffers.Models;
-using ZalleVia.UI.View.Popups.Pages;
-using ZalleVia.UI.View.Popups.ViewModel;
 using ZalleVia.Utility;
-using Manager.Popups;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 

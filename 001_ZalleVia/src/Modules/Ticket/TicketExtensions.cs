@@ -106,7 +106,7 @@ namespace ZalleVia.Modules.Ticket
         /// Completed, Rejected and any status without a case open CompletedTicketDetail, and every
         /// other listed status opens TicketDetail. Each call builds a new page.
         /// </summary>
-        public static Page ToDetailPage(this TicketStatus status, int ticketId, SecurityGroupDto permission)
+        public static Page ToDetailPage(this TicketStatus status, string ticketId, SecurityGroupDto permission)
         {
             switch (status)
             {

@@ -1,6 +1,7 @@
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Locale;
+using ZalleVia.Core.Base;
+using ZalleVia.Core.Service;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.Persons.Models;
 using ZalleVia.Modules.SearchModals;

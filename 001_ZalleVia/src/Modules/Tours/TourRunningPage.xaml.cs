@@ -13,22 +13,16 @@ namespace ZalleVia.Modules.Tours
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TourRunningPage : TourRunningPageBase
     {
-        public TourRunningPage()
+        public TourRunningPage() : this(null)
         {
-            InitializeComponent();
-            SetControlPointTemplates();
-            // The message's bool payload selects the fast pulse speed; the view model decides when
-            // the pulse should run.
-            MessagingCenter.Subscribe<TourRunningViewModel, bool>(this, NotificationParams.RunAnimation, (viewModel, value) =>
-            {
-                StartTourRunningAnimation(value);
-            });
         }
 
         public TourRunningPage(string tourId) : base(new TypedParameter(typeof(string), tourId))
         {
             InitializeComponent();
             SetControlPointTemplates();
+            // The message's bool payload selects the fast pulse speed; the view model decides when
+            // the pulse should run.
             MessagingCenter.Subscribe<TourRunningViewModel, bool>(this, NotificationParams.RunAnimation, (viewModel, value) =>
             {
                 StartTourRunningAnimation(value);
