@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalleVia.Behaviors;
 using ZalleVia.Core.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using ZalleVia.Core.Service;
 using ZalleVia.Entities;
-using ZalleVia.Exception;
 using ZalleVia.Modules.Unavailable;
 using ZalleVia.Utility;
 using Newtonsoft.Json;

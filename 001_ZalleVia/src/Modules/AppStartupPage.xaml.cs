@@ -1,6 +1,5 @@
 using Plugin.FirebasePushNotification;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Core.Utilities;
 using Autofac;
 using System.Threading.Tasks;
 using Xamarin.Forms;

@@ -14,6 +14,13 @@ namespace ZalleVia.Utility
 {
     public static class Extensions
     {
+        /// <summary>Runs the action with the value when there is one.</summary>
+        public static void IfIsNotNull<T>(this T value, Action<T> action) where T : class
+        {
+            if (value != null)
+                action(value);
+        }
+
         /// <summary>
         /// Removes the removeCount pages directly under the top page and always keeps the top page.
         /// The removal runs later on the main thread, so the returned page's stack may still hold

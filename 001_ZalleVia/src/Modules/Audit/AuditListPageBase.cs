@@ -1,8 +1,6 @@
 using Autofac;
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Parametre;
-using ZalleVia.Modules.Base;
 
 namespace ZalleVia.Modules.Audit
 {

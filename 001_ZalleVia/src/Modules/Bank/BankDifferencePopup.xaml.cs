@@ -1,4 +1,3 @@
-using ZalleVia.Core.Exceptions;
 using Rg.Plugins.Popup.Extensions;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Constants;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Globalization;
 using ZalleVia.Utility;

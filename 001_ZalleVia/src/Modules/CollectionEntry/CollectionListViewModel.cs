@@ -3,8 +3,6 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
-using ZalleVia.Models.Dto;
-using ZalleVia.Services.Interfaces;
 using ZalleVia.Utility;
 using MvvmHelpers;
 using System;

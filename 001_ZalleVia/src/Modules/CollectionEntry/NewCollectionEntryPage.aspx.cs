@@ -1,6 +1,4 @@
 using ZalleVia.Core.View;
-using ZalleVia.Core.View.Controls.DynamicFormComponent.Control.CustomControl;
-using ZalleVia.Modules.Authority;
 using ZalleVia.Modules.Menu;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

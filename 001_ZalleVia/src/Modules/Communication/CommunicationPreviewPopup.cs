@@ -1,9 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZalleVia.StyleSelectors;
 using System.IO;
-using ZalleVia.Models.UI;
 using ZalleVia.Globalization;
 
 namespace ZalleVia.Modules.Communication

@@ -1,4 +1,3 @@
-using ZalleVia.AppCode.Utilities;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;

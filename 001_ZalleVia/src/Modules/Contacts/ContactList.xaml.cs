@@ -1,4 +1,3 @@
-using ZalleVia.Models.ServiceModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

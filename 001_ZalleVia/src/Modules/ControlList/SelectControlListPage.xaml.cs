@@ -1,10 +1,7 @@
 using System;
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.Infrastructure;
-using ZalleVia.Infrastructure.Helpers;
 using ZalleVia.Modules.ControlList.Models;
-using ZalleVia.Services.DependencyInjection;
 using Autofac;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

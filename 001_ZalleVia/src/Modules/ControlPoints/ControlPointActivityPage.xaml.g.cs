@@ -288,7 +288,7 @@ namespace ZalleVia.Modules.ControlPoints {
 
             // Images
             var imageGallery = new ImageGallery();
-            imageGallery.SetValue(Layout.PaddingProperty, new Thickness(15));
+            imageGallery.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15));
             imageGallery.HorizontalOptions = LayoutOptions.FillAndExpand;
             imageGallery.SetBinding(VisualElement.IsVisibleProperty, new Binding("BindingContext.ControlPointActivity.HasImages", source: this));
             imageGallery.SetBinding(ImageGallery.ItemsSourceProperty, new Binding("BindingContext.ControlPointActivity.ImageUrls", source: this));
@@ -352,7 +352,7 @@ namespace ZalleVia.Modules.ControlPoints {
 
             // Footer
             var closeButton = new IconableRoundedButton();
-            closeButton.SetValue(Layout.PaddingProperty, new Thickness(10, 0, 10, 10));
+            closeButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(10, 0, 10, 10));
             closeButton.SetBinding(IconableRoundedButton.ButtonCommandProperty, new Binding("BindingContext.CloseCommand", source: this));
             closeButton.FillColor = (Color)Application.Current.Resources["VelledorColor"];
             closeButton.HeightRequest = 40;

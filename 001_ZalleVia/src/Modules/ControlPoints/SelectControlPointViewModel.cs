@@ -7,7 +7,6 @@ using ZalleVia.Core;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Enums;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.ControlPoints.Models;
 using ZalleVia.Utility;

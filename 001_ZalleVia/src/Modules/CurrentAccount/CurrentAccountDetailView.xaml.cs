@@ -1,10 +1,7 @@
 using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Modules.Blocks;
-using ZalleVia.Modules.CurrentAccount.Payment;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Shared.Models;
 using ZalleVia.Utility;
 using Autofac;
 using Xamarin.Forms;

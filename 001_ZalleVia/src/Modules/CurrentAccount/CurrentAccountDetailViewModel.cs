@@ -4,6 +4,7 @@ using ZalleVia.Core.Validation;
 using ZalleVia.Core.Validation.Rules;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
+using ZalleVia.Utility;
 using ZalleVia.Modules.Persons.Models;
 using ZalleVia.Modules.WebView;
 using Rg.Plugins.Popup.Extensions;

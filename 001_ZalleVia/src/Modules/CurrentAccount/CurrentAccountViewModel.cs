@@ -2,7 +2,6 @@ using ZalleVia.Modules.Menu;
 using System;
 using ZalleVia.Core;
 using ZalleVia.Core.Base;
-using ZalleVia.Core.FilterImplements.v1;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
 using ZalleVia.Utility;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using ZalleVia.Resources;
 
 
 namespace ZalleVia.Modules.CurrentAccount

@@ -1,7 +1,4 @@
-using ZalleVia.Core.Extensions;
-using ZalleVia.Core.Helpers;
 using ZalleVia.Core.View;
-using ZalleVia.Core.ViewModels;
 using ZalleVia.CustomControls;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,32 +1,18 @@
 using Akavache;
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Helper;
-using ZalleVia.Core.Models.Bases;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Events;
 using ZalleVia.Helper;
-using ZalleVia.Modules.VelledorWeb;
-using ZalleVia.Modules.Auth;
-using ZalleVia.Modules.Booking;
-using ZalleVia.Modules.CentralSystem;
 using ZalleVia.Modules.ForceUpdate;
-using ZalleVia.Modules.GateOperator;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Messeges;
 using ZalleVia.Modules.Notification;
 using ZalleVia.Modules.Persons;
 using ZalleVia.Modules.Reservation;
 using ZalleVia.Modules.Settings;
 using ZalleVia.Modules.SiteFinancialStatus;
 using ZalleVia.Modules.Ticket;
-using ZalleVia.PromotionApp;
-using ZalleVia.PromotionApp.Modules.JobRequest;
-using ZalleVia.PromotionApp.Modules.Supermarket;
-using ZalleVia.Shared.Helper;
-using ZalleVia.Shared.Models;
-using ZalleVia.Shared.Models.FilterDto;
+using ZalleVia.Modules.UnpaidInvoices;
 using ZalleVia.Utility;
 using Autofac;
 using Newtonsoft.Json;
@@ -40,10 +26,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using ServiceResult = ZalleVia.Core.Service.ServiceResult;
-using static ZalleVia.Shared.Helper.EnvironmentHelper;
-using System.Security.Policy;
 using Autofac.Core;
-using ZalleVia.Modules.Auth.Promotion;
 
 namespace ZalleVia.Modules.Dashboard
 {

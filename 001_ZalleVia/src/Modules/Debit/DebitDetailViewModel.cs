@@ -1,4 +1,3 @@
-using ZalleVia.Common;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.Validation;
@@ -6,7 +5,6 @@ using ZalleVia.Core.Validation.Rules;
 using ZalleVia.DS;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
-using ZalleVia.Managers;
 using ZalleVia.Modules.CollectionEntry;
 using ZalleVia.Modules.Persons.Models;
 using ZalleVia.Modules.SearchModals;
@@ -20,7 +18,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static ZalleVia.Common.PermissionControl;
 
 namespace ZalleVia.Modules.Debit
 {

@@ -4,7 +4,6 @@ using ZalleVia.Core.Service;
 using ZalleVia.Core.Validation;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.LocalDB;
 using ZalleVia.Modules.Persons.Models;
 using ZalleVia.Modules.SearchModals;
 using ZalleVia.Utility;

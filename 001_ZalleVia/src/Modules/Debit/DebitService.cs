@@ -1,9 +1,7 @@
 using ZalleVia.Core;
-using ZalleVia.Core.Models;
 using ZalleVia.Core.Service;
 using ZalleVia.Entities;
 using ZalleVia.Helper;
-using ZalleVia.LocalDB;
 using ZalleVia.Utility;
 using MvvmHelpers;
 using System;

@@ -3,23 +3,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZalleVia.Globalization;
 using System.Dynamic;
-using ZalleVia.Services.Login;
-using ZalleVia.Services.ServiceContact;
-using ZalleVia.Services.SiteManager;
-using ZalleVia.Models;
-using ZalleVia.Common;
-using ZalleVia.Services.AccountingProcess;
 using ZalleVia.CustomControls;
 using ZalleVia.Core;
-using ZalleVia.Env;
-using ZalleVia.Managers.SiteManagement;
 using Xamarin.Essentials;
-using ZalleVia.ExtendedXS;
 using Rg.Plugins.Popup.Extensions;
 using MvvmHelpers.Commands;
-using ZalleVia.Services.ExtendServices;
 using FFImageLoading.Transformations;
-using ZalleVia.PopupPages.SettingsPopup;
 
 namespace ZalleVia.Modules.DebtInformation
 {

@@ -1,6 +1,5 @@
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
-using ZalleVia.NBarcode;
 using Autofac;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -15,6 +15,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using ZXing.Net.Mobile.Forms;
+using Rg.Plugins.Popup.Extensions;
 
 namespace ZalleVia.Modules.Devices
 {

@@ -1,5 +1,4 @@
 using ZalleVia.Core.Service;
-using ZalleVia.Extensions;
 using ZalleVia.Helper;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -13,7 +13,6 @@ using ZalleVia.Utility;
 using ZalleVia.Modules.Login.Models;
 using ZalleVia.Modules.Fault.Models;
 using ZalleVia.Modules.Maintenance;
-using ZalleVia.Modules.HomePage;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.Devices;
 using ZalleVia.Modules.Menu;

@@ -1,6 +1,5 @@
 using ZalleVia.Core.Service;
 using ZalleVia.Helper;
-using ZalleVia.Models;
 using System.Threading.Tasks;
 
 namespace ZalleVia.Modules.ForceUpdate

@@ -1,4 +1,3 @@
-using ZalleVia.Modules.IncomingShipment.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace ZalleVia.Modules.IncomingShipment

@@ -80,7 +80,7 @@ namespace ZalleVia.Modules.IncomingShipment
             {
                 // The callback runs when the filter page hands back a result. Any value that is
                 // not a ShipmentFilterDto leaves the list unchanged.
-                await NavigationManager.PushModalAsync(new ShipmentFilterPage(Filter, showFilter: false, async (e) =>
+                await NavigationManager.PushModalAsync(new ShipmentFilterPage(Filter, isOutgoingShipment: false, async (e) =>
                 {
                     if (e is ShipmentFilterDto filter)
                     {

@@ -1,4 +1,3 @@
-using ZalleVia.CustomControls.Popups;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

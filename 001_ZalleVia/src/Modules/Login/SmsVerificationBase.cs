@@ -1,5 +1,4 @@
 using ZalleVia.Core.View;
-using ZalleVia.Models.ControlTemplates;
 using ZalleVia.Modules.Menu;
 using Autofac;
 

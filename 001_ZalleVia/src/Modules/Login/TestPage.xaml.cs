@@ -1,4 +1,3 @@
-using ZalleVia.Entities.Enums;
 using ZalleVia.Templates.Popups;
 using FFImageLoading.Transformations;
 using Rg.Plugins.Popup.Extensions;
@@ -39,10 +38,10 @@ namespace ZalleVia.Modules.Login
                 // The bindings use this page as their source, so each path goes through
                 // BindingContext to the TestViewModel properties. Button1Text fills the accept
                 // button and Button2Text fills the cancel button.
-                PopupPage.SetBinding(ActionPopup.AcceptButtonTextProperty, "BindingContext.Button1Text", BindingMode.Default, null, null, this);
-                PopupPage.SetBinding(ActionPopup.CancelButtonTextProperty, "BindingContext.Button2Text", BindingMode.Default, null, null, this);
-                PopupPage.SetBinding(ActionPopup.MessageProperty, "BindingContext.Message", BindingMode.Default, null, null, this);
-                PopupPage.SetBinding(ActionPopup.SvgNameProperty, "BindingContext.SvgName", BindingMode.Default, null, null, this);
+                PopupPage.SetBinding(ActionPopup.AcceptButtonTextProperty, new Binding("BindingContext.Button1Text", BindingMode.Default, null, null, null, this));
+                PopupPage.SetBinding(ActionPopup.CancelButtonTextProperty, new Binding("BindingContext.Button2Text", BindingMode.Default, null, null, null, this));
+                PopupPage.SetBinding(ActionPopup.MessageProperty, new Binding("BindingContext.Message", BindingMode.Default, null, null, null, this));
+                PopupPage.SetBinding(ActionPopup.SvgNameProperty, new Binding("BindingContext.SvgName", BindingMode.Default, null, null, null, this));
             }
         }
     }

@@ -1,4 +1,3 @@
-using ZalleVia.Core.Manager;
 using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using Autofac;

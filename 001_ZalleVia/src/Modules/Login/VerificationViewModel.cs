@@ -1,11 +1,8 @@
 using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Extensions;
 using ZalleVia.Globalization;
 using ZalleVia.Helper;
-using ZalleVia.Resources;
-using ZalleVia.Resources.ResourcesView.Login.SMSVerification;
 using ZalleVia.Utility;
 using System;
 using System.Threading.Tasks;

@@ -2,7 +2,6 @@ using ZalleVia.Core;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Delegates;
 using ZalleVia.Modules.Maintenance.Models;
 using ZalleVia.Utility;
 using ZalleVia.Modules.Menu;

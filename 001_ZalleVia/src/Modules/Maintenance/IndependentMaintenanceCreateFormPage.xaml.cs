@@ -1,4 +1,3 @@
-using ZalleVia.Core.Service.IndependentMaintenance;
 
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Devices;

@@ -5,6 +5,7 @@ using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
+using ZalleVia.Utility;
 using ZalleVia.Modules.Devices;
 using ZalleVia.Modules.Maintenance.Models;
 using ZalleVia.Templates.Popups;

@@ -1,6 +1,5 @@
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Core.Views;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.Maintenance.Models;

@@ -15,16 +15,13 @@ using ZalleVia.Modules.Menu;
 using ZalleVia.Utility;
 using Acr.UserDialogs;
 using ZalleVia.Entities;
-using ZalleVia.Entities.Enums;
 using ZalleVia.Modules.Fault;
 using Polly;
 using ZalleVia.Core.Service;
-using ZalleVia.Modules.Main.Models;
 using ZalleVia.Core;
 using static ZalleVia.Helper.CacheKeys;
 using MvvmHelpers;
 using Autofac;
-using ZalleVia.Controls.Lists;
 
 #endregion
 

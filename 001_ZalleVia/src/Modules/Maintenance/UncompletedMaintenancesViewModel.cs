@@ -13,7 +13,6 @@ using ZalleVia.Modules.Maintenance.Models;
 using ZalleVia.Utility;
 using Xamarin.Forms;
 using ZalleVia.Core;
-using ZalleVia.Controls.Lists;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Extensions;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web;
-using ZalleVia.Core.Constants;
 using ZalleVia.Core.Service;
 using ZalleVia.Entities;
 using ZalleVia.Helper;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using ZalleVia.Core.Authentication.Models;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.View;

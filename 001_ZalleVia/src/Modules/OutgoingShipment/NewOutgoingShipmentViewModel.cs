@@ -19,7 +19,6 @@ using Xamarin.Forms;
 using ZalleVia.Entities;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Extensions;
 using ZalleVia.Helper;
 using ZalleVia.Modules.Debit;
 using ZalleVia.Modules.Ticket;

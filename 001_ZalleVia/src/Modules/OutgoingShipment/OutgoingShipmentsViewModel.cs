@@ -1,7 +1,6 @@
 using ZalleVia.Core;
 using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Core.Worker;
 using ZalleVia.Modules.IncomingShipment;
 using ZalleVia.Modules.IncomingShipment.Models;
 using ZalleVia.Utility;
@@ -13,7 +12,6 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using ZalleVia.Modules.Notification;
 using Xamarin.Essentials;
-using ZalleVia.Modules.Cashier;
 using ZalleVia.Globalization;
 
 namespace ZalleVia.Modules.OutgoingShipment
@@ -61,7 +59,7 @@ namespace ZalleVia.Modules.OutgoingShipment
         {
             base.InitCommands();
 
-            NavigateToFilterPageCommand = new CustomCommand(async () => await NavigationManager.PushModalAsync(new ShipmentFilterPage(Filter, isOutgoing: true, filteringCallback: async e =>
+            NavigateToFilterPageCommand = new CustomCommand(async () => await NavigationManager.PushModalAsync(new ShipmentFilterPage(Filter, isOutgoingShipment: true, onFiltered: async e =>
                  {
                      if (e is ShipmentFilterDto filter)
                      {

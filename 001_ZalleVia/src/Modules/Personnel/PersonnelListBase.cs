@@ -1,6 +1,5 @@
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
-using ZalleVia.View;
 
 namespace ZalleVia.Modules.Personnel
 {

@@ -2,7 +2,6 @@ using ZalleVia.Core;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.Persons.Models;
-using ZalleVia.Modules.Users.Models;
 using ZalleVia.Utility;
 using Autofac;
 using FFImageLoading.Transformations;

@@ -1,7 +1,6 @@
 using ZalleVia.Globalization;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.Persons;
-using ZalleVia.Modules.Users.Models;
 using ZalleVia.Utility;
 using Autofac;
 using Autofac.Core;

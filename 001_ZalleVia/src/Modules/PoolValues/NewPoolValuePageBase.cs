@@ -1,6 +1,5 @@
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Modules.Poll;
 using Autofac;
 
 namespace ZalleVia.Modules.PoolValues

@@ -1,6 +1,5 @@
 using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
-using ZalleVia.Core.Util;
 using ZalleVia.Core.View;
 using ZalleVia.Globalization;
 using ZalleVia.Utility;

@@ -1,5 +1,4 @@
 using System;
-using ZalleVia.Core.Constants;
 using ZalleVia.Helper;
 using Newtonsoft.Json;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using ZalleVia.Core.Service;
-using ZalleVia.Data.DataTransformObject.ReservationDtos;
 using ZalleVia.Helper;
 using System.Collections.Generic;
 using System.Threading.Tasks;

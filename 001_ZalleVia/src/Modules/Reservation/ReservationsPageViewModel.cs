@@ -8,7 +8,6 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.Reports.ReadingReports;
 using ZalleVia.Utility;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Extensions;

@@ -1,10 +1,6 @@
 using System;
 using Autofac;
-using ZalleVia.Core.Models.Personnel;
-using ZalleVia.Table.Dtos.Personnel;
-using ZalleVia.Shared.Tools;
 using Xamarin.Forms.Xaml;
-using ZalleVia.Base.Modals;
 using Rg.Plugins.Popup.Pages;
 
 namespace ZalleVia.Modules.SearchModals

@@ -1,5 +1,4 @@
 using ZalleVia.Core.View;
-using ZalleVia.Modules._GeneralSearch.Personnel;
 using ZalleVia.Modules.Menu;
 using Autofac;
 

@@ -1,9 +1,7 @@
-using ZalleVia.Helpers;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Autofac;
-using ZalleVia.Models;
 
 namespace ZalleVia.Modules.SearchModals
 {

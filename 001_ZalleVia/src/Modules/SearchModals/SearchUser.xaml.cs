@@ -1,15 +1,12 @@
 using Autofac;
 using ZalleVia.Globalization;
-using ZalleVia.Resources.Utilities;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using System;
-using ZalleVia.Services;
 using Acr.UserDialogs;
 using ZalleVia.CustomControls;
-using ZalleVia.Models;
 
 namespace ZalleVia.Modules.SearchModals
 {

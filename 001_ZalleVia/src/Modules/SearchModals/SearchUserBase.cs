@@ -1,6 +1,4 @@
 using Autofac;
-using ZalleVia.Core.DependencyInjection;
-using ZalleVia.Core.Navigation;
 using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Modules.Menu;

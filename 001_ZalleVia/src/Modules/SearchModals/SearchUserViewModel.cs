@@ -3,7 +3,6 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
-using ZalleVia.Helpers;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.Persons;
 using ZalleVia.Modules.Persons.Models;

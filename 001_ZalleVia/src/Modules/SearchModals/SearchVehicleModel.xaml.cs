@@ -1,5 +1,4 @@
 using Autofac;
-using ZalleVia.Common.DependencyInjection;
 using ZalleVia.Entities;
 using Rg.Plugins.Popup.Pages;
 using System;

@@ -1,5 +1,4 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Managers;
 using ZalleVia.Core.Validation;
 using ZalleVia.Core.Validation.Rules;
 using ZalleVia.Entities;
@@ -13,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
-using ZalleVia.Service.Base;
 
 namespace ZalleVia.Modules.Settings
 {

@@ -1,4 +1,3 @@
-using ZalleVia.Validatioins;
 using ZalleVia.CustomControls;
 using ZalleVia.Globalization;
 using ZalleVia.Templates;

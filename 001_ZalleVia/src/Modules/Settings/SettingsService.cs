@@ -3,11 +3,9 @@ using ZalleVia.Core.Base;
 using ZalleVia.Core.Service;
 using ZalleVia.Entities;
 using ZalleVia.Helper;
-using ZalleVia.Persistence.PersistStore;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZalleVia.Core.Persistence;
 
 namespace ZalleVia.Modules.Settings
 {

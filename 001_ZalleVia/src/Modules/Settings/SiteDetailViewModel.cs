@@ -1,9 +1,5 @@
-using ZalleVia.Core.Enumerations;
-using ZalleVia.Core.Filter;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
-using ZalleVia.Models.Dtos.MainPage;
-using ZalleVia.Service.Abstract;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

@@ -1,10 +1,6 @@
 using Autofac;
-using ZalleVia.Core.API;
-using ZalleVia.Core.DependencyResolves;
 using ZalleVia.Core.View;
-using ZalleVia.Models.RequestClasses;
 using ZalleVia.Modules.Menu;
-using ZalleVia.Shared;
 
 namespace ZalleVia.Modules.SpecialOffers
 {

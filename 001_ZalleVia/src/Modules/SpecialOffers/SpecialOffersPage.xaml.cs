@@ -1,4 +1,3 @@
-using ZalleVia.Modules.Campaign;
 using Xamarin.Forms.Xaml;
 
 namespace ZalleVia.Modules.SpecialOffers

@@ -1,4 +1,3 @@
-using ZalleVia.Base;
 using Autofac;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

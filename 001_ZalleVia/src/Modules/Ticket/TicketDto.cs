@@ -1,5 +1,4 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Extensions;
 using ZalleVia.Entities;
 using Newtonsoft.Json;
 using System;

@@ -1,7 +1,6 @@
 using ZalleVia.Core.Base;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Entities;
-using ZalleVia.Locale;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.SearchModals;
 using ZalleVia.Utility;
@@ -10,10 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalleVia.Resx;
 using Xamarin.Forms;
 using System.Text.Json;
-using ZalleVia.Core.Exceptions;
 using ZalleVia.Core;
 using ZalleVia.Core.Service;
 

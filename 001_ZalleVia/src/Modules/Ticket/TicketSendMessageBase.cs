@@ -2,13 +2,11 @@ using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
 using Autofac;
 using MvvmHelpers;
-using ZalleVia.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZalleVia.Utility;
 using FFImageLoading.Forms;
 using Acr.UserDialogs;
-using ZalleVia.Core.Exceptions;
 
 namespace ZalleVia.Modules.Ticket
 {

@@ -7,11 +7,9 @@ namespace ZalleVia.Modules.TourRoutes
     using ZalleVia.Core;
     using ZalleVia.Core.Base;
     using ZalleVia.Core.ViewModel;
-    using ZalleVia.Core.ViewModel.ListViewModel;
     using ZalleVia.Globalization;   
     using ZalleVia.Modules.ControlList;
     using ZalleVia.Modules.ControlList.Models;
-    using ZalleVia.Modules.ListEdit;
     using ZalleVia.Modules.TourRoutes.Models;
     using ZalleVia.Utility;
     using MvvmHelpers;

@@ -1,6 +1,5 @@
 using Autofac;
 using ZalleVia.Core.View;
-using ZalleVia.Core.ViewModel.ListViewModel;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.Menu;
 using Xamarin.Forms.Xaml;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using ZalleVia.Core.Base;
 using ZalleVia.Globalization;
-using ZalleVia.Services;
 using ZalleVia.Utility;
 using MvvmHelpers;
 using MvvmHelpers.Commands;

@@ -1,7 +1,6 @@
 using ZalleVia.Core.Base;
 using Autofac;
 using FFImageLoading.Forms;
-using ModalPopupHelper;
 using System.Windows.Input;
 using Xamarin.Forms;
 

@@ -3,7 +3,6 @@ using ZalleVia.Core.Service;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Modules.Tours.Models;
 using ZalleVia.Utility;
-using ZalleVia.Utility.Extensions;
 using Autofac;
 using MvvmHelpers;
 using Rg.Plugins.Popup.Extensions;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ZalleVia.CustomControls;
-using ZalleVia.Extensions;
 using ZalleVia.Modules.Tours.Models;
 using Autofac;
 using MvvmHelpers;

@@ -1,7 +1,5 @@
 using Akavache;
-using ZalleVia.Api.Utility;
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Crosscutting.Exceptions;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.View;
 using ZalleVia.Core.ViewModel;

@@ -1,4 +1,3 @@
-using ZalleVia.Core.Extensions;
 using ZalleVia.Core.Service;
 using ZalleVia.Core.Validation.Rules;
 using ZalleVia.Core.ViewModel;

@@ -2,9 +2,7 @@ using ZalleVia.Core.Validation;
 using Autofac.Core;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using ZalleVia.Core.Extensions;
 using ZalleVia.Core.View;
-using ZalleVia.Core.Ioc;
 using Autofac;
 using ZalleVia.Modules.Menu;
 

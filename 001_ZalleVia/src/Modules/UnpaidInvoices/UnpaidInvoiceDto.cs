@@ -1,5 +1,3 @@
-using ZalleVia.Extensions;
-using ZalleVia.Infra.Interfaces;
 using MvvmHelpers;
 using MvvmHelpers.Commands;
 using System;

@@ -8,7 +8,6 @@ namespace ZalleVia.Modules.UnpaidInvoices
     using ZalleVia.Globalization;
     using ZalleVia.Modules.UnpaidInvoices;
     using ZalleVia.Utility;
-    using ZalleVia.Utility.Localization;
     using MvvmHelpers;
     using Rg.Plugins.Popup.Extensions;
     using System;

@@ -1,5 +1,4 @@
 using ZalleVia.Core.View;
-using ZalleVia.Modules.Kvkk;
 using ZalleVia.Modules.Menu;
 using ZalleVia.Modules.Vehicles.Models;
 

@@ -11,7 +11,6 @@ using ZalleVia.Modules.Ticket;
 using Xamarin.Forms;
 using ZalleVia.Globalization;
 using ZalleVia.Utility;
-using ZalleVia.Models;
 using ZalleVia.Core.Service;
 using ZalleVia.Modules.SearchModals;
 using ZalleVia.Modules.Visitors.Models;

@@ -1,5 +1,6 @@
 using ZalleVia.Core.Base;
 using Rg.Plugins.Popup.Extensions;
+using ZalleVia.Utility;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -1,7 +1,6 @@
 using ZalleVia.Entities;
 using ZalleVia.Globalization;
 using ZalleVia.Modules.ControlList.Models;
-using ZalleVia.Modules.News.Models;
 using ZalleVia.Modules.Tours.Models;
 using Newtonsoft.Json;
 using System.Collections.Generic;

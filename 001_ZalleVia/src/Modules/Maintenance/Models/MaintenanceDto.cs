@@ -2,7 +2,6 @@
 
 using System;
 using ZalleVia.Globalization;
-using ZalleVia.Modules.Main.Models;
 using ZalleVia.Utility;
 using Xamarin.Forms;
 

@@ -1,5 +1,4 @@
 using ZalleVia.Core.Base;
-using ZalleVia.Core.Constant;
 using ZalleVia.Core.Validation;
 using ZalleVia.Core.Validation.Rules;
 using ZalleVia.Entities;

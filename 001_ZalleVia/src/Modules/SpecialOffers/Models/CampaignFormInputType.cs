@@ -1,4 +1,3 @@
-using ZalleVia.Core.Localize;
 
 namespace ZalleVia.Modules.SpecialOffers.Models
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalleVia.Entities.ControlPoints;
 using ZalleVia.Modules.ControlPoints.Models;
 using Newtonsoft.Json;
 using Xamarin.Forms;
