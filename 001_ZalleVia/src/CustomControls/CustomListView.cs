@@ -281,10 +281,18 @@ namespace ZalleVia.CustomControls
 
         #region Constructors
 
-        public CustomListView()
+        public CustomListView() : this(ListViewCachingStrategy.RecycleElement)
         {
 
         }
+
+        /// <summary>
+        /// What the XAML sets as CachingStrategy or ListViewCachingStrategy; the inner list takes its
+        /// strategy at construction, so only RecycleElement, the one every page names, is used.
+        /// </summary>
+        public ListViewCachingStrategy CachingStrategy { get; set; } = ListViewCachingStrategy.RecycleElement;
+
+        public ListViewCachingStrategy ListViewCachingStrategy { get => CachingStrategy; set => CachingStrategy = value; }
 
         public CustomListView(ListViewCachingStrategy strategy = ListViewCachingStrategy.RecycleElement)
         {

@@ -146,7 +146,7 @@ namespace ZalleVia.Modules.Persons
 
         public async Task ConnectReject()
         {
-            var result = await Service.RemoveUser(new PersonApproveDto { CurrentProfileExternalId = CurrentPerson.ExternalId, Type = Enum.PersonApproveType.Rejected });
+            var result = await Service.RemoveUser(new PersonApproveDto { CurrentProfileExternalId = CurrentPerson.ExternalId });
             await ControlServiceResult(result);
 
             // The row is removed and the dashboard refreshed only after the service reports

@@ -392,13 +392,13 @@ namespace ZalleVia.Modules.Ticket
                     };
                 }
                 // Closes any open popup before pushing, so the same instance isn't pushed twice.
-                await CurrentPage.Navigation.PopAllPopupCustom(refresh: true);
+                await CurrentPage.Navigation.PopAllPopupCustom();
 
                 await CurrentPage.Navigation.PushPopupAsync(AddNotePopup, true);
             });
             CancelPopupCommand = new Core.Base.CustomCommand(async () =>
             {
-                await CurrentPage.Navigation.PopAllPopupCustom(refresh: true);
+                await CurrentPage.Navigation.PopAllPopupCustom();
             });
             // When editing, empty text removes the note and non-empty text replaces it. When
             // adding, empty text adds nothing. Either way the popup closes.

@@ -7,6 +7,7 @@ using ZalleVia.Modules.ControlPoints;
 using ZalleVia.Modules.ControlPoints.Models;
 using ZalleVia.Modules.TourRoutes.Models;
 using ZalleVia.Utility;
+using Rg.Plugins.Popup.Extensions;
 using MvvmHelpers;
 using System;
 using System.Collections.Generic;

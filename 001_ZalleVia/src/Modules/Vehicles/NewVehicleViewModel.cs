@@ -270,8 +270,7 @@ namespace ZalleVia.Modules.Vehicles
 
             SearchOwnerCommand = new CustomCommand(async () =>
             {
-                await NavigationManager.PushModalAsync(new SearchUser(OnOwnerSelect, isVehicleActive: false,
-                      isKepActive: false, isAllPersonActive: false, isDepositActive: false,isEmployeeActive:false,isGetOwnerOrResident: true,supportCode:null));
+                await NavigationManager.PushModalAsync(new SearchUser(OnOwnerSelect, onlyHasApartmentProfile: true));
             });
 
             SaveCommand = new CustomCommand(async () =>
