@@ -29,7 +29,9 @@ namespace ZalleVia
         {
             InitializeComponent();
             AppContainer.Init();
-            NavigationManager.SetToMainPage(new AppStartupPage());
+            // Set at once: the startup page's view model already queues the page that follows it
+            // (Login, or the main page once the sites are loaded).
+            MainPage = new AppStartupPage();
         }
 
         /// <summary>

@@ -1,0 +1,470 @@
+// Stand-in for the Android renderer: shows the app's current screen as numbered text lines and
+// carries out a person's commands on it (tap, type, pick, back, answer). The tests use it too.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace ZalleVia.Host
+{
+    public sealed class AppHost
+    {
+        public MainLoop Loop { get; }
+        public Application App { get; private set; }
+        public List<string> Messages { get; } = new List<string>();
+
+        readonly List<(string Text, Action<string> Act)> items = new List<(string, Action<string>)>();
+        readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
+        readonly List<Page> shown = new List<Page>();
+        object dialog;
+        string caption;
+
+        AppHost(MainLoop loop) { Loop = loop; }
+
+        /// <summary>Starts the ZalleVia app with the screen facts the Android head would give it.</summary>
+        public static AppHost StartApp() => Start(() =>
+        {
+            ZalleVia.App.DeviceDensity = Device.Info.ScalingFactor;
+            ZalleVia.App.DeviceWidth = Device.Info.ScaledScreenSize.Width;
+            ZalleVia.App.DeviceHeight = Device.Info.ScaledScreenSize.Height;
+            return new ZalleVia.App();
+        });
+
+        /// <summary>Sets up the platform and creates the app on the main thread.</summary>
+        public static AppHost Start(Func<Application> create)
+        {
+            var host = new AppHost(new MainLoop());
+            host.Loop.OnError = e => host.Messages.Add("[error] " + e.GetBaseException().Message);
+            host.Loop.Invoke(() =>
+            {
+                Device.PlatformServices = new HostPlatformServices(host.Loop);
+                Device.Info = new HostDeviceInfo();
+                Device.SetIdiom(TargetIdiom.Phone);
+                HostServices.Register();
+                Acr.UserDialogs.UserDialogs.Shown += text => host.Messages.Add("[message] " + text);
+                MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.dialog = a);
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.dialog = a);
+                MessagingCenter.Subscribe<Page, PromptArguments>(host, Page.PromptSignalName, (p, a) => host.dialog = a);
+                host.App = create();
+                Application.Current = host.App;
+                host.App.SendStart();
+                return 0;
+            });
+            host.Settle();
+            return host;
+        }
+
+        /// <summary>Waits until the main loop and the network have been quiet for a moment.</summary>
+        public void Settle(int maxMilliseconds = 20000)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var quietSince = -1L;
+            while (watch.ElapsedMilliseconds < maxMilliseconds)
+            {
+                if (Loop.IsIdle && HostHttpHandler.Idle)
+                {
+                    if (quietSince < 0) quietSince = watch.ElapsedMilliseconds;
+                    else if (watch.ElapsedMilliseconds - quietSince > 250)
+                    {
+                        if (!Loop.Invoke(UpdateShownPages)) return;
+                        quietSince = -1;
+                    }
+                }
+                else quietSince = -1;
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The pages from the root to the one on top; those newly shown get their Appearing.</summary>
+        bool UpdateShownPages()
+        {
+            var now = new List<Page>();
+            var main = App.MainPage;
+            if (main != null)
+            {
+                Chain(main, now);
+                var modal = main.Navigation.ModalStack.LastOrDefault();
+                if (modal != null) Chain(modal, now);
+            }
+            foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
+                now.Add(popup);
+            var changed = false;
+            foreach (var gone in shown.Except(now).Reverse().ToList())
+            {
+                gone.SendDisappearing();
+                changed = true;
+            }
+            foreach (var page in now.Except(shown).ToList())
+            {
+                page.IsPlatformEnabled = true;
+                page.SendAppearing();
+                changed = true;
+            }
+            shown.Clear();
+            shown.AddRange(now);
+            return changed;
+        }
+
+        static void Chain(Page page, List<Page> into)
+        {
+            while (page != null)
+            {
+                into.Add(page);
+                switch (page)
+                {
+                    case NavigationPage nav: page = nav.CurrentPage; break;
+                    case TabbedPage tabs: page = tabs.CurrentPage; break;
+                    case CarouselPage carousel: page = carousel.CurrentPage; break;
+                    case FlyoutPage flyout: page = flyout.IsPresented ? flyout.Flyout : flyout.Detail; break;
+                    default: page = null; break;
+                }
+            }
+        }
+
+        /// <summary>The current screen as text, one numbered line an element.</summary>
+        public string Show()
+        {
+            Settle();
+            return Loop.Invoke(Render);
+        }
+
+        /// <summary>Carries out one command and shows the screen after it.</summary>
+        public string Do(string command)
+        {
+            var parts = command.Trim().Split(new[] { ' ' }, 3);
+            var verb = parts[0].ToLowerInvariant();
+            string arg1 = parts.Length > 1 ? parts[1] : null, rest = parts.Length > 2 ? parts[2] : null;
+            Loop.Invoke(() =>
+            {
+                switch (verb)
+                {
+                    case "show": break;
+                    case "back": Back(); break;
+                    case "answer": Answer(command.Trim().Substring(6).Trim()); break;
+                    case "tap": case "type": case "pick":
+                        var n = int.Parse(arg1) - 1;
+                        if (n < 0 || n >= items.Count) throw new ArgumentException("no element " + arg1);
+                        items[n].Act(verb == "tap" ? null : rest ?? "");
+                        break;
+                    default:
+                        if (!HostServices.Feed(verb, command.Trim().Substring(verb.Length).Trim()))
+                            Messages.Add("[?] commands: show, tap N, type N text, pick N item, back, answer text, " + HostServices.FeedHelp);
+                        break;
+                }
+                return 0;
+            });
+            return Show();
+        }
+
+        void Back()
+        {
+            if (Rg.Plugins.Popup.Popup.SendBackPressed()) return;
+            var main = App.MainPage;
+            var modal = main.Navigation.ModalStack.LastOrDefault();
+            if (modal != null)
+            {
+                if (!modal.SendBackButtonPressed()) main.Navigation.PopModalAsync();
+                return;
+            }
+            if (!main.SendBackButtonPressed()) Messages.Add("[back] the app would close");
+        }
+
+        void Answer(string answer)
+        {
+            switch (dialog)
+            {
+                case AlertArguments alert:
+                    var yes = answer == "1" || string.Equals(answer, alert.Accept, StringComparison.OrdinalIgnoreCase);
+                    dialog = null;
+                    alert.SetResult(yes);
+                    break;
+                case ActionSheetArguments sheet:
+                    var buttons = (sheet.Buttons ?? Enumerable.Empty<string>()).ToList();
+                    var chosen = int.TryParse(answer, out var i) && i >= 1 && i <= buttons.Count ? buttons[i - 1] : answer;
+                    dialog = null;
+                    sheet.SetResult(chosen);
+                    break;
+                case PromptArguments prompt:
+                    dialog = null;
+                    prompt.SetResult(answer);
+                    break;
+                default:
+                    Messages.Add("[answer] no alert is open");
+                    break;
+            }
+        }
+
+        string Render()
+        {
+            items.Clear();
+            var sb = new StringBuilder();
+            foreach (var m in Messages) sb.AppendLine(m);
+            Messages.Clear();
+            var pages = new List<Page>();
+            var main = App.MainPage;
+            if (main == null) return sb.AppendLine("(no page)").ToString();
+            Chain(main, pages);
+            var modal = main.Navigation.ModalStack.LastOrDefault();
+            if (modal != null) { pages.Clear(); Chain(modal, pages); }
+            var leaf = pages.Last();
+            sb.AppendLine($"== {Title(pages)} [{leaf.GetType().Name}]");
+            foreach (var tabs in pages.OfType<TabbedPage>())
+                foreach (var child in tabs.Children)
+                    Add(sb, 0, $"Tab \"{child.Title}\"{(child == tabs.CurrentPage ? " (current)" : "")}", _ => tabs.CurrentPage = child);
+            foreach (var p in pages)
+                foreach (var tool in p.ToolbarItems)
+                    Add(sb, 0, $"Toolbar \"{tool.Text}\"", _ => ((IMenuItemController)tool).Activate());
+            Walk(leaf, sb, 0);
+            foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
+            {
+                sb.AppendLine($"-- popup [{popup.GetType().Name}]");
+                Walk(popup, sb, 0);
+            }
+            foreach (var progress in Acr.UserDialogs.UserDialogs.Showing)
+                sb.AppendLine("-- loading " + progress.Title);
+            switch (dialog)
+            {
+                case AlertArguments a:
+                    sb.AppendLine($"-- alert: {a.Title} | {a.Message} | buttons: {a.Accept}{(a.Cancel != null ? " / " + a.Cancel : "")} (answer with a button)");
+                    break;
+                case ActionSheetArguments s:
+                    sb.AppendLine($"-- choose: {s.Title} | " + string.Join(" / ", (s.Buttons ?? new string[0]).Select((b, i) => $"{i + 1}:{b}")) + (s.Cancel != null ? " | cancel: " + s.Cancel : ""));
+                    break;
+                case PromptArguments pr:
+                    sb.AppendLine($"-- prompt: {pr.Title} | {pr.Message} (answer with text)");
+                    break;
+            }
+            return sb.ToString();
+        }
+
+        static string Title(List<Page> pages) =>
+            pages.Select(p => p.Title).LastOrDefault(t => !string.IsNullOrWhiteSpace(t)) ?? "";
+
+        void Add(StringBuilder sb, int depth, string text, Action<string> act)
+        {
+            items.Add((text, act));
+            sb.Append(new string(' ', depth * 2)).Append('#').Append(items.Count).Append(' ').AppendLine(text);
+        }
+
+        static void Line(StringBuilder sb, int depth, string text) =>
+            sb.Append(new string(' ', depth * 2)).Append("   ").AppendLine(text);
+
+        void Walk(Element element, StringBuilder sb, int depth)
+        {
+            if (element is VisualElement ve && (!ve.IsVisible || ve.Opacity <= 0.01)) return;
+            var view = element as View;
+            var taps = view?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() ?? new List<TapGestureRecognizer>();
+            var presses = view?.GestureRecognizers.OfType<ZalleVia.Core.Gestures.PressedGestureRecognizer>().ToList() ?? new List<ZalleVia.Core.Gestures.PressedGestureRecognizer>();
+            Action<string> tap = taps.Count + presses.Count == 0 || !(view?.IsEnabled ?? false) ? (Action<string>)null : _ =>
+            {
+                taps.ForEach(t => t.SendTapped(view));
+                foreach (var press in presses)
+                {
+                    press.SendPressChanged(view, ZalleVia.Core.Gestures.PressChangedStatus.Down);
+                    press.SendPressChanged(view, ZalleVia.Core.Gestures.PressChangedStatus.Up);
+                }
+            };
+            switch (element)
+            {
+                case Label label:
+                    var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    if (string.IsNullOrWhiteSpace(text) || (tap == null && text == caption)) return;
+                    if (tap != null) Add(sb, depth, $"Label \"{text}\" (tappable)", tap);
+                    else Line(sb, depth, $"\"{text}\"");
+                    return;
+                case Entry entry:
+                    Add(sb, depth, $"Entry \"{entry.Placeholder}\" = \"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\"", v => Type(entry, v));
+                    return;
+                case Editor editor:
+                    Add(sb, depth, $"Editor \"{editor.Placeholder}\" = \"{editor.Text}\"", v => Type(editor, v));
+                    return;
+                case SearchBar search:
+                    Add(sb, depth, $"Search \"{search.Placeholder}\" = \"{search.Text}\"", v => { Type(search, v); search.OnSearchButtonPressed(); });
+                    return;
+                case Button button:
+                    Add(sb, depth, $"Button \"{button.Text}\"{(button.IsEnabled ? "" : " (disabled)")}", _ => { if (button.IsEnabled) button.SendClicked(); });
+                    return;
+                case ImageButton imageButton:
+                    Add(sb, depth, $"ImageButton {Source(imageButton.Source)}", _ => imageButton.SendClicked());
+                    return;
+                case Switch sw:
+                    Add(sb, depth, $"Switch = {(sw.IsToggled ? "on" : "off")}", _ => sw.IsToggled = !sw.IsToggled);
+                    return;
+                case CheckBox box:
+                    Add(sb, depth, $"CheckBox = {(box.IsChecked ? "on" : "off")}", _ => box.IsChecked = !box.IsChecked);
+                    return;
+                case RadioButton radio:
+                    Add(sb, depth, $"Radio \"{radio.Content}\" = {(radio.IsChecked ? "on" : "off")}", _ => radio.IsChecked = true);
+                    return;
+                case Picker picker:
+                    var options = picker.Items.ToList();
+                    Add(sb, depth, $"Picker \"{picker.Title}\" = \"{picker.SelectedItem ?? (picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : "")}\" of [{string.Join(" | ", options)}]",
+                        v => picker.SelectedIndex = Choose(options, v));
+                    return;
+                case DatePicker date:
+                    Add(sb, depth, $"Date = {date.Date:yyyy-MM-dd}", v => date.Date = DateTime.Parse(v ?? DateTime.Today.ToString("yyyy-MM-dd")));
+                    return;
+                case TimePicker time:
+                    Add(sb, depth, $"Time = {time.Time:hh\\:mm}", v => time.Time = TimeSpan.Parse(v ?? "00:00"));
+                    return;
+                case Image image:
+                    if (tap != null) Add(sb, depth, $"Image {Source(image.Source)} (tappable)", tap);
+                    return;
+                case ListView list:
+                    WalkList(list, sb, depth);
+                    return;
+                case ItemsView itemsView:
+                    WalkItems(itemsView, sb, depth);
+                    return;
+                case WebView web:
+                    Line(sb, depth, "WebView " + (web.Source is UrlWebViewSource u ? u.Url : web.Source?.GetType().Name));
+                    return;
+            }
+            if (tap != null)
+            {
+                var outer = caption;
+                caption = Texts(element).FirstOrDefault();
+                Add(sb, depth, caption != null ? $"Tappable \"{caption}\"" : $"Tappable {element.GetType().Name}", tap);
+                foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                    Walk(child, sb, depth + 1);
+                caption = outer;
+                return;
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                Walk(child, sb, depth);
+        }
+
+        /// <summary>The visible texts inside an element, to name a tappable area.</summary>
+        static IEnumerable<string> Texts(Element element)
+        {
+            if (element is VisualElement ve && (!ve.IsVisible || ve.Opacity <= 0.01)) yield break;
+            if (element is Label label && !string.IsNullOrWhiteSpace(label.Text)) yield return label.Text;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var text in Texts(child))
+                    yield return text;
+        }
+
+        static string Source(ImageSource source) =>
+            source is FileImageSource f ? f.File : source is UriImageSource u ? u.Uri?.ToString() : source?.GetType().Name ?? "";
+
+        static int Choose(List<string> options, string value)
+        {
+            if (int.TryParse(value, out var i) && i >= 1 && i <= options.Count && !options.Contains(value)) return i - 1;
+            var index = options.FindIndex(o => string.Equals(o, value, StringComparison.OrdinalIgnoreCase));
+            if (index < 0) throw new ArgumentException("no such item: " + value);
+            return index;
+        }
+
+        static void Type(InputView input, string value)
+        {
+            input.SetValue(VisualElement.IsFocusedPropertyKey, true);
+            input.Text = value;
+            input.SetValue(VisualElement.IsFocusedPropertyKey, false);
+            (input as Entry)?.SendCompleted();
+        }
+
+        void WalkList(ListView list, StringBuilder sb, int depth)
+        {
+            var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+            if (list.Header is Element header) Walk(header, sb, depth);
+            if (list.IsGroupingEnabled)
+            {
+                for (var g = 0; g < templated.Count; g++)
+                {
+                    var group = templated.GetGroup(g);
+                    if (group.HeaderContent != null) WalkCell(group.HeaderContent, sb, depth, null);
+                    for (var i = 0; i < group.Count; i++)
+                    {
+                        int gi = g, ii = i;
+                        var cell = group[i];
+                        WalkCell(cell, sb, depth + 1, () => list.NotifyRowTapped(gi, ii, cell));
+                    }
+                }
+            }
+            else
+            {
+                for (var i = 0; i < templated.Count; i++)
+                {
+                    int ii = i;
+                    var cell = templated[i];
+                    WalkCell(cell, sb, depth, () => list.NotifyRowTapped(ii, cell));
+                }
+            }
+            if (list.Footer is Element footer) Walk(footer, sb, depth);
+        }
+
+        void WalkCell(Cell cell, StringBuilder sb, int depth, Action tapped)
+        {
+            switch (cell)
+            {
+                case ViewCell viewCell:
+                    if (tapped != null) Add(sb, depth, "Row", _ => tapped());
+                    Walk(viewCell.View, sb, depth + 1);
+                    break;
+                case TextCell textCell:
+                    Add(sb, depth, $"Row \"{textCell.Text}\" {textCell.Detail}", _ => tapped?.Invoke());
+                    break;
+                default:
+                    Add(sb, depth, "Row " + cell.GetType().Name, _ => tapped?.Invoke());
+                    break;
+            }
+        }
+
+        void WalkItems(ItemsView itemsView, StringBuilder sb, int depth)
+        {
+            if (itemsView is StructuredItemsView structured && structured.Header is Element header) Walk(header, sb, depth);
+            var source = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            if (source.Count == 0 && itemsView.EmptyView is string empty) Line(sb, depth, $"\"{empty}\"");
+            else if (source.Count == 0 && itemsView.EmptyView is Element emptyView) Walk(emptyView, sb, depth);
+            var grouped = itemsView is GroupableItemsView g && g.IsGrouped;
+            foreach (var item in source)
+            {
+                if (grouped)
+                {
+                    var groupable = (GroupableItemsView)itemsView;
+                    var headerView = ItemView(itemsView, item, groupable.GroupHeaderTemplate);
+                    if (headerView != null) Walk(headerView, sb, depth);
+                    foreach (var inner in ((IEnumerable)item).Cast<object>())
+                        WalkItem(itemsView, inner, sb, depth + 1);
+                }
+                else WalkItem(itemsView, item, sb, depth);
+            }
+        }
+
+        void WalkItem(ItemsView itemsView, object item, StringBuilder sb, int depth)
+        {
+            var view = ItemView(itemsView, item, itemsView.ItemTemplate);
+            if (itemsView is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None)
+            {
+                Add(sb, depth, "Item" + (view == null ? " " + item : ""), _ =>
+                {
+                    if (selectable.SelectionMode == SelectionMode.Single) selectable.SelectedItem = item;
+                    else if (selectable.SelectedItems.Contains(item)) selectable.SelectedItems.Remove(item);
+                    else selectable.SelectedItems.Add(item);
+                });
+                depth++;
+            }
+            if (view != null) Walk(view, sb, depth);
+            else Line(sb, depth, item?.ToString());
+        }
+
+        View ItemView(ItemsView itemsView, object item, DataTemplate template)
+        {
+            if (template == null || item == null) return null;
+            if (itemViews.TryGetValue(item, out var cached) && cached.Parent == itemsView) return cached;
+            if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, itemsView);
+            var content = template?.CreateContent();
+            var view = content as View ?? (content as ViewCell)?.View;
+            if (view == null) return null;
+            view.BindingContext = item;
+            view.Parent = itemsView;
+            itemViews.AddOrUpdate(item, view);
+            return view;
+        }
+    }
+}
