@@ -66,10 +66,10 @@ namespace ZalleVia.Host
             var quietSince = -1L;
             while (watch.ElapsedMilliseconds < maxMilliseconds)
             {
-                if (Loop.IsIdle && HostHttpHandler.Idle)
+                if (Loop.IsIdle && HostHttpHandler.Idle && ThreadPool.PendingWorkItemCount == 0)
                 {
                     if (quietSince < 0) quietSince = watch.ElapsedMilliseconds;
-                    else if (watch.ElapsedMilliseconds - quietSince > 250)
+                    else if (watch.ElapsedMilliseconds - quietSince > 400)
                     {
                         if (!Loop.Invoke(UpdateShownPages)) return;
                         quietSince = -1;
@@ -272,7 +272,7 @@ namespace ZalleVia.Host
             switch (element)
             {
                 case Label label:
-                    var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    var text = label.FormattedText?.Spans.Count > 0 ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (string.IsNullOrWhiteSpace(text) || (tap == null && text == caption)) return;
                     if (tap != null) Add(sb, depth, $"Label \"{text}\" (tappable)", tap);
                     else Line(sb, depth, $"\"{text}\"");
