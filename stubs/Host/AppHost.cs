@@ -22,6 +22,7 @@ namespace ZalleVia.Host
         readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
         readonly List<Page> shown = new List<Page>();
         object dialog;
+        Func<Application> create;
         string caption;
 
         AppHost(MainLoop loop) { Loop = loop; }
@@ -35,10 +36,33 @@ namespace ZalleVia.Host
             return new ZalleVia.App();
         });
 
+        /// <summary>
+        /// Starts the app again as a fresh install: empty preferences (a new folder) and caches, no
+        /// popups, a new App.
+        /// </summary>
+        public void Restart()
+        {
+            Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-").FullName);
+            Loop.Invoke(() =>
+            {
+                Akavache.BlobCache.UserAccount = new Akavache.InMemoryBlobCache();
+                Akavache.BlobCache.LocalMachine = new Akavache.InMemoryBlobCache();
+                Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false);
+                dialog = null;
+                shown.Clear();
+                HostServices.ApplyDeviceLanguage();
+                App = create();
+                Application.Current = App;
+                App.SendStart();
+                return 0;
+            });
+            Settle();
+        }
+
         /// <summary>Sets up the platform and creates the app on the main thread.</summary>
         public static AppHost Start(Func<Application> create)
         {
-            var host = new AppHost(new MainLoop());
+            var host = new AppHost(new MainLoop()) { create = create };
             host.Loop.OnError = e => host.Messages.Add("[error] " + e.GetBaseException().Message);
             host.Loop.Invoke(() =>
             {
@@ -46,6 +70,7 @@ namespace ZalleVia.Host
                 Device.Info = new HostDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 HostServices.Register();
+                HostServices.ApplyDeviceLanguage();
                 Acr.UserDialogs.UserDialogs.Shown += text => host.Messages.Add("[message] " + text);
                 MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.dialog = a);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.dialog = a);
@@ -59,7 +84,10 @@ namespace ZalleVia.Host
             return host;
         }
 
-        /// <summary>Waits until the main loop and the network have been quiet for a moment.</summary>
+        /// <summary>
+        /// Waits until the main loop, the thread pool and the network have been quiet for longer than
+        /// the app's own short delays (it waits 1.1 s before an error popup).
+        /// </summary>
         public void Settle(int maxMilliseconds = 20000)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
@@ -69,7 +97,7 @@ namespace ZalleVia.Host
                 if (Loop.IsIdle && HostHttpHandler.Idle && ThreadPool.PendingWorkItemCount == 0)
                 {
                     if (quietSince < 0) quietSince = watch.ElapsedMilliseconds;
-                    else if (watch.ElapsedMilliseconds - quietSince > 400)
+                    else if (watch.ElapsedMilliseconds - quietSince > 1300)
                     {
                         if (!Loop.Invoke(UpdateShownPages)) return;
                         quietSince = -1;

@@ -68,10 +68,20 @@ namespace ZalleVia.Host
             public object GetNativeHttpMessageHandler() => new HostHttpHandler { InnerHandler = new HttpClientHandler() };
         }
 
+        /// <summary>The device's language, as Android's locale gives it: the setting ZALLEVIA_LANGUAGE, else Turkish.</summary>
+        public static string DeviceLanguage = Environment.GetEnvironmentVariable("ZALLEVIA_LANGUAGE") ?? "tr-TR";
+
+        /// <summary>What Android does for the app's process: its cultures follow the device language.</summary>
+        public static void ApplyDeviceLanguage()
+        {
+            var culture = new System.Globalization.CultureInfo(DeviceLanguage);
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = culture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = culture;
+        }
+
         sealed class LanguageService : ILanguageService
         {
-            // The device language, as Android's locale would give it: from the setting ZALLEVIA_LANGUAGE.
-            public string GetDeviceLanguage() => Environment.GetEnvironmentVariable("ZALLEVIA_LANGUAGE") ?? "tr-TR";
+            public string GetDeviceLanguage() => DeviceLanguage;
         }
 
         sealed class SystemService : ISystemService
