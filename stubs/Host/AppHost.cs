@@ -17,6 +17,8 @@ namespace ZalleVia.Host
         public MainLoop Loop { get; }
         public Application App { get; private set; }
         public List<string> Messages { get; } = new List<string>();
+        /// <summary>How long everything must be quiet before the screen is shown.</summary>
+        public int QuietMilliseconds { get; set; } = 1300;
 
         readonly List<(string Text, Action<string> Act)> items = new List<(string, Action<string>)>();
         readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
@@ -97,7 +99,7 @@ namespace ZalleVia.Host
                 if (Loop.IsIdle && HostHttpHandler.Idle && ThreadPool.PendingWorkItemCount == 0)
                 {
                     if (quietSince < 0) quietSince = watch.ElapsedMilliseconds;
-                    else if (watch.ElapsedMilliseconds - quietSince > 1300)
+                    else if (watch.ElapsedMilliseconds - quietSince > QuietMilliseconds)
                     {
                         if (!Loop.Invoke(UpdateShownPages)) return;
                         quietSince = -1;

@@ -20,7 +20,10 @@ namespace ZalleVia.Tests
             server.StartAsync().GetAwaiter().GetResult();
             HostHttpHandler.Backend = server.Urls.First();
             Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-tests-").FullName);
-            return AppHost.StartApp();
+            var app = AppHost.StartApp();
+            // Shorter than a person needs: what the app shows later is awaited with WaitFor.
+            app.QuietMilliseconds = 500;
+            return app;
         });
 
         public static string Screen { get; private set; }
