@@ -44,6 +44,8 @@ public static class Manager
         ("ticket/completed", "ticket", "get"), ("ticket/uncompleted", "ticket", "get"),
         ("personnel/byexternalid", "personnel", "get"), ("reservation/byexternalid", "reservation", "get"),
         ("specialoffer/detailv2", "specialoffer/campaings", "get"),
+        ("specialoffer/formdatav2", "specialoffer/formdatav2", "get"), ("currentaccount/statementurl", "currentaccount/statementurl", "get"),
+        ("banktransaction/userbankdetail", "banktransaction/userbankdetail", "get"), ("detaliedcollection/userbankdetail", "banktransaction/userbankdetail", "get"),
     };
 
     public static async Task Handle(HttpContext ctx, Data data, string rawPath)
@@ -83,6 +85,9 @@ public static class Manager
     static (JsonNode, string) Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
     {
         if (method == "GET" && path == "dashboard") return (Dashboard(site), null);
+        if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
+        // Campaign type 2 is "All": every type.
+        if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
         var seg = path.Split('/');
         foreach (var (pattern, resource, op) in Aliases)
             if (Match(pattern, seg, out var id) && (op == "create" ? method == "POST" : method == "GET"))
@@ -153,6 +158,7 @@ public static class Manager
                 if (OtherIds.TryGetValue(resource, out var other)) J.Set(record, other, externalId);
                 if (!int.TryParse(J.Str(record, "Id"), out var n) || n == 0)
                     J.Set(record, "Id", items.OfType<JsonObject>().Select(x => int.TryParse(J.Str(x, "Id"), out var v) ? v : 0).DefaultIfEmpty().Max() + 1);
+                Derive(site, resource, record);
                 items.Add(record);
                 return (Answer(resource, record), null);
         }
@@ -167,6 +173,7 @@ public static class Manager
             default: // update
                 foreach (var (key, value) in (body as JsonObject)?.ToList() ?? new())
                     if (!IdKeys(resource).Contains(key, StringComparer.OrdinalIgnoreCase)) J.Set(target, key, value?.DeepClone());
+                Derive(site, resource, target);
                 return (Answer(resource, target), null);
         }
     }
@@ -193,6 +200,46 @@ public static class Manager
         if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
         return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
     }));
+
+    /// <summary>
+    /// Unmatched bank movements are the rows of the overview's accounts: approving, deleting or
+    /// deleting them all takes them out (an approved one is kept in banktransaction); the answer is the ids taken out.
+    /// </summary>
+    static (JsonNode, string) BankMovements(Site site, string path, JsonNode body)
+    {
+        var ids = body is JsonArray list ? list.Select(x => x?.ToString()).ToList() : new List<string> { J.Str(body, "ExternalId") ?? body?.ToString() };
+        var removed = new JsonArray();
+        foreach (var account in (site["banktransaction/overview"]?["Overview"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+            if (account["BankTransactions"] is JsonArray rows)
+                foreach (var row in rows.OfType<JsonObject>().Where(r => ids.Contains(J.Str(r, "BankTransactionExternalId"))).ToList())
+                {
+                    rows.Remove(row);
+                    removed.Add(J.Str(row, "BankTransactionExternalId"));
+                }
+        if (removed.Count == 0) return (null, "The record was not found.");
+        if (path.EndsWith("approved")) site.Arr("banktransaction")?.Add(body.DeepClone());
+        return (removed, null);
+    }
+
+    /// <summary>What the server fills in on saving a debit or a collection: the person's name, the amount and the date the lists show.</summary>
+    static void Derive(Site site, string resource, JsonObject record)
+    {
+        if (resource is not ("debit" or "detaliedcollection")) return;
+        var person = site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ProfileExternalId") == J.Str(record, "ProfileExternalId"));
+        if (person != null) J.Set(record, "ProfileName", J.Str(person, "FullName"));
+        J.Set(record, "Currency", J.Str(record, "Currency") ?? "TL");
+        if (resource == "debit") { J.Set(record, "Amount", record["Total"]?.DeepClone()); return; }
+        var lines = (record["ApartmentAmounts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
+            .SelectMany(a => (a["Categories"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(c => (Apartment: a, Category: c))).ToList();
+        if (lines.Count > 0)
+        {
+            J.Set(record, "Amount", lines.Sum(l => decimal.TryParse(J.Str(l.Category, "Value"), NumberStyles.Any, CultureInfo.InvariantCulture, out var v) ? v : 0));
+            J.Set(record, "ApartmentExternalId", J.Str(lines[0].Apartment, "ApartmentExternalId"));
+            J.Set(record, "CategoryExternalId", J.Str(lines[0].Category, "VoucherCategoryExternalId"));
+        }
+        J.Set(record, "Date", record["CollectionDate"]?.DeepClone());
+        J.Set(record, "Total", J.Str(record, "Amount"));
+    }
 
     /// <summary>The dashboard counters, counted from the site's records.</summary>
     static JsonObject Dashboard(Site site)

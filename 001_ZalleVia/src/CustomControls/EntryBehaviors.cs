@@ -4,11 +4,8 @@ using Xamarin.Forms;
 
 namespace ZalleVia.CustomControls
 {
-    /// <summary>
-    /// Drops the zeros a number is typed with at its start ("007" becomes "7"); "0" alone and
-    /// "0," before decimals stay.
-    /// </summary>
-    public class ZeroRemoverBehavior : Behavior<Entry>
+    /// <summary>A behavior that reacts to each change of its entry's text.</summary>
+    public abstract class EntryTextBehavior : Behavior<Entry>
     {
         protected override void OnAttachedTo(Entry entry)
         {
@@ -22,7 +19,16 @@ namespace ZalleVia.CustomControls
             base.OnDetachingFrom(entry);
         }
 
-        static void OnTextChanged(object sender, TextChangedEventArgs e)
+        protected abstract void OnTextChanged(object sender, TextChangedEventArgs e);
+    }
+
+    /// <summary>
+    /// Drops the zeros a number is typed with at its start ("007" becomes "7"); "0" alone and
+    /// "0," before decimals stay.
+    /// </summary>
+    public class ZeroRemoverBehavior : EntryTextBehavior
+    {
+        protected override void OnTextChanged(object sender, TextChangedEventArgs e)
         {
             var text = e.NewTextValue;
             if (text != null && text.Length > 1 && text[0] == '0' && char.IsDigit(text[1]))
@@ -31,21 +37,9 @@ namespace ZalleVia.CustomControls
     }
 
     /// <summary>Lets only digits into the entry: a change with any other character is undone.</summary>
-    public class NumericValidationBehavior : Behavior<Entry>
+    public class NumericValidationBehavior : EntryTextBehavior
     {
-        protected override void OnAttachedTo(Entry entry)
-        {
-            entry.TextChanged += OnTextChanged;
-            base.OnAttachedTo(entry);
-        }
-
-        protected override void OnDetachingFrom(Entry entry)
-        {
-            entry.TextChanged -= OnTextChanged;
-            base.OnDetachingFrom(entry);
-        }
-
-        static void OnTextChanged(object sender, TextChangedEventArgs e)
+        protected override void OnTextChanged(object sender, TextChangedEventArgs e)
         {
             if (!string.IsNullOrEmpty(e.NewTextValue) && !e.NewTextValue.All(char.IsDigit))
                 ((Entry)sender).Text = e.OldTextValue;
@@ -56,7 +50,7 @@ namespace ZalleVia.CustomControls
     /// Keeps the text to maxLength characters; when the limit is reached and notifyOnLimit is set,
     /// runs limitReached (the entry moves on to its next field).
     /// </summary>
-    public class EntryLengthValidatorBehavior : Behavior<Entry>
+    public class EntryLengthValidatorBehavior : EntryTextBehavior
     {
         readonly int maxLength;
         readonly bool notifyOnLimit;
@@ -69,19 +63,7 @@ namespace ZalleVia.CustomControls
             this.limitReached = limitReached;
         }
 
-        protected override void OnAttachedTo(Entry entry)
-        {
-            entry.TextChanged += OnTextChanged;
-            base.OnAttachedTo(entry);
-        }
-
-        protected override void OnDetachingFrom(Entry entry)
-        {
-            entry.TextChanged -= OnTextChanged;
-            base.OnDetachingFrom(entry);
-        }
-
-        void OnTextChanged(object sender, TextChangedEventArgs e)
+        protected override void OnTextChanged(object sender, TextChangedEventArgs e)
         {
             var text = e.NewTextValue ?? "";
             if (text.Length > maxLength)
