@@ -29,6 +29,7 @@ public static class Account
                         await Error(ctx, 400, "The e-mail address, phone number or password is incorrect.");
                         return;
                     }
+                    if ((bool?)user["TwoStep"] == true && !await TwoStep(ctx, data, user)) return;
                     break;
                 case "refresh_token":
                     user = data.UserByRefresh(J.Str(body, "refresh_token"));
@@ -49,6 +50,7 @@ public static class Account
 
         if (route == "POST user/me/password/reset")
         {
+            if (string.IsNullOrEmpty(request.Headers["g-recaptcha-response"])) { await Error(ctx, 400, "The reCAPTCHA check was not passed."); return; }
             var credential = J.Str(body, "Credential");
             var user = data.FindUser(credential);
             if (user == null) { await Error(ctx, 400, "No user was found with this e-mail address or phone number."); return; }
@@ -110,6 +112,37 @@ public static class Account
         }
         if (error != null) await Error(ctx, status, error);
         else await J.Send(ctx, 200, reply);
+    }
+
+    /// <summary>
+    /// Two-step log-in: without a code (or with "email") a new code is sent (written to the console)
+    /// to the phone or e-mail and the 400 challenge headers are set; a wrong or late code is refused.
+    /// </summary>
+    static async Task<bool> TwoStep(HttpContext ctx, Data data, JsonObject user)
+    {
+        var given = ctx.Request.Headers["two-step-verification-code"].ToString();
+        var key = J.Str(user["User"], "EmailAddress");
+        lock (data.Lock)
+            if (data.TwoStepCodes.TryGetValue(key, out var sent) && sent.Code == given && sent.Expires > DateTime.UtcNow)
+            {
+                data.TwoStepCodes.Remove(key);
+                return true;
+            }
+        if (given.Length > 0 && given != "email")
+        {
+            await Error(ctx, 400, "The verification code is wrong or has expired.");
+            return false;
+        }
+        var byEmail = given == "email";
+        var to = J.Str(user["User"], byEmail ? "EmailAddress" : "PhoneNumber");
+        var code = RandomNumberGenerator.GetInt32(100000, 1000000).ToString();
+        lock (data.Lock) data.TwoStepCodes[key] = (code, DateTime.UtcNow.AddSeconds(120));
+        Console.WriteLine($"Two-step verification code for {to}: {code}");
+        ctx.Response.Headers["two-step-verification-needed"] = to;
+        ctx.Response.Headers["two-step-verification-expiration"] = "120";
+        if (!byEmail) ctx.Response.Headers["alternative-two-step-verification-method"] = "email";
+        await Error(ctx, 400, "A verification code has been sent.");
+        return false;
     }
 
     static Task Error(HttpContext ctx, int status, string message) => J.Send(ctx, status, new JsonObject { ["Message"] = message });

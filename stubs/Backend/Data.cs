@@ -12,6 +12,12 @@ public class Data
     public readonly int TokenLifetime;
     public readonly ConcurrentDictionary<string, (string Type, byte[] Bytes)> Files = new();
     public readonly Dictionary<string, (JsonObject User, string Code, DateTime Expires)> ResetCodes = new(StringComparer.OrdinalIgnoreCase);
+    /// <summary>Two-step log-in codes sent, by user e-mail.</summary>
+    public readonly Dictionary<string, (string Code, DateTime Expires)> TwoStepCodes = new(StringComparer.OrdinalIgnoreCase);
+    /// <summary>Settings: an app whose ApplicationVersion header is below MinimumAppVersion must update;
+    /// until MaintenanceUntil (UTC) every request is answered 503 "Maintenance".</summary>
+    public int MinimumAppVersion;
+    public DateTime MaintenanceUntil;
     readonly JsonArray users;
     readonly JsonObject allSites, sites;
     readonly Dictionary<int, Site> stores = new();
@@ -25,6 +31,7 @@ public class Data
         allSites = seed["AllSites"] as JsonObject;
         sites = seed["Sites"] as JsonObject ?? new JsonObject();
         TokenLifetime = (int?)seed["TokenLifetimeSeconds"] ?? 3600;
+        MinimumAppVersion = (int?)seed["MinimumAppVersion"] ?? 0;
     }
 
     /// <summary>A user by e-mail, phone number or user name, as typed on Login.</summary>

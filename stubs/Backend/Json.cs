@@ -82,6 +82,8 @@ public static class J
         if (bool.TryParse(value, out var b)) return b;
         if (DateTime.TryParseExact(value, "dd.MM.yyyy HH:mm:ss", new CultureInfo("tr-TR"), DateTimeStyles.None, out var date))
             return date.ToString("yyyy-MM-ddTHH:mm:ss");
+        // A form field holds a decimal as the phone writes it (tr-TR: "123,5").
+        if (Regex.IsMatch(value, @"^-?\d+,\d+$")) return decimal.Parse(value, new CultureInfo("tr-TR"));
         return value;
     }
 

@@ -13,6 +13,7 @@ public static class Manager
     static readonly string[] PageKeys = { "page", "pageNumber", "pageId" };
     static readonly string[] SearchKeys = { "searchText", "search", "text" };
     static readonly string[] BaseIds = { "ExternalId", "Id", "Guid" };
+    static readonly string[] FromKeys = { "start", "startDate" }, ToKeys = { "end", "endDate" };
 
     /// <summary>Record ids that some resources send under another name.</summary>
     static readonly Dictionary<string, string> OtherIds = new()
@@ -41,6 +42,7 @@ public static class Manager
         ("maintenance/v2/{id}", "maintenance", "get"), ("maintenance/devicev2/{id}", "maintenance/device", "get"),
         ("maintenance/devicecreate", "maintenance/device", "create"),
         ("tourroutes/{id}/detail", "tourroutes", "get"), ("securitytourlist/{id}/securitytourlistdetail", "securitytourlist", "get"),
+        ("audit/form", "audit/auditformlist", "get"),
         ("ticket/completed", "ticket", "get"), ("ticket/uncompleted", "ticket", "get"),
         ("personnel/byexternalid", "personnel", "get"), ("reservation/byexternalid", "reservation", "get"),
         ("specialoffer/detailv2", "specialoffer/campaings", "get"),
@@ -64,9 +66,25 @@ public static class Manager
         if (user == null) { ctx.Response.StatusCode = 401; await Reply(ctx, null, "Authorization has been denied for this request."); return; }
         // Push-token register/unregister: there is no push service here.
         if (path is "auth/token/add" or "auth/token/update") { await Reply(ctx, null, null); return; }
+        // Forced update: the app's version is below the seeded minimum.
+        if (path == "settings/forceupdate")
+        {
+            await Reply(ctx, int.TryParse(request.Headers["ApplicationVersion"], out var version) && version < data.MinimumAppVersion, null);
+            return;
+        }
         if (!int.TryParse(request.Headers["SiteId"], out var siteId) || data.Site(user, siteId) is not { } site)
         {
             await Reply(ctx, null, "No site is chosen, or the user has no profile on this site.");
+            return;
+        }
+        // The e-mail or phone of a profile (the user's own or a person's), for task reminders.
+        if (path is "tasks/email" or "tasks/phonenumber")
+        {
+            var profileId = request.Query["externalId"].ToString();
+            var own = (user["Profiles"] as JsonArray ?? new JsonArray()).Any(p => J.Str(p, "ProfileGuid") == profileId);
+            JsonNode person;
+            lock (data.Lock) person = own ? user["User"] : site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == profileId);
+            await Reply(ctx, J.Str(person, path == "tasks/email" ? (own ? "EmailAddress" : "Email") : (own ? "PhoneNumber" : "Phone")), null);
             return;
         }
         var body = request.Method is "POST" or "PUT" ? await J.ReadBody(request, data) : null;
@@ -74,6 +92,13 @@ public static class Manager
             .ToDictionary(q => q.Key, q => q.Value.ToString(), StringComparer.OrdinalIgnoreCase);
         JsonNode reply;
         string error;
+        (JsonNode, string, string)? people;
+        lock (data.Lock) people = People.Route(site, request.Method, path, query, body);
+        if (people is var (peopleData, peopleError, message))
+        {
+            await J.Send(ctx, 200, new JsonObject { ["Success"] = peopleError == null, ["Data"] = peopleData, ["Message"] = peopleError ?? message, ["Action"] = null });
+            return;
+        }
         lock (data.Lock) (reply, error) = Route(site, request.Method, path, query, body);
         await Reply(ctx, reply, error);
     }
@@ -85,10 +110,17 @@ public static class Manager
     static (JsonNode, string) Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
     {
         if (method == "GET" && path == "dashboard") return (Dashboard(site), null);
+        if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
+        if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
+        if (method == "POST" && path is "ticket/note" or "ticket/message" || method == "GET" && path == "ticket/messages") return TicketTalk(site, path, query, body);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
         var seg = path.Split('/');
+        // The meters of a unit: GET meter/{apartmentId}.
+        if (method == "GET" && seg is ["meter", var unit] && !site.Has(path)) return Do(site, "list", "meter", null, new() { ["ApartmentExternalId"] = unit }, null);
+        if (seg is ["audit", var audit, "form", var form] && method == "GET" || seg is ["audit", "auditformquestion", var _] && method == "POST") return AuditForm(site, seg, body);
+        if (seg is ["reservation", "approve" or "reject" or "next" or "previous"]) return Reservation(site, seg[1], query, body);
         foreach (var (pattern, resource, op) in Aliases)
             if (Match(pattern, seg, out var id) && (op == "create" ? method == "POST" : method == "GET"))
                 return Do(site, op, resource, id ?? query.FirstOrDefault(q => q.Key.EndsWith("ExternalId", StringComparison.OrdinalIgnoreCase)).Value, query, body);
@@ -197,6 +229,11 @@ public static class Manager
         if (PageKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) || BaseIds.Contains(q.Key, StringComparer.OrdinalIgnoreCase)) return true;
         if (SearchKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase))
             return x.Any(p => p.Value is JsonValue v && v.ToString().Contains(q.Value, StringComparison.OrdinalIgnoreCase));
+        // A date range (start/end, startDate/endDate) bounds the record's first ...Date property (the end day included).
+        if (FromKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) || ToKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase))
+            return !DateTime.TryParse(q.Value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var limit)
+                || x.Where(p => p.Key.EndsWith("Date", StringComparison.OrdinalIgnoreCase)).Select(p => DateTime.TryParse(p.Value?.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var d) ? d : (DateTime?)null).FirstOrDefault(d => d != null) is not { } date
+                || (FromKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) ? date >= limit : date < limit.AddDays(1));
         if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
         return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
     }));
@@ -221,9 +258,71 @@ public static class Manager
         return (removed, null);
     }
 
+    /// <summary>Joining a campaign: it becomes used (status 1) and, with the sent form, goes to the applied campaigns and comes back (its promo code).</summary>
+    static (JsonNode, string) JoinCampaign(Site site, JsonNode form)
+    {
+        var campaign = site.Arr("specialoffer/campaings")?.OfType<JsonObject>().FirstOrDefault(c => J.Str(c, "ExternalId") == J.Str(form, "ExternalId"));
+        if (campaign == null) return (null, "The record was not found.");
+        J.Set(campaign, "Status", 1);
+        var applied = (JsonObject)campaign.DeepClone();
+        J.Set(applied, "Form", form.DeepClone());
+        site.Arr("specialoffer/applied-campaigns")?.Add(applied);
+        return (applied.DeepClone(), null);
+    }
+
+    /// <summary>A ticket's notes and its messages with the requester, kept on the ticket record.</summary>
+    static (JsonNode, string) TicketTalk(Site site, string path, Dictionary<string, string> query, JsonNode body)
+    {
+        var id = path == "ticket/messages" ? query.GetValueOrDefault("externalId") : J.Str(body, "TicketExternalId");
+        var ticket = site.Arr("ticket")?.OfType<JsonObject>().FirstOrDefault(t => J.Str(t, "TicketExternalId") == id);
+        if (ticket == null) return (null, "The record was not found.");
+        var key = path == "ticket/note" ? "Notes" : "Messages";
+        if (ticket[key] is not JsonArray list) J.Set(ticket, key, list = new JsonArray());
+        if (path == "ticket/messages")
+            return (new JsonObject
+            {
+                ["Ticket"] = new JsonObject { ["TicketExternalId"] = id, ["Date"] = ticket["CreatedDate"]?.DeepClone(), ["Subject"] = J.Str(ticket, "Title"), ["Status"] = ticket["Status"]?.DeepClone() },
+                ["Messages"] = list.DeepClone(),
+            }, null);
+        var added = path == "ticket/note" ? (body?["Notes"] as JsonArray ?? new JsonArray()).Select(n => n?.DeepClone()).OfType<JsonObject>().ToList()
+            : new List<JsonObject> { new() { ["Message"] = J.Str(body, "Message"), ["IsMine"] = true } };
+        foreach (var item in added)
+        {
+            J.Set(item, path == "ticket/note" ? "NoteExternalId" : "ExternalId", Guid.NewGuid().ToString());
+            J.Set(item, "Date", DateTime.Now.ToString("s"));
+            J.Set(item, "IsNew", false);
+            list.Add(item);
+        }
+        return (id, null);
+    }
+
+    /// <summary>What the server fills in on saving a ticket: the status, dates and names the lists and details show.</summary>
+    static void DeriveTicket(Site site, JsonObject ticket)
+    {
+        string Name(string list, string id) => string.IsNullOrEmpty(id) ? null : site.Arr(list)?.OfType<JsonObject>().FirstOrDefault(x => J.Str(x, "ExternalId") == id) is { } x
+            ? J.Str(x, "Name") ?? J.Str(x, "FullName") ?? J.Str(x, "PersonnelFullName") : null;
+        var status = int.TryParse(J.Str(ticket, "StatusId"), out var s) ? s : 1;
+        J.Set(ticket, "Status", status);
+        J.Set(ticket, "IsCompleted", status is 4 or 5);
+        if (J.Str(ticket, "CreatedDate") == null) { J.Set(ticket, "CreatedDate", DateTime.Now.ToString("s")); J.Set(ticket, "CreatedAt", DateTime.Now.ToString("s")); }
+        J.Set(ticket, "CompletedDate", status is 4 or 5 ? J.Str(ticket, "CompletedDate") ?? DateTime.Now.ToString("s") : null);
+        J.Set(ticket, "ApartmentName", Name("ticket/apartments", J.Str(ticket, "ApartmentExternalId")));
+        J.Set(ticket, "UserFullName", Name("person", J.Str(ticket, "UserExternalId")));
+        J.Set(ticket, "AssignedPersonel", Name("personnel", J.Str(ticket, "PersonelExternalId")));
+        J.Set(ticket, "PersonnelName", J.Str(ticket, "AssignedPersonel"));
+        J.Set(ticket, "DepartmentName", Name("ticket/departments", J.Str(ticket, "DepartmentExternalId")));
+        J.Set(ticket, "FaultType", Name("ticket/faulttypes", J.Str(ticket, "FaultExternalId")));
+    }
+
     /// <summary>What the server fills in on saving a debit or a collection: the person's name, the amount and the date the lists show.</summary>
     static void Derive(Site site, string resource, JsonObject record)
     {
+        if (resource == "ticket") { DeriveTicket(site, record); return; }
+        if (resource == "audit")
+        {
+            J.Set(record, "FormName", J.Str(Find(site.Arr("audit/auditformlist"), resource, J.Str(record, "FormExternalId")), "Name"));
+            J.Set(record, "SupervisorName", J.Str(Find(site.Arr("personnel"), resource, J.Str(record, "SupervisorExternalId")), "PersonnelFullName"));
+        }
         if (resource is not ("debit" or "detaliedcollection")) return;
         var person = site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ProfileExternalId") == J.Str(record, "ProfileExternalId"));
         if (person != null) J.Set(record, "ProfileName", J.Str(person, "FullName"));
@@ -239,6 +338,51 @@ public static class Manager
         }
         J.Set(record, "Date", record["CollectionDate"]?.DeepClone());
         J.Set(record, "Total", J.Str(record, "Amount"));
+    }
+
+    /// <summary>
+    /// An audit's form to fill (GET audit/{id}/form/{formId}): its questions as last saved, else the form's own;
+    /// POST audit/auditformquestion/{id} keeps the answers and the result on the audit record.
+    /// </summary>
+    static (JsonNode, string) AuditForm(Site site, string[] seg, JsonNode body)
+    {
+        var audit = Find(site.Arr("audit"), "audit", seg[2] == "form" ? seg[1] : seg[2]);
+        if (audit == null) return (null, "The record was not found.");
+        if (seg[2] != "form")
+        {
+            J.Set(audit, "AuditFormQuestions", body?["AuditFormQuestions"]?.DeepClone());
+            J.Set(audit, "Result", body?["Result"]?.DeepClone());
+            return (J.Str(audit, "ExternalId"), null);
+        }
+        var form = Find(site.Arr("audit/auditformlist"), "audit/auditformlist", seg[3]);
+        if (form == null) return (null, "The record was not found.");
+        return (new JsonObject
+        {
+            ["ExternalId"] = J.Str(audit, "ExternalId"), ["Name"] = J.Str(form, "Name"), ["Date"] = audit["Date"]?.DeepClone(),
+            ["Result"] = audit["Result"]?.DeepClone() ?? 0, ["AuditFormQuestions"] = (audit["AuditFormQuestions"] ?? form["AuditFormQuestions"])?.DeepClone(),
+        }, null);
+    }
+
+    /// <summary>
+    /// Approving or rejecting a reservation (its id as a bare JSON string) ends its pending state and answers the
+    /// message templates offered to the resident; next/previous step through the list the reservation is in.
+    /// </summary>
+    static (JsonNode, string) Reservation(Site site, string op, Dictionary<string, string> query, JsonNode body)
+    {
+        var items = site.Arr("reservation");
+        if (op is "next" or "previous")
+        {
+            var list = Filter(items, query).ToList();
+            var at = list.FindIndex(x => J.Str(x, "ExternalId") == query.GetValueOrDefault("currentReservationExternalId"));
+            var to = at < 0 ? -1 : op == "next" ? at + 1 : at - 1;
+            return (to >= 0 && to < list.Count ? list[to].DeepClone() : null, null);
+        }
+        var reservation = Find(items, "reservation", (body as JsonValue)?.ToString());
+        if (reservation == null) return (null, "The record was not found.");
+        J.Set(reservation, "Status", op == "approve" ? 1 : 2);
+        J.Set(reservation, "StatusText", op == "approve" ? "Approved" : "Rejected");
+        J.Set(reservation, "IsPending", false);
+        return (site["reservation/messages"]?.DeepClone(), null);
     }
 
     /// <summary>The dashboard counters, counted from the site's records.</summary>

@@ -13,7 +13,7 @@ namespace ZalleVia.Backend
         /// <summary>
         /// The server, not yet started. Address: --urls or ASPNETCORE_URLS, else 127.0.0.1 on
         /// ZALLEVIA_BACKEND_PORT (default 5080). Seed: seedPath, else ZALLEVIA_BACKEND_SEED, else
-        /// seed.json beside the program. ZALLEVIA_BACKEND_LOG=1 prints each request.
+        /// seed.json beside the program. ZALLEVIA_BACKEND_LOG=1 prints each request. The Data is a service.
         /// </summary>
         public static WebApplication Build(string[] args, string seedPath = null)
         {
@@ -25,6 +25,10 @@ namespace ZalleVia.Backend
             seedPath ??= Environment.GetEnvironmentVariable("ZALLEVIA_BACKEND_SEED") ?? Path.Combine(AppContext.BaseDirectory, "seed.json");
             var data = new Data(File.ReadAllText(seedPath));
             var log = Environment.GetEnvironmentVariable("ZALLEVIA_BACKEND_LOG") == "1";
+            // ZALLEVIA_BACKEND_MAINTENANCE=N: the back ends are under maintenance for N seconds from the start.
+            if (int.TryParse(Environment.GetEnvironmentVariable("ZALLEVIA_BACKEND_MAINTENANCE"), out var downSeconds))
+                data.MaintenanceUntil = DateTime.UtcNow.AddSeconds(downSeconds);
+            builder.Services.AddSingleton(data);
 
             var app = builder.Build();
             app.Run(async ctx =>
@@ -35,6 +39,12 @@ namespace ZalleVia.Backend
                 var api = slash < 0 ? path : path[..slash];
                 var rest = slash < 0 ? "" : path[(slash + 1)..];
                 if (log) Console.WriteLine($"{ctx.Request.Method} /{path}{ctx.Request.QueryString}");
+                if (data.MaintenanceUntil > DateTime.UtcNow)
+                {
+                    ctx.Response.StatusCode = 503;
+                    await ctx.Response.WriteAsync("Maintenance: the service is being updated.");
+                    return;
+                }
                 if (api.Equals("account", StringComparison.OrdinalIgnoreCase)) await Account.Handle(ctx, data, rest);
                 else if (api.Equals("managerapi", StringComparison.OrdinalIgnoreCase)) await Manager.Handle(ctx, data, rest);
                 else ctx.Response.StatusCode = 404;

@@ -1,5 +1,5 @@
 // Stands in for CarouselView.FormsPlugin's CarouselViewControl (package not served): shows the
-// item at Position, built from ItemTemplate; the host swipes by setting Position.
+// item at Position, built from ItemTemplate (or the item itself when it is a View); the host swipes by setting Position.
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
@@ -61,12 +61,18 @@ namespace CarouselView.FormsPlugin.Abstractions
         void ShowCurrent()
         {
             var items = ItemsSource?.Cast<object>().ToList();
-            if (items == null || ItemTemplate == null || Position < 0 || Position >= items.Count)
+            if (items == null || Position < 0 || Position >= items.Count || ItemTemplate == null && !(items[Position] is View))
             {
                 Content = null;
                 return;
             }
             var item = items[Position];
+            // Views in ItemsSource (pages of a tab strip) are shown as they are.
+            if (ItemTemplate == null)
+            {
+                Content = (View)item;
+                return;
+            }
             var template = ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, this) : ItemTemplate;
             var content = template.CreateContent();
             var view = content as View ?? ((ViewCell)content).View;

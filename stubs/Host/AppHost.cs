@@ -40,15 +40,18 @@ namespace ZalleVia.Host
 
         /// <summary>
         /// Starts the app again as a fresh install: empty preferences (a new folder) and caches, no
-        /// popups, a new App.
+        /// popups, a new App. With freshInstall false the app is only closed and opened again: what
+        /// it stored (preferences, caches) stays.
         /// </summary>
-        public void Restart()
+        public void Restart(bool freshInstall = true)
         {
-            Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-").FullName);
+            if (freshInstall) Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-").FullName);
             Loop.Invoke(() =>
             {
-                Akavache.BlobCache.UserAccount = new Akavache.InMemoryBlobCache();
-                Akavache.BlobCache.LocalMachine = new Akavache.InMemoryBlobCache();
+                if (freshInstall) Akavache.BlobCache.UserAccount = new Akavache.InMemoryBlobCache();
+                if (freshInstall) Akavache.BlobCache.LocalMachine = new Akavache.InMemoryBlobCache();
+                // A new process has no language chosen by the app yet (it sets one after log-in).
+                if (freshInstall) ZalleVia.Globalization.AppResources.Culture = null;
                 Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false);
                 dialog = null;
                 shown.Clear();
@@ -74,6 +77,8 @@ namespace ZalleVia.Host
                 HostServices.Register();
                 HostServices.ApplyDeviceLanguage();
                 Acr.UserDialogs.UserDialogs.Shown += text => host.Messages.Add("[message] " + text);
+                // The phone's browser or store: what the app opens is shown.
+                Xamarin.Essentials.Launcher.Handler = uri => { host.Messages.Add("[open] " + uri); return true; };
                 MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.dialog = a);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.dialog = a);
                 MessagingCenter.Subscribe<Page, PromptArguments>(host, Page.PromptSignalName, (p, a) => host.dialog = a);
@@ -292,6 +297,8 @@ namespace ZalleVia.Host
             var presses = view?.GestureRecognizers.OfType<ZalleVia.Core.Gestures.PressedGestureRecognizer>().ToList() ?? new List<ZalleVia.Core.Gestures.PressedGestureRecognizer>();
             Action<string> tap = taps.Count + presses.Count == 0 || !(view?.IsEnabled ?? false) ? (Action<string>)null : _ =>
             {
+                // A renderer gives a view the height it requests (the menu headers read their height to open).
+                if (view.HeightRequest > 0 && view.Height != view.HeightRequest) view.Layout(new Rectangle(view.X, view.Y, Math.Max(view.Width, 0), view.HeightRequest));
                 taps.ForEach(t => t.SendTapped(view));
                 foreach (var press in presses)
                 {
@@ -306,12 +313,18 @@ namespace ZalleVia.Host
                     if (string.IsNullOrWhiteSpace(text) || (tap == null && text == caption)) return;
                     if (tap != null) Add(sb, depth, $"Label \"{text}\" (tappable)", tap);
                     else Line(sb, depth, $"\"{text}\"");
+                    // A span can be a link of its own, as Android's renderer lets a person tap it.
+                    foreach (var span in label.FormattedText?.Spans.Where(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) ?? Enumerable.Empty<Span>())
+                        Add(sb, depth + 1, $"Link \"{span.Text}\"", _ => span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList().ForEach(t => t.SendTapped(label)));
                     return;
                 case Entry entry:
                     Add(sb, depth, $"Entry \"{entry.Placeholder}\" = \"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\"", v => Type(entry, v));
                     return;
                 case Editor editor:
                     Add(sb, depth, $"Editor \"{editor.Placeholder}\" = \"{editor.Text}\"", v => Type(editor, v));
+                    return;
+                case Syncfusion.SfNumericTextBox.XForms.SfNumericTextBox number:
+                    Add(sb, depth, $"Number \"{number.Watermark}\" = {number.Value}", v => number.Value = decimal.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
                     return;
                 case SearchBar search:
                     Add(sb, depth, $"Search \"{search.Placeholder}\" = \"{search.Text}\"", v => { Type(search, v); search.OnSearchButtonPressed(); });
@@ -333,7 +346,7 @@ namespace ZalleVia.Host
                     return;
                 case Picker picker:
                     var options = picker.Items.ToList();
-                    Add(sb, depth, $"Picker \"{picker.Title}\" = \"{picker.SelectedItem ?? (picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : "")}\" of [{string.Join(" | ", options)}]",
+                    Add(sb, depth, $"Picker \"{picker.Title}\" = \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : picker.SelectedItem ?? "")}\" of [{string.Join(" | ", options)}]",
                         v => picker.SelectedIndex = Choose(options, v));
                     return;
                 case DatePicker date:
@@ -352,7 +365,7 @@ namespace ZalleVia.Host
                     WalkItems(itemsView, sb, depth);
                     return;
                 case WebView web:
-                    Line(sb, depth, "WebView " + (web.Source is UrlWebViewSource u ? u.Url : web.Source?.GetType().Name));
+                    Line(sb, depth, "WebView " + (web.Source is UrlWebViewSource u ? u.Url : web.Source is HtmlWebViewSource h ? $"\"{h.Html}\"" : web.Source?.GetType().Name));
                     return;
             }
             if (tap != null)

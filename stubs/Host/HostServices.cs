@@ -33,6 +33,9 @@ namespace ZalleVia.Host
             DependencyService.Register<IFacebookSdkService, Analytics>();
             DependencyService.Register<IAdjustService, Analytics>();
             DependencyService.Register<IGAService, Analytics>();
+            DependencyService.Register<IReCaptchaService, ReCaptchaService>();
+            // The phone's settings allow the app the camera (on Android the QR pages only check it).
+            Xamarin.Essentials.Permissions.SetStatus<Xamarin.Essentials.Permissions.Camera>(Xamarin.Essentials.PermissionStatus.Granted);
         }
 
         /// <summary>Hands a person's input to a device stand-in; false when the verb is no device's.</summary>
@@ -129,6 +132,12 @@ namespace ZalleVia.Host
             static string PrinterFile => Environment.GetEnvironmentVariable("ZALLEVIA_PRINTER");
             public bool IsPrintableDevice() => !string.IsNullOrEmpty(PrinterFile);
             public void PrintViaBluetooth(byte[] data) => File.WriteAllBytes(PrinterFile, data);
+        }
+
+        sealed class ReCaptchaService : IReCaptchaService
+        {
+            // The person at the console passes the "I am not a robot" check; a fresh token goes with the request.
+            public Task<string> Verify() => Task.FromResult(Convert.ToBase64String(RandomNumberGenerator.GetBytes(24)));
         }
 
         sealed class Analytics : IFacebookSdkService, IAdjustService, IGAService

@@ -18,6 +18,7 @@ namespace ZalleVia.Tests
         {
             var server = ZalleVia.Backend.Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
             server.StartAsync().GetAwaiter().GetResult();
+            Backend = (ZalleVia.Backend.Data)server.Services.GetService(typeof(ZalleVia.Backend.Data));
             HostHttpHandler.Backend = server.Urls.First();
             Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-tests-").FullName);
             var app = AppHost.StartApp();
@@ -27,6 +28,16 @@ namespace ZalleVia.Tests
         });
 
         public static string Screen { get; private set; }
+
+        /// <summary>The back end's state and settings (users, site stores, maintenance, minimum app version).</summary>
+        public static ZalleVia.Backend.Data Backend { get; private set; }
+
+        /// <summary>Closes the app and opens it again, keeping what it stored (preferences, caches).</summary>
+        public static string Relaunch()
+        {
+            host.Value.Restart(freshInstall: false);
+            return Screen = host.Value.Show();
+        }
 
         /// <summary>A fresh install, on the Login page.</summary>
         public static string Start()

@@ -1,0 +1,110 @@
+// Part of the stand-in for the manager back end: the person and communication routes the generic
+// store cannot serve as they come (invitation, statement e-mail, disconnecting a user, approving or
+// rejecting a connection request, previewing and sending a templated message). There is no SMS or
+// e-mail service here: what would be sent is kept in the site's "sent" list.
+using System.Text.Json.Nodes;
+
+namespace ZalleVia.Backend;
+
+public static class People
+{
+    /// <summary>The answer (data, error, message) of a person or communication route, or null to let the generic store go on.</summary>
+    public static (JsonNode, string, string)? Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
+    {
+        var persons = site.Arr("person");
+        JsonObject Person(string id) => persons?.OfType<JsonObject>().FirstOrDefault(p => !string.IsNullOrEmpty(id) &&
+            (string.Equals(J.Str(p, "ProfileExternalId"), id, StringComparison.OrdinalIgnoreCase) || string.Equals(J.Str(p, "ExternalId"), id, StringComparison.OrdinalIgnoreCase)));
+        if (method == "GET" && path is "person/statementurl" or "person/paymentlink")
+        {
+            // The statement is a file of the manager API; the payment page is the payment provider's, for the person's debt.
+            var person = Person(query.GetValueOrDefault("profileExternalId"));
+            if (person == null) return (null, "The record was not found.", null);
+            var id = J.Str(person, "ExternalId");
+            return path.EndsWith("statementurl")
+                ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/files/statement-{id}.pdf", ["ProfileExternalId"] = id }, null, null)
+                : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
+        }
+        // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
+        if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";
+        if (method != "POST") return null;
+        switch (path)
+        {
+            case "person/sendinvite":
+            {
+                var person = Person(J.Str(body, "profileExternalId"));
+                var to = J.Str(body, "information");
+                if (person == null) return (null, "The record was not found.", null);
+                if (J.Str(body, "updateUserInformation") is "true" or "True") J.Set(person, to?.Contains('@') == true ? "Email" : "Phone", to);
+                return Sent(site, "Invitation", to, $"{J.Str(person, "FullName")}, you are invited to the Velledor app.");
+            }
+            case "person/sendstatement":
+            {
+                var person = Person(J.Str(body, "ProfileExternalId"));
+                if (person == null) return (null, "The record was not found.", null);
+                return Sent(site, "Statement", J.Str(body, "Email"), $"Account statement of {J.Str(person, "FullName")} {query.GetValueOrDefault("startDate")} - {query.GetValueOrDefault("endDate")}");
+            }
+            case "person/disconnect":
+            {
+                var person = Person((body as JsonValue)?.ToString());
+                if (person == null) return (null, "The record was not found.", null);
+                J.Set(person, "Status", 1);
+                J.Set(person, "ConnectedUser", null);
+                return (J.Str(person, "ExternalId"), null, null);
+            }
+            case "person/pending":
+            {
+                // Type 1 approves the request: onto an existing person (who becomes connected; the request goes) or as a
+                // new person with the chosen unit and user type. Type 0 rejects a request, or removes a connected user.
+                var request = Person(J.Str(body, "CurrentProfileExternalId"));
+                if (request == null) return (null, "The record was not found.", null);
+                var target = Person(J.Str(body, "TargetProfileExternalId"));
+                if (J.Str(body, "Type") != "1")
+                {
+                    if (J.Str(request, "IsPending") is "true" or "True") persons.Remove(request);
+                    else { J.Set(request, "Status", 1); J.Set(request, "ConnectedUser", null); }
+                    return (J.Str(request, "ExternalId"), null, null);
+                }
+                if (target == null) return (null, "The record was not found.", null);
+                if (target != request)
+                {
+                    J.Set(target, "ConnectedUser", new JsonObject { ["Fullname"] = J.Str(request, "FullName"), ["UserName"] = J.Str(request, "Email"), ["Email"] = J.Str(request, "Email"), ["PhoneNumber"] = J.Str(request, "Phone") });
+                    persons.Remove(request);
+                }
+                else if (site.Arr("site/apartments")?.OfType<JsonObject>().FirstOrDefault(a => J.Str(a, "ExternalId") == J.Str(body, "TargetApartmentExternalId")) is { } unit)
+                {
+                    J.Set(target, "ApartmentsText", J.Str(unit, "ApartmentName"));
+                    J.Set(target, "Apartments", new JsonArray(new JsonObject { ["ExternalId"] = J.Str(unit, "ExternalId"), ["Name"] = J.Str(unit, "ApartmentName") }));
+                }
+                J.Set(target, "Status", 2);
+                J.Set(target, "IsPending", false);
+                J.Set(target, "ProfileTypeId", body?["ProfileTypeId"]?.DeepClone());
+                return (J.Str(target, "ExternalId"), null, null);
+            }
+            case "communication/preview":
+            case "communication/send":
+            {
+                var template = site.Arr("communication/templates")?.OfType<JsonObject>().FirstOrDefault(t =>
+                    J.Str(t, "ExternalId") == J.Str(body, "TemplateExternalId") && J.Str(t, "Type") == J.Str(body, "CommunicationTypeId"));
+                if (template == null) return (null, "The template was not found.", null);
+                var person = Person(J.Str(body, "ProfileExternalId"));
+                var staff = site.Arr("personnel")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == J.Str(body, "PersonnelExternalId"));
+                var receiver = site.Arr("communication/receivertypes")?.OfType<JsonObject>().FirstOrDefault(r => J.Str(r, "Id") == J.Str(body, "ReceiverTypeId"));
+                var name = J.Str(person, "FullName") ?? J.Str(staff, "PersonnelFullName") ?? J.Str(receiver, "Name");
+                var text = (J.Str(template, "Text") ?? "").Replace("{Message}", J.Str(body, "Message")).Replace("{Name}", name);
+                if (path.EndsWith("preview")) return (text, null, null);
+                var email = J.Str(body, "CommunicationTypeId") == "2";
+                return Sent(site, email ? "E-mail" : "SMS", (email ? J.Str(person, "Email") ?? J.Str(staff, "Email") : J.Str(person, "Phone") ?? J.Str(staff, "Phone")) ?? name, text);
+            }
+        }
+        return null;
+    }
+
+    static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Site, JsonArray> Outbox = new();
+
+    /// <summary>Keeps what would be sent; the answer's message is the one the app shows.</summary>
+    static (JsonNode, string, string)? Sent(Site site, string kind, string to, string text)
+    {
+        Outbox.GetValue(site, _ => new JsonArray()).Add(new JsonObject { ["Kind"] = kind, ["To"] = to, ["Text"] = text, ["Date"] = DateTime.UtcNow });
+        return (text, null, $"{kind} sent to {to}.");
+    }
+}
