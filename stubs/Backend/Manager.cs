@@ -113,14 +113,23 @@ public static class Manager
         if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
         if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
+        // A collection's receipt link (what the share sheet sends).
+        if (method == "POST" && path == "detaliedcollection/reporturl")
+            return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid
+                ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/receipts/{J.Str(paid, "ExternalId")}" }, null) : (null, "The record was not found.");
         if (method == "POST" && path is "ticket/note" or "ticket/message" || method == "GET" && path == "ticket/messages") return TicketTalk(site, path, query, body);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
         var seg = path.Split('/');
+        // The models of a vehicle brand: GET vehicles/models/{brandId}.
+        if (method == "GET" && seg is ["vehicles", "models", var brand]) return Do(site, "list", "vehicles/models", null, new() { ["BrandExternalId"] = brand }, null);
         // The meters of a unit: GET meter/{apartmentId}.
         if (method == "GET" && seg is ["meter", var unit] && !site.Has(path)) return Do(site, "list", "meter", null, new() { ["ApartmentExternalId"] = unit }, null);
         if (seg is ["audit", var audit, "form", var form] && method == "GET" || seg is ["audit", "auditformquestion", var _] && method == "POST") return AuditForm(site, seg, body);
         if (seg is ["reservation", "approve" or "reject" or "next" or "previous"]) return Reservation(site, seg[1], query, body);
+        // Sending a visitor the QR entry code: the record keeps the number it went to.
+        if (method == "POST" && seg is ["visitors", var visitorId, "qr"])
+            return Find(site.Arr("visitors"), "visitors", visitorId) is { } visitor ? (J.Str(visitor, "ExternalId"), Sent(visitor)) : (null, "The record was not found.");
         foreach (var (pattern, resource, op) in Aliases)
             if (Match(pattern, seg, out var id) && (op == "create" ? method == "POST" : method == "GET"))
                 return Do(site, op, resource, id ?? query.FirstOrDefault(q => q.Key.EndsWith("ExternalId", StringComparison.OrdinalIgnoreCase)).Value, query, body);
@@ -296,6 +305,52 @@ public static class Manager
         return (id, null);
     }
 
+    /// <summary>What the server fills in on saving a carried-out maintenance: done now, with its device and checklist as the lists and detail show them.</summary>
+    static void DeriveMaintenance(Site site, JsonObject maintenance)
+    {
+        DeriveFault(site, maintenance);
+        var checklist = site.Arr("maintenance/checklist")?.OfType<JsonObject>().FirstOrDefault(c => J.Str(c, "ExternalId") == J.Str(maintenance, "CheckListExternalId"));
+        if (checklist != null)
+        {
+            J.Set(maintenance, "PlanName", J.Str(checklist, "Name"));
+            J.Set(maintenance, "MaintenanceInstructionText", J.Str(checklist, "MaintenanceInstructions"));
+            J.Set(maintenance, "ListOfMaterials", J.Str(checklist, "ListOfMaterials"));
+        }
+        J.Set(maintenance, "MaintenanceDate", DateTime.Now.ToString("s"));
+        J.Set(maintenance, "IsCompleted", true);
+    }
+
+    /// <summary>What the server fills in on saving a fault record: its device as the list and detail show it.</summary>
+    static void DeriveFault(Site site, JsonObject fault)
+    {
+        var device = site.Arr("maintenance/device")?.OfType<JsonObject>().FirstOrDefault(d => J.Str(d, "ExternalId") == J.Str(fault, "DeviceExternalId"));
+        if (device != null)
+        {
+            J.Set(fault, "DeviceName", J.Str(device, "Name"));
+            J.Set(fault, "DeviceDetail", new JsonObject
+            {
+                ["ExternalId"] = J.Str(device, "ExternalId"), ["Name"] = J.Str(device, "Name"), ["SerialNumber"] = J.Str(device, "SerialNumber"),
+                ["BrandName"] = J.Str(device["Brand"], "Name"), ["Model"] = J.Str(device, "Model"),
+            });
+        }
+    }
+
+    /// <summary>What the server fills in on saving a device: the chosen brand, type, group, status and personnel as the detail shows them.</summary>
+    static void DeriveDevice(Site site, JsonObject device)
+    {
+        JsonNode Item(string list, string key, string value) => string.IsNullOrEmpty(value) ? null
+            : site.Arr(list)?.OfType<JsonObject>().FirstOrDefault(x => J.Str(x, key) == value)?.DeepClone();
+        J.Set(device, "Brand", Item("maintenance/devicebrand/list", "ExternalId", J.Str(device, "BrandExternalId")));
+        J.Set(device, "Type", Item("maintenance/devicetype/list", "ExternalId", J.Str(device, "TypeExternalId")));
+        J.Set(device, "DeviceGroup", Item("maintenance/devicegroup", "ExternalId", J.Str(device, "DeviceGroupExternalId")));
+        J.Set(device, "Status", Item("maintenance/devicestatus", "Id", J.Str(device, "StatusId")));
+        var personnel = Item("personnel", "ExternalId", J.Str(device, "PersonnelExternalId"));
+        // The paired tag's signature at the top level, where the NFC look-up (POST maintenance/device) finds it.
+        J.Set(device, "TagSignature", J.Str(device["TagInfo"], "TagSignature"));
+        J.Set(device, "Personnel", personnel == null ? null : new JsonObject
+            { ["ExternalId"] = J.Str(personnel, "ExternalId"), ["Name"] = J.Str(personnel, "PersonnelFullName"), ["Value"] = J.Str(personnel, "PersonnelFullName") });
+    }
+
     /// <summary>What the server fills in on saving a ticket: the status, dates and names the lists and details show.</summary>
     static void DeriveTicket(Site site, JsonObject ticket)
     {
@@ -318,10 +373,36 @@ public static class Manager
     static void Derive(Site site, string resource, JsonObject record)
     {
         if (resource == "ticket") { DeriveTicket(site, record); return; }
+        if (resource == "maintenance/device") { DeriveDevice(site, record); return; }
+        if (resource == "fault") { DeriveFault(site, record); return; }
+        if (resource == "maintenance") { DeriveMaintenance(site, record); return; }
         if (resource == "audit")
         {
             J.Set(record, "FormName", J.Str(Find(site.Arr("audit/auditformlist"), resource, J.Str(record, "FormExternalId")), "Name"));
             J.Set(record, "SupervisorName", J.Str(Find(site.Arr("personnel"), resource, J.Str(record, "SupervisorExternalId")), "PersonnelFullName"));
+        }
+        if (resource == "visitors")
+        {
+            // The detail shape (chosen items as objects) and the list row; this site offers QR entry codes.
+            JsonNode Item(string list, string key) => site.Arr(list)?.OfType<JsonObject>().FirstOrDefault(x => J.Str(x, "ExternalId") == J.Str(record, key))?.DeepClone();
+            J.Set(record, "EntranceCard", Item("visitors/entrance-cards", "EntranceCardExternalId"));
+            J.Set(record, "AuthorityGroup", Item("visitors/authority-groups", "AuthorityGroupExternalId"));
+            J.Set(record, "RelatedPerson", Item("person", "RelatedPersonExternalId"));
+            J.Set(record, "RelatedApartment", Item("site/apartments", "RelatedApartmentExternalId"));
+            J.Set(record, "ApartmentName", J.Str(record["RelatedApartment"], "ApartmentName"));
+            J.Set(record, "Date", record["EntranceDate"]?.DeepClone());
+            J.Set(record, "IsQrAvailable", true);
+        }
+        if (resource is "shipments/incomings" or "shipments/outgoings")
+        {
+            // The list row: the resident (or the other person typed) the parcel is for or from, its date, type and status.
+            var (personKey, otherKey, dateKey) = resource.EndsWith("incomings") ? ("ReceiverExternalId", "OtherReceiver", "IncomingDate") : ("SenderExternalId", "OtherSender", "OutgoingDate");
+            var resident = site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == J.Str(record, personKey));
+            if (resident != null) J.Set(record, personKey.Replace("ExternalId", "Name"), J.Str(resident, "FullName"));
+            J.Set(record, "FullName", J.Str(resident, "FullName") ?? J.Str(record, otherKey));
+            J.Set(record, "Date", record[dateKey]?.DeepClone());
+            J.Set(record, "Type", record["TypeId"]?.DeepClone());
+            J.Set(record, "Status", record["StatusId"]?.DeepClone());
         }
         if (resource is not ("debit" or "detaliedcollection")) return;
         var person = site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ProfileExternalId") == J.Str(record, "ProfileExternalId"));
@@ -338,6 +419,18 @@ public static class Manager
         }
         J.Set(record, "Date", record["CollectionDate"]?.DeepClone());
         J.Set(record, "Total", J.Str(record, "Amount"));
+        // The receipt the printer prints.
+        J.Set(record, "PrintData", new JsonObject
+        {
+            ["CollectionExternalId"] = J.Str(record, "ExternalId"), ["SiteName"] = J.Str(site["site/detail"]?["SiteInfoDto"], "Name"),
+            ["DocumentDate"] = DateTime.TryParse(J.Str(record, "CollectionDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var day) ? day.ToString("dd.MM.yyyy") : null, ["UserName"] = J.Str(record, "ProfileName"), ["DocumentNumber"] = J.Str(record, "DocumentNumber"),
+            ["Total"] = J.Str(record, "Amount"), ["Description"] = J.Str(record, "Description"),
+            ["Apartments"] = new JsonArray(lines.GroupBy(l => l.Apartment).Select(a => (JsonNode)new JsonObject
+            {
+                ["Name"] = J.Str(a.Key, "ApartmentName"),
+                ["Categories"] = new JsonArray(a.Select(l => (JsonNode)new JsonObject { ["Name"] = J.Str(l.Category, "Name"), ["Value"] = J.Str(l.Category, "Value") }).ToArray()),
+            }).ToArray()),
+        });
     }
 
     /// <summary>
@@ -372,8 +465,11 @@ public static class Manager
         var items = site.Arr("reservation");
         if (op is "next" or "previous")
         {
-            var list = Filter(items, query).ToList();
-            var at = list.FindIndex(x => J.Str(x, "ExternalId") == query.GetValueOrDefault("currentReservationExternalId"));
+            // The one just decided keeps its place, so its neighbours are found after approving or rejecting it.
+            var current = query.GetValueOrDefault("currentReservationExternalId");
+            var matching = Filter(items, query).ToList();
+            var list = items.OfType<JsonObject>().Where(x => J.Str(x, "ExternalId") == current || matching.Contains(x)).ToList();
+            var at = list.FindIndex(x => J.Str(x, "ExternalId") == current);
             var to = at < 0 ? -1 : op == "next" ? at + 1 : at - 1;
             return (to >= 0 && to < list.Count ? list[to].DeepClone() : null, null);
         }
@@ -384,6 +480,8 @@ public static class Manager
         J.Set(reservation, "IsPending", false);
         return (site["reservation/messages"]?.DeepClone(), null);
     }
+
+    static string Sent(JsonObject visitor) { J.Set(visitor, "QrSentTo", J.Str(visitor, "PhoneNumber")); return null; }
 
     /// <summary>The dashboard counters, counted from the site's records.</summary>
     static JsonObject Dashboard(Site site)

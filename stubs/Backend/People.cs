@@ -26,6 +26,28 @@ public static class People
         }
         // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
         if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";
+        // A vehicle as saved (POST vehicles, PUT vehicles/{id}) also carries what its list and detail show (an empty
+        // object for what was not chosen); the store goes on.
+        if (body is JsonObject vehicle && (method == "POST" && path == "vehicles" || method == "PUT" && path.Split('/') is ["vehicles", _]))
+        {
+            JsonObject By(string resource, string key) => site.Arr(resource)?.OfType<JsonObject>().FirstOrDefault(x => J.Str(vehicle, key) is { } v && string.Equals(J.Str(x, key == "TypeId" || key == "FuelTypeId" ? "Id" : "ExternalId"), v, StringComparison.OrdinalIgnoreCase))?.DeepClone() as JsonObject ?? new JsonObject();
+            var owner = Person(J.Str(vehicle, "OwnerExternalId"));
+            var staff = site.Arr("personnel")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == J.Str(vehicle, "OwnerExternalId"));
+            var ownerName = J.Str(owner, "FullName") ?? J.Str(staff, "PersonnelFullName");
+            J.Set(vehicle, "OwnerName", ownerName);
+            J.Set(vehicle, "Owner", ownerName == null ? null : new JsonObject { ["ExternalId"] = J.Str(vehicle, "OwnerExternalId"), ["FullName"] = ownerName, ["Phone"] = J.Str(owner ?? staff, "Phone"), ["ApartmentsText"] = J.Str(owner, "ApartmentsText") });
+            var unit = site.Arr("site/apartments")?.OfType<JsonObject>().FirstOrDefault(a => J.Str(a, "ExternalId") == J.Str(vehicle, "ApartmentExternalId"));
+            J.Set(vehicle, "Apartment", unit?.DeepClone() ?? new JsonObject());
+            J.Set(vehicle, "Type", By("vehicles/types", "TypeId"));
+            J.Set(vehicle, "FuelType", By("vehicles/fuel-types", "FuelTypeId"));
+            var brand = By("vehicles/brands", "BrandExternalId");
+            var model = By("vehicles/models", "ModelExternalId");
+            J.Set(vehicle, "Brand", brand);
+            J.Set(vehicle, "Model", model);
+            J.Set(vehicle, "FullModelName", string.Join(" ", new[] { J.Str(brand, "Name"), J.Str(model, "Name") }.Where(n => n != null)));
+            if (method == "POST" && !J.Has(vehicle, "IsActive")) J.Set(vehicle, "IsActive", true);
+            return null;
+        }
         if (method != "POST") return null;
         switch (path)
         {
@@ -67,7 +89,7 @@ public static class People
                 if (target == null) return (null, "The record was not found.", null);
                 if (target != request)
                 {
-                    J.Set(target, "ConnectedUser", new JsonObject { ["Fullname"] = J.Str(request, "FullName"), ["UserName"] = J.Str(request, "Email"), ["Email"] = J.Str(request, "Email"), ["PhoneNumber"] = J.Str(request, "Phone") });
+                    J.Set(target, "ConnectedUser", new JsonObject { ["Fullname"] = J.Str(request, "FullName"), ["UserName"] = J.Str(request, "Email"), ["EmailAddress"] = J.Str(request, "Email"), ["PhoneNumber"] = J.Str(request, "Phone") });
                     persons.Remove(request);
                 }
                 else if (site.Arr("site/apartments")?.OfType<JsonObject>().FirstOrDefault(a => J.Str(a, "ExternalId") == J.Str(body, "TargetApartmentExternalId")) is { } unit)

@@ -72,7 +72,7 @@ public static class Tours
                 {
                     ["ExternalId"] = J.Str(p, "ExternalId"), ["Name"] = J.Str(saved, "Name") ?? J.Str(p, "Name"), ["Status"] = 0,
                     ["ControlListExternalId"] = J.Str(p["ControlList"], "ExternalId"),
-                    ["NfcCode"] = J.Str(saved?["NFCTag"], "NfcCode"), ["QrData"] = J.Str(saved, "QrCode"),
+                    ["NfcCode"] = J.Str(saved?["Nfc"], "NfcCode"), ["QrData"] = J.Str(saved, "QrCode"),
                     ["ControlQuestions"] = p["ControlList"]?["ControlQuestions"]?.DeepClone(),
                 };
             }).ToArray()),

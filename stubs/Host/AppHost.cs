@@ -35,6 +35,9 @@ namespace ZalleVia.Host
             ZalleVia.App.DeviceDensity = Device.Info.ScalingFactor;
             ZalleVia.App.DeviceWidth = Device.Info.ScaledScreenSize.Width;
             ZalleVia.App.DeviceHeight = Device.Info.ScaledScreenSize.Height;
+            // With a receipt printer (ZALLEVIA_PRINTER) the phone is the printing terminal the app prints on, a SUNMI V1s-G.
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ZALLEVIA_PRINTER")))
+                (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = ("SUNMI", "V1s-G");
             return new ZalleVia.App();
         });
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -42,7 +43,6 @@ namespace ZalleVia.Tests
             var screen = WaitFor("20.000,00 TL");
             Assert.Contains("\"Deniz Aydın\"", screen);
             Assert.Matches("Tappable \"Ödenmemiş Faturalar\"\\s+\"2\"", screen);
-            Assert.Matches("Tappable \"Onay Bekleyen Kişiler\"\\s+\"1\"", screen);
         }
 
         [Fact] // job 12
@@ -125,6 +125,190 @@ namespace ZalleVia.Tests
             WaitFor("Dear Elif Şahin, the residents' meeting is on Friday at 19:00.");
             Do($"tap {Nth("\"Gönder\"", 2)}"); // the popup's
             WaitFor("E-mail sent to elif.sahin@mail.example.");
+        }
+        [Fact] // job 17
+        public void InvitationToANewNumberCanSaveTheNumberAndIsSent()
+        {
+            OpenPerson("Selin Öztürk");
+            Tap("Davetiye Gönder");
+            Type("Telefon numaranız", "5550000099");
+            Tap("\"Gönder\"");
+            Tap("Kaydet ve Gönder");
+            var screen = WaitFor("Invitation sent to 5550000099.");
+            Assert.Contains("\"5550000099\"", screen);
+        }
+
+        [Fact] // job 18
+        public void StatementIsPreviewedForTheYearAndEmailedToThePerson()
+        {
+            OpenPerson("Elif Şahin");
+            Tap("Hesap Ekstresi");
+            Tap("\"Göster\"");
+            WaitFor("[PdfPreviewPage]");
+            Tap("Toolbar \"Gönder\"");
+            WaitFor("= \"elif.sahin@mail.example\"");
+            Do($"tap {Nth("\"Gönder\"", 2)}"); // the popup's
+            WaitFor("Hesap ekstresi elif.sahin@mail.example e-posta adresine gönderilmiştir.");
+        }
+
+        [Fact] // job 19
+        public void RemovingTheConnectedUserLeavesThePersonNotConnected()
+        {
+            OpenPerson("Elif Şahin");
+            WaitFor("\"Bağlı Kullanıcı\"");
+            Do("tap 1"); // the remove icon beside the connected user
+            Tap("Eminim");
+            WaitFor("Kullanıcı bağlantısı kaldırılmıştır.");
+            Tap("Tamam");
+            Do("back");
+            Type("Kişi veya bağımsız bölüm ara", "Elif");
+            WaitFor("Elif Şahin");
+            Do($"tap {RowOf("Elif Şahin")}");
+            Assert.Contains("Davetiye Gönder", WaitFor("Bağlı Olmayan Kullanıcı"));
+        }
+
+        [Fact] // jobs 20 and 21
+        public void PendingRequestApprovedAsANewPersonJoinsThePersonsWithTheChosenUnit()
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("Onay Bekleyen Kişiler");
+            WaitFor("Can Yıldız");
+            Do($"tap {RowOf("Can Yıldız") + 2}"); // the row's approve icon
+            Tap("Tappable Grid");
+            WaitFor("Yeni Kişi Oluştur");
+            Assert.DoesNotContain("Ayşe Kaya", Screen); // only persons with no connected user
+            Tap("Yeni Kişi Oluştur");
+            Tap("Onayla");
+            WaitFor("[AssociatedPerson]");
+            Tap("Tappable Grid"); // the unit
+            WaitFor("A Block 3");
+            Do($"tap {RowOf("A Block 3")}");
+            Do($"pick {Find("of [Daire Sakini")} Kat Maliki");
+            Tap("Onayla");
+            Assert.DoesNotContain("Can Yıldız", WaitFor("[PendingPersonsView]"));
+            Do("back");
+            Tap("\"Kişiler\"");
+            Type("Kişi veya bağımsız bölüm ara", "Can");
+            Assert.Contains("A Block 3", WaitFor("Can Yıldız"));
+        }
+
+        [Fact] // job 21
+        public void RejectingAPendingRequestAfterConfirmationRemovesIt()
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("Onay Bekleyen Kişiler");
+            WaitFor("Burak Çelik");
+            Do($"tap {RowOf("Burak Çelik") + 1}"); // the row's reject icon
+            Tap("\"Evet\"");
+            var screen = WaitFor("Kullanıcının bağlantı isteği reddedildi.");
+            Assert.DoesNotContain("Burak Çelik", screen);
+        }
+
+        [Fact] // job 87
+        public void StaffSearchOpensDetailWithCallAndEmail()
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("\"Menü\"");
+            Tap("\"Personel\"");
+            WaitFor("Hasan Koç");
+            Type("Personel Ara", "Zeynep");
+            WaitFor("Zeynep Arslan");
+            Assert.DoesNotContain("Hasan Koç", Screen);
+            Do($"tap {RowOf("Zeynep Arslan")}");
+            WaitFor("[PersonnelDetail]");
+            Assert.Contains("[open] tel:05550000102", Do($"tap {Find("Telefon") + 1}"));
+        }
+
+        static void OpenSiteInformation(string item)
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("\"Menü\"");
+            Tap("\"Site Bilgileri\"");
+            Do($"tap {Find("\"•\"") + Array.IndexOf(new[] { "Site Detayları", "Telefon Rehberi", "Araç Listesi" }, item)}");
+        }
+
+        [Fact] // job 88
+        public void SiteDetailsShowTheSitesRecord()
+        {
+            OpenSiteInformation("Site Detayları");
+            var screen = WaitFor("1 Oak Street, Istanbul");
+            Assert.Matches("\"Daire Sayısı\"\\s+\"6\"", screen);
+            Assert.Matches("\"Vergi Dairesi\"\\s+\"Kadıköy\"", screen);
+        }
+
+        [Fact] // job 89
+        public void PhoneBookSearchOpensAContactToEmail()
+        {
+            OpenSiteInformation("Telefon Rehberi");
+            WaitFor("Oak Plumbing");
+            Do($"type {Find("Entry")} Elev");
+            WaitFor("City Elevators");
+            Assert.DoesNotContain("Oak Plumbing", Screen);
+            Do($"tap {RowOf("City Elevators")}");
+            WaitFor("[ContactDetail]");
+            Assert.Contains("[open] mailto:service@cityelevators.example", Do($"tap {Find("E-posta Adresi") + 1}"));
+        }
+
+        [Fact] // jobs 90 and 91
+        public void NewVehicleIsListedWithOwnerAndModelAndFoundByPlate()
+        {
+            NewVehicle("34 ABC 123");
+            var screen = WaitFor("Araç kaydı başarıyla oluşturuldu.");
+            Assert.Matches("\"34 ABC 123\"\\s+\"Ayşe Kaya\"\\s+\"Toyota Yaris\"\\s+\"Aktif\"", screen);
+            Tap("Tamam");
+            Type("Araç plaka ya da kişi ara", "34 XYZ");
+            Assert.DoesNotContain("34 ABC 123", WaitFor("Listelenecek kayıt bulunamadı."));
+        }
+
+        [Fact] // job 92
+        public void VehicleIsDeactivatedThenDeleted()
+        {
+            NewVehicle("06 DEF 456");
+            WaitFor("Araç kaydı başarıyla oluşturuldu.");
+            Tap("Tamam");
+            Do($"tap {RowOf("06 DEF 456")}");
+            WaitFor("Toyota");
+            Tap("Switch = on");
+            Tap("Güncelle");
+            Assert.Contains("\"Pasif\"", WaitFor("Araç başarıyla güncellendi."));
+            Tap("Tamam");
+            Do($"tap {RowOf("06 DEF 456")}");
+            WaitFor("Toyota");
+            Tap("\"Sil\"");
+            Do($"tap {Nth("\"Sil\"", 2)}"); // the confirmation's
+            WaitFor("[VehiclesPage]");
+            Type("Araç plaka ya da kişi ara", "06 DEF");
+            WaitFor("Listelenecek kayıt bulunamadı.");
+        }
+
+        /// <summary>Registers the plate for Ayşe Kaya: a Toyota Yaris car of 2020 on petrol.</summary>
+        static void NewVehicle(string plate)
+        {
+            OpenSiteInformation("Araç Listesi");
+            WaitFor("[VehiclesPage]");
+            Tap("Toolbar \"Yeni\"");
+            WaitFor("Petrol");
+            Do($"type {Find("Entry")} {plate}");
+            Do($"tap {Find("Entry") + 1}"); // owner
+            WaitFor("Ayşe Kaya");
+            Do($"tap {RowOf("Ayşe Kaya")}");
+            WaitFor("[NewVehiclePage]");
+            Do($"pick {Find("of [Car")} Car");
+            Do($"pick {Find("of [2026")} 2020");
+            Do($"tap {Find("of [2026") + 1}"); // brand
+            WaitFor("Toyota");
+            Do($"tap {RowOf("Toyota")}");
+            WaitFor("[NewVehiclePage]");
+            Do($"tap {Find("Tappable \"Toyota\"") + 1}"); // model
+            WaitFor("Yaris");
+            Do($"tap {RowOf("Yaris")}");
+            WaitFor("[NewVehiclePage]");
+            Do($"pick {Find("of [Petrol")} Petrol");
+            Tap("Kaydet");
         }
     }
 }

@@ -20,6 +20,7 @@ namespace ZalleVia.Tests
         /// <summary>Taps the row that shows the text (the last element listed up to its line).</summary>
         static string TapRow(string text)
         {
+            Assert.Contains(text, Screen);
             var upTo = Screen.Substring(0, Screen.IndexOf(text, System.StringComparison.Ordinal));
             var rows = Regex.Matches(upTo, @"^\s*#(\d+) ", RegexOptions.Multiline);
             return Do($"tap {rows[rows.Count - 1].Groups[1].Value}");
@@ -151,19 +152,113 @@ namespace ZalleVia.Tests
             return WaitFor($"\"{name}\"");
         }
 
-        [Fact]
-        public void Explore()
+        /// <summary>Reports a fault on a device chosen from the lists (job 58), answering "Hayır" to the maintenance offer.</summary>
+        static string NewFault(string device, string subject)
         {
-            NewDevice("SN-200", "Pump B");
-            TapRow("Pump B");
-            var a = WaitFor("[NewDevicePage]");
-            Tap("Cihaz Eşleştir");
-            var b = Screen;
-            Do("back"); Do("back"); Do("back");
+            NewDevice("SN-" + device, device);
+            Do("back");
+            OpenMenu("Bakım Onarım");
             TapRow("Arıza Kayıtları");
-            var c = Screen;
             Tap("Yeni");
-            Assert.Fail(a + b + c + Screen);
+            Pick("of [Elevators", "Elevators");
+            Pick($"{device}]", device);
+            Tap("Devam");
+            WaitFor("[CreateFaultPage]");
+            Type("Entry \"\"", subject);
+            Pick("of [Low", "High");
+            Pick("of [Open", "Open");
+            Type("Editor", "Worn bearing");
+            Tap("Kaydet");
+            WaitFor("bakım yapmak ister misiniz");
+            Tap("Hayır");
+            return WaitFor("Arıza kaydı başarıyla oluşturuldu");
+        }
+
+        [Fact]
+        public void AReportedFaultShowsInTheFaultList()
+        {
+            NewFault("Pump C", "Pump is noisy");
+            Assert.Contains("Pump is noisy", WaitFor("[FaultsPage]"));
+        }
+
+        [Fact]
+        public void AFaultRecordCanBeEditedAndDeleted()
+        {
+            NewFault("Pump D", "Pump leaks");
+            WaitFor("[FaultsPage]");
+            Tap("Tamam");
+            WaitFor("Pump leaks");
+            TapRow("Pump leaks");
+            Assert.Contains("\"SN-Pump D\"", WaitFor("[CreateFaultPage]"));
+            Type("Entry \"\" = \"Pump leaks", "Pump leaks at the seal");
+            Tap("Kaydet");
+            WaitFor("Arıza kaydı başarıyla güncellendi");
+            Tap("Tamam");
+            WaitFor("Pump leaks at the seal");
+            TapRow("Pump leaks at the seal");
+            WaitFor("[CreateFaultPage]");
+            Tap("Sil");
+            Tap("Eminim");
+            WaitFor("Arıza kaydı başarıyla silindi");
+            Tap("Tamam");
+            Assert.DoesNotContain("Pump leaks", WaitFor("[FaultsPage]"));
+        }
+
+
+        [Fact]
+        public void AnUnscheduledMaintenanceIsListedAsCompletedWithItsChecklist()
+        {
+            NewDevice("SN-Lift M", "Lift M");
+            Do("back");
+            OpenMenu("Bakım Onarım");
+            TapRow("Bakım Emirleri");
+            WaitFor("[MaintenancesPage]");
+            Tap("Yeni");
+            Pick("of [Elevators", "Elevators");
+            Pick("Lift M]", "Lift M");
+            Tap("Devam");
+            WaitFor("Elevator monthly check");
+            Pick("of [Elevator monthly", "Elevator monthly check");
+            TapRow("Bakım Talimatı");
+            Tap("Okudum, Anladım");
+            TapRow("Malzeme Listesi");
+            Tap("Okudum, Anladım");
+            Tap("Devam Et");
+            WaitFor("Doors close fully");
+            TapRow("Doors close fully");
+            TapLast("Fotoğraf Çek");
+            var photo = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(photo, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg=="));
+            Do($"photo {photo}");
+            Tap("Bakımı Tamamla");
+            WaitFor("Bakım işlemi tamamlandı");
+            Tap("Tamam");
+            WaitFor("Lift M");
+            TapRow("Lift M");
+            Assert.Contains("\"Elevator monthly check\"", WaitFor("[MaintenanceDetailPage]"));
+        }
+
+        [Fact]
+        public void ADevicePairedWithAnNfcTagIsFoundByThatTagForMaintenance()
+        {
+            NewDevice("SN-Boiler N", "Boiler N");
+            TapRow("Boiler N");
+            WaitFor("[NewDevicePage]");
+            Tap("Cihaz Eşleştir");
+            Tap("NFC");
+            Do("nfc 04A1B2C3D4");
+            WaitFor("Eşleşme Başarılı");
+            Tap("Kaydet");
+            WaitFor("Cihaz başarıyla güncellendi");
+            Tap("Tamam");
+            Do("back");
+            OpenMenu("Bakım Onarım");
+            TapRow("Bakım Emirleri");
+            WaitFor("[MaintenancesPage]");
+            Tap("Yeni");
+            Tap("NFC Okut");
+            Do("nfc 04A1B2C3D4");
+            Assert.Contains("\"SN-Boiler N\"", WaitFor("[IndependentMaintenanceCreatePage]"));
         }
     }
 }

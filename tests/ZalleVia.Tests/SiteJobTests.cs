@@ -1,0 +1,255 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static ZalleVia.Tests.AppSession;
+
+namespace ZalleVia.Tests
+{
+    /// <summary>The site jobs: meter readings, audits, facilities and reservations, pool values, parcels and visitors.</summary>
+    public class SiteJobTests
+    {
+        /// <summary>Taps the element (a row, a sub-menu bullet) whose own texts follow it: the last numbered element above the first line holding the text.</summary>
+        static string TapAt(string text)
+        {
+            WaitFor(text);
+            var lines = Screen.Split('\n');
+            var at = System.Array.FindIndex(lines, l => l.Contains(text));
+            Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
+            var number = lines.Take(at + 1).Select(l => Regex.Match(l, @"^\s*#(\d+) ")).Last(m => m.Success).Groups[1].Value;
+            return Do("tap " + number);
+        }
+
+        /// <summary>The number of the first element at or below the first line holding the text (an entry under its label).</summary>
+        static int After(string text)
+        {
+            var lines = Screen.Split('\n');
+            var at = System.Array.FindIndex(lines, l => l.Contains(text));
+            Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
+            return int.Parse(lines.Skip(at).Select(l => Regex.Match(l, @"^\s*#(\d+) ")).First(m => m.Success).Groups[1].Value);
+        }
+
+        static string Pick(string option, string value) => Do($"pick {Find(option)} {value}");
+
+        static void OpenMenu(params string[] items)
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("Menü");
+            foreach (var item in items) TapAt(item);
+        }
+
+        [Fact]
+        public void MeterReadingsAreListedAndFoundBySearch()
+        {
+            OpenMenu("Sayaç Değerleri");
+            WaitFor("A Block 2");
+            Type("Sayaç Değeri Ara", "WM-2041");
+            Assert.Contains("Deniz Aydın", WaitFor("A Block 2"));
+            Type("Sayaç Değeri Ara", "nothing-like-this");
+            WaitFor("Listelenecek kayıt bulunamadı.");
+        }
+
+        [Fact]
+        public void AMeterReadingIsRecordedForAUnitsMeterAndCanBeDeleted()
+        {
+            OpenMenu("Sayaç Değerleri");
+            Tap("Yeni");
+            Do($"tap {After("\"Daire\"")}");
+            TapAt("A Block 1");
+            Assert.Contains("of [Water meter | Heat meter]", WaitFor("Heat meter"));
+            Type("Number", "123.5");
+            Tap("Kaydet");
+            WaitFor("Sayaç değeri başarıyla oluşturuldu.");
+            Tap("Tamam");
+            TapAt("A Block 1");
+            Assert.Contains("Number \"0.00\" = 123,5", WaitFor("Sayaç Değeri Düzenleme"));
+            Tap("Sil");
+            Do($"tap {Find("Vazgeç") - 1}");
+            WaitFor("Sayaç değeri başarıyla silindi.");
+            Assert.DoesNotContain("A Block 1", Screen);
+        }
+
+        [Fact]
+        public void AuditRecordsAreListedAndOpenForEditing()
+        {
+            OpenMenu("Denetim Kaydı");
+            TapAt("Quarterly fire drill");
+            var edit = WaitFor("Denetime Başla");
+            Assert.Contains("Tappable \"Fire exits\"", edit);
+            Assert.Contains("Tappable \"Zeynep Arslan\"", edit);
+        }
+
+        [Fact]
+        public void AnAuditFormIsFoundByItsQrCode()
+        {
+            OpenMenu("Denetim Kaydı");
+            Tap("Yeni");
+            Tap("Tappable Frame");
+            Do("qr a7d3c1e0-52b4-4f0a-9c6e-3d2f1a0b9c82");
+            Assert.Contains("Tappable \"Fire exits\"", WaitFor("[CreateAuditRecordPage]"));
+        }
+
+        [Fact]
+        public void AnAuditIsFilledInAndItsResultRecorded()
+        {
+            OpenMenu("Denetim Kaydı");
+            Tap("Yeni");
+            Do($"tap {After("\"Denetim Formu\"")}");
+            TapAt("Pool safety");
+            Type("Entry \"\"", "Weekly pool check");
+            Do($"tap {After("\"Denetleyen Kişi\"")}");
+            TapAt("Hasan Koç");
+            Tap("Denetim Kaydı Oluştur");
+            WaitFor("Are the life rings in place?");
+            Tap("\"No\"");
+            Type("Editor", "One ring missing");
+            Tap("Tamamla");
+            Pick("of [Suitable", "Not suitable");
+            Tap("Kaydet");
+            Assert.Contains("Not suitable", WaitFor("Denetim başarıyla kaydedildi."));
+            Tap("Tamam");
+            WaitFor("Weekly pool check");
+            Assert.Contains("Uygun Değil", Screen);
+        }
+
+        [Fact]
+        public void AFacilityOpensWithItsInformation()
+        {
+            OpenMenu("Tesis Rezervasyon", "Tesisler");
+            TapAt("Tennis court");
+            var info = WaitFor("[FacilityInfoView]");
+            Assert.Contains("Book up to two hours a day.", info);
+        }
+
+        [Fact]
+        public void AnApprovedReservationLeavesThePendingTab()
+        {
+            OpenMenu("Tesis Rezervasyon", "Rezervasyonlar");
+            WaitFor("Tennis court");
+            // The row's second icon approves; approving offers to message the resident.
+            var row = Find("Tappable SvgView");
+            Do($"tap {row + 1}");
+            WaitFor("Gönder");
+            Tap("Gönder");
+            WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
+            Tap("Tamam");
+            Assert.DoesNotContain("Tennis court", Screen);
+            Tap("Onaylananlar");
+            Assert.Contains("Approved", WaitFor("Tennis court"));
+        }
+
+        [Fact]
+        public void AReservationIsSteppedToAndRejectedFromItsDetail()
+        {
+            OpenMenu("Tesis Rezervasyon", "Rezervasyonlar");
+            TapAt("Outdoor pool");
+            WaitFor("Birthday party");
+            Tap("Sonraki");
+            WaitFor("Residents' meeting");
+            Tap("Önceki");
+            WaitFor("Birthday party");
+            Tap("Reddet");
+            Tap("Eminim");
+            // Rejecting offers to message the resident, then moves on to the next pending one.
+            WaitFor("Gönder");
+            Tap("Gönder");
+            WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
+            WaitFor("Residents' meeting");
+        }
+
+        [Fact]
+        public void PoolValuesAreRecordedAndListed()
+        {
+            OpenMenu("Tesis Rezervasyon", "Havuz Değerleri");
+            Tap("Yeni");
+            WaitFor("Chlorine");
+            Do($"type {Find("Tappable \"pH\"") + 2} 7.2");
+            Do($"type {Find("Tappable \"Chlorine\"") + 2} 1.5");
+            Tap("Kaydet");
+            WaitFor("Havuz değerleri oluşturuldu.");
+            Tap("Tamam");
+            TapAt("Ölçüm Tarihi");
+            Assert.Contains("= 7,2", WaitFor("Sil"));
+        }
+
+        [Fact]
+        public void AnIncomingParcelIsLoggedForAResident()
+        {
+            OpenMenu("Gönderi Takibi", "Gelen Gönderiler");
+            Tap("Yeni");
+            WaitFor("Gelen Gönderi Oluştur");
+            Pick("of [Yurtiçi", "Aras Kargo");
+            Do($"tap {After("\"Alıcı\"")}");
+            TapAt("Ayşe Kaya");
+            Pick("of [A Block 1", "A Block 1");
+            Pick("of [Waiting", "Waiting");
+            Tap("Kaydet");
+            WaitFor("Gönderi oluşturuldu.");
+            Tap("Tamam");
+            TapAt("Ayşe Kaya");
+            Assert.Contains("Tappable \"Ayşe Kaya\"", WaitFor("Sil"));
+        }
+
+        [Fact]
+        public void IncomingParcelsAreFilteredByStatus()
+        {
+            OpenMenu("Gönderi Takibi", "Gelen Gönderiler");
+            Tap("Filtre");
+            Pick("of [Waiting", "Delivered");
+            Tap("Uygula");
+            WaitFor("[IncomingShipmentsPage]");
+            Assert.Contains("Listelenecek kayıt bulunamadı.", WaitFor("Listelenecek"));
+        }
+
+        [Fact]
+        public void AnOutgoingParcelIsLoggedFromAResident()
+        {
+            OpenMenu("Gönderi Takibi", "Giden Gönderiler");
+            Tap("Yeni");
+            WaitFor("Giden Gönderi Oluştur");
+            Pick("of [Parcel", "Parcel");
+            Pick("of [Yurtiçi", "PTT Kargo");
+            Do($"tap {After("\"Gönderen\"")}");
+            TapAt("Elif Şahin");
+            Pick("of [A Block 1", "B Block 1");
+            Do($"type {After("\"Alıcı\"") + 1} Can Yıldız");
+            Do($"type {After("\"Telefon\"") + 1} 5551112233");
+            Do($"type {After("\"Adres\"") + 1} Ankara");
+            Pick("of [Waiting", "Waiting");
+            Tap("Kaydet");
+            WaitFor("Gönderi oluşturuldu.");
+            Assert.Contains("Elif Şahin", Screen);
+        }
+
+        [Fact]
+        public void VisitorRecordsAreFoundBySearch()
+        {
+            OpenMenu("Ziyaretçi Takibi");
+            WaitFor("Murat Ekinci");
+            Type("Ziyaretçi Kaydı Ara", "Ekinci");
+            Assert.Contains("B Block 3", WaitFor("Murat Ekinci"));
+            Type("Ziyaretçi Kaydı Ara", "nobody-by-this-name");
+            WaitFor("Listelenecek kayıt bulunamadı.");
+        }
+
+        [Fact]
+        public void AVisitorIsRegisteredAndSentAQrEntryCode()
+        {
+            OpenMenu("Ziyaretçi Takibi");
+            Tap("Yeni");
+            WaitFor("Yeni Ziyaretçi Kaydı");
+            Do($"type {After("\"Ziyaretçi Adı\"") + 1} Can Yıldız");
+            Do($"type {After("\"Telefon\"") + 1} 5551112233");
+            Do($"tap {After("\"İlgili Kişi\"")}");
+            TapAt("Ayşe Kaya");
+            Pick("of [A Block 1", "A Block 1");
+            Tap("Kaydet");
+            WaitFor("Ziyaretçi kaydı başarıyla oluşturuldu.");
+            Tap("Tamam");
+            TapAt("Can Yıldız");
+            Tap("QR Gönder");
+            Tap("Evet");
+            WaitFor("QR kod gönderildi.");
+        }
+    }
+}
