@@ -1,0 +1,187 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+using static ZalleVia.Tests.AppSession;
+
+namespace ZalleVia.Tests
+{
+    /// <summary>
+    /// Security tours (jobs 72–78): control lists, control points paired with an NFC tag, tour
+    /// routes, starting a tour, reading its points and finishing it. The back end lives for the
+    /// whole run, so each test names its records (and its tag) uniquely.
+    /// </summary>
+    public class TourJobTests
+    {
+        readonly string id = DateTime.Now.Ticks.ToString("X")[^6..];
+        string List => "Liste " + id;
+        string Point => "Nokta " + id;
+        string Route => "Rota " + id;
+        string Tag => "04" + id;
+
+        /// <summary>Logs in and opens the "Tur Kontrol Sistemi" group of the menu.</summary>
+        static void OpenMenu()
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("Tappable \"Menü\"");
+            Tap("Tur Kontrol Sistemi");
+        }
+
+        /// <summary>Taps the sub-menu entry (a "•" row with the entry's caption under it).</summary>
+        static string Sub(string entry)
+        {
+            var row = Regex.Match(Screen, $"#(\\d+) Tappable \"•\"\\s*\\n\\s*\"{entry}\"");
+            Assert.True(row.Success, $"no sub-menu entry {entry}:\n{Screen}");
+            return Do($"tap {row.Groups[1].Value}");
+        }
+
+        /// <summary>Taps the numbered element (a list row) whose lines show the text.</summary>
+        static string TapRow(string text)
+        {
+            var row = Regex.Match(Screen, $"#(\\d+) Row\\s*\\n(\\s+\"[^\\n]*\\n)*?\\s+\"{Regex.Escape(text)}\"");
+            Assert.True(row.Success, $"no row {text}:\n{Screen}");
+            return Do($"tap {row.Groups[1].Value}");
+        }
+
+        /// <summary>The last element whose line holds the text (a popup's button over the page).</summary>
+        static string TapLast(string text)
+        {
+            var matches = Regex.Matches(Screen, $"^\\s*#(\\d+) .*{Regex.Escape(text)}.*$", RegexOptions.Multiline);
+            Assert.True(matches.Count > 0, $"no element {text}:\n{Screen}");
+            return Do($"tap {matches[^1].Groups[1].Value}");
+        }
+
+        void CreateList()
+        {
+            Sub("Kontrol Listeleri");
+            Tap("Toolbar");
+            Type("Entry \"\" = \"\"", List);
+            Tap("Kontrol Ekle");
+            Do($"pick {Find("Picker \"Soru Tipi\"")} Evet / Hayır");
+            Type("Entry \"\" = \"\"", "Kapı kilitli mi");
+            Tap("Switch");
+            Tap("Kontrol Ekle");
+            Tap("Kaydet");
+            WaitFor(List);
+        }
+
+        void CreatePoint(bool pairTag)
+        {
+            Sub("Kontrol Noktaları");
+            Tap("Toolbar \"Yeni\"");
+            Type("Entry \"\" = \"\"", Point);
+            Tap("Kontrol Noktası Ekle");
+            WaitFor("Yeni kontrol noktası oluşturuldu.");
+            Tap("Tamam");
+            if (!pairTag) return;
+            TapRow(Point);
+            Tap("NFC Etiketi ile Eşleştir");
+            WaitFor("Eşleşmeye Hazır");
+            Do($"nfc {Tag}");
+            WaitFor("NFC etiketi başarıyla eşleştirildi.");
+            TapLast("Tappable Grid");
+            Tap("Güncelle");
+            WaitFor("Kontrol noktası başarıyla güncellendi.");
+            Tap("Tamam");
+        }
+
+        void CreateRoute()
+        {
+            Sub("Tur Rotaları");
+            Tap("Toolbar \"Yeni\"");
+            Type("Entry \"\" = \"\"", Route);
+            Type("Entry \"\" = \"\"", "30");
+            Tap("Kontrol Noktası Ekle");
+            Tap($"Tappable \"{Point}\"");
+            Tap("Tamamla");
+            Tap("Kontrol Listesi Ekle");
+            Tap($"Tappable \"{List}\"");
+            Tap("Tamamla");
+            Tap("Tur Rotası Ekle");
+            WaitFor("Yeni tur rotası oluşturuldu.");
+            Tap("Tamam");
+        }
+
+        /// <summary>A list, a point paired with the tag and a route over them; then the tour started on that route.</summary>
+        void StartTour()
+        {
+            OpenMenu();
+            CreateList();
+            Do("back");
+            CreatePoint(true);
+            Do("back");
+            CreateRoute();
+            Do("back");
+            Sub("Tur Listesi");
+            Tap("Yeni Tura Başla");
+            TapRow(Route);
+            WaitFor("Kontrol Noktaları (1)");
+            Tap("Tappable \"Tura Başla\"");
+            WaitFor("[TourRunningPage]");
+        }
+
+        [Fact]
+        public void Job72_AControlListIsSavedWithItsQuestion()
+        {
+            OpenMenu();
+            CreateList();
+            Assert.Contains("[ControlListsPage]", Screen);
+            TapRow(List);
+            var detail = WaitFor("Kontrol Listesi Düzenle");
+            Assert.Contains("Tappable \"Kapı kilitli mi\"", detail);
+        }
+
+        [Fact]
+        public void Job73_AControlPointIsSavedAndPairedWithAnNfcTag()
+        {
+            OpenMenu();
+            CreatePoint(true);
+            var row = Regex.Match(Screen, $"\"{Point}\"\\s*\\n\\s*\"(.*)\"");
+            Assert.Equal("Eşleşti", row.Groups[1].Value);
+        }
+
+        [Fact]
+        public void Job74_ATourRouteKeepsItsPointWithTheChosenControlList()
+        {
+            OpenMenu();
+            CreateList();
+            Do("back");
+            CreatePoint(false);
+            Do("back");
+            CreateRoute();
+            TapRow(Route);
+            var detail = WaitFor(Point);
+            Assert.Contains($"Tappable \"{List}\"", detail);
+        }
+
+        [Fact]
+        public void Job76_StartingATourOpensTheRunningTourWithItsPoint()
+        {
+            StartTour();
+            Assert.Contains($"\"{Route}\"", Screen);
+            Assert.Contains("Tur Başlangıcı", Screen);
+            Assert.Contains(Point, Screen);
+        }
+
+        [Fact]
+        public void Job77_78_ThePointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
+        {
+            StartTour();
+            Tap("NFC Okut");
+            Do($"nfc {Tag}");
+            WaitFor("[ControlPointReadPage]");
+            Tap("Evet");
+            Tap("Tura Devam Et");
+            Assert.Matches($"\\d\\d:\\d\\d \\| {Point}", WaitFor("[TourRunningPage]"));
+            TapLast("Tappable StackLayout");
+            Tap("Turdan Çık");
+            WaitFor("[TourCompletePage]");
+            Type("Editor", "Her şey yolunda");
+            Tap("Turu Bitir");
+            WaitFor("sürede tamamladınız.");
+            Tap("Tamam");
+            var list = WaitFor("[ToursPage]");
+            Assert.Contains(Route, list);
+        }
+    }
+}
