@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ZalleVia.Tests
 {
-    /// <summary>Jobs A (start, log-in, account) and F (menu, settings, support) of survey-jobs.md.</summary>
+    /// <summary>The jobs of start, log-in, account, menu, settings and support.</summary>
     public class AccountJobTests
     {
         const string Manager = "manager@velledor.example";
@@ -50,8 +50,11 @@ namespace ZalleVia.Tests
         [Fact] // job 1
         public void AStoredLogInResumesAtTheMainPageWhenTheAppOpensAgain()
         {
+            Assert.Contains("[Login]", AppSession.Start());
             AppSession.LogIn();
-            AppSession.WaitFor("[MainPage]");
+            var first = AppSession.WaitFor("[MainPage]");
+            foreach (var tab in new[] { "Özet", "Kişiler", "Banka", "Size Özel", "Menü" })
+                Assert.Contains($"Tappable \"{tab}\"", first);
             AppSession.Relaunch();
             var main = AppSession.WaitFor("[MainPage]");
             Assert.Contains("Deniz Aydın", main);

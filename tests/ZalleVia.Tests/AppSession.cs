@@ -59,18 +59,73 @@ namespace ZalleVia.Tests
             return Screen;
         }
 
-        /// <summary>The number of the first element whose line holds the text.</summary>
-        public static int Find(string text)
+        static readonly Regex Numbered = new Regex(@"^\s*#(\d+) (.*)$", RegexOptions.Multiline);
+
+        /// <summary>The numbers of the elements whose line holds the text, top to bottom.</summary>
+        static int[] Numbers(string text)
         {
-            var match = Regex.Matches(Screen, @"^\s*#(\d+) (.*)$", RegexOptions.Multiline)
-                .FirstOrDefault(m => m.Groups[2].Value.Contains(text));
-            Assert.True(match != null, $"no element \"{text}\" on the screen:\n{Screen}");
-            return int.Parse(match.Groups[1].Value);
+            var numbers = Numbered.Matches(Screen).Where(m => m.Groups[2].Value.Contains(text)).Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.True(numbers.Length > 0, $"no element \"{text}\" on the screen:\n{Screen}");
+            return numbers;
         }
+
+        /// <summary>The number of the first element whose line holds the text.</summary>
+        public static int Find(string text) => Numbers(text)[0];
+
+        /// <summary>The number of the n-th element (from 1) whose line holds the text.</summary>
+        public static int Nth(string text, int n) => Numbers(text)[n - 1];
 
         public static string Tap(string text) => Do($"tap {Find(text)}");
 
+        /// <summary>Taps the last element whose line holds the text (a popup's button over the page's).</summary>
+        public static string TapLast(string text) => Do($"tap {Numbers(text)[^1]}");
+
         public static string Type(string text, string value) => Do($"type {Find(text)} {value}");
+
+        public static string Pick(string options, string item) => Do($"pick {Find(options)} {item}");
+
+        /// <summary>The first numbered element from the line on (step 1 down, -1 up) whose line holds what.</summary>
+        static int Element(int line, int step, string what = "")
+        {
+            var lines = Screen.Split('\n');
+            for (var i = line; i >= 0 && i < lines.Length; i += step)
+            {
+                var m = Numbered.Match(lines[i]);
+                if (m.Success && m.Groups[2].Value.Contains(what)) return int.Parse(m.Groups[1].Value);
+            }
+            throw new Xunit.Sdk.XunitException($"no element \"{what}\" from line {line}:\n{Screen}");
+        }
+
+        static int LineOf(string text)
+        {
+            var at = Array.FindIndex(Screen.Split('\n'), l => l.Contains(text));
+            Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
+            return at;
+        }
+
+        /// <summary>The number of the first element after the line holding the text whose line holds what (a field under its caption).</summary>
+        public static int After(string text, string what = "") => Element(LineOf(text) + 1, 1, what);
+
+        public static string TapAfter(string text) => Do($"tap {After(text)}");
+
+        /// <summary>The number of the element that shows the text: the last one listed up to the line holding it (a list row and its lines).</summary>
+        public static int Row(string text) => Element(LineOf(text), -1);
+
+        /// <summary>Waits for the text and taps the element (a list row, a menu entry) that shows it.</summary>
+        public static string TapRow(string text)
+        {
+            WaitFor(text);
+            return Do($"tap {Row(text)}");
+        }
+
+        /// <summary>Logs in and opens the menu's entries in turn (a group, then its entry).</summary>
+        public static void OpenMenu(params string[] items)
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("Tappable \"Menü\"");
+            foreach (var item in items) TapRow(item);
+        }
 
         /// <summary>Logs in as the seeded manager and returns the main page.</summary>
         public static string LogIn()

@@ -5,18 +5,6 @@ namespace ZalleVia.Tests
     public class LoginTests
     {
         [Fact]
-        public void ManagerLogsInAndReachesTheMainPageWithItsTabs()
-        {
-            var login = AppSession.Start();
-            Assert.Contains("[Login]", login);
-            AppSession.LogIn();
-            var main = AppSession.WaitFor("[MainPage]");
-            Assert.Contains("Oak Court", main);
-            foreach (var tab in new[] { "Özet", "Kişiler", "Banka", "Size Özel", "Menü" })
-                Assert.Contains($"Tappable \"{tab}\"", main);
-        }
-
-        [Fact]
         public void StringsFollowTheDeviceLanguageTurkishByDefault()
         {
             try

@@ -13,16 +13,8 @@ namespace ZalleVia.Tests
             LogIn();
             WaitFor("[MainPage]");
             Tap("Tappable \"Banka\"");
-            Do($"tap {Owner(name)}");
+            TapRow(name);
             WaitFor("[BankDetailView]");
-        }
-
-        static void OpenMenu(string item)
-        {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("Tappable \"Menü\"");
-            Tap($"Tappable \"{item}\"");
         }
 
         [Fact]
@@ -50,7 +42,7 @@ namespace ZalleVia.Tests
         public void ApprovingAMovementMatchedToItsResidentTakesItOffTheList()   // job 25
         {
             OpenBankAccount("Bank account");
-            Do($"tap {Owner("AYSE KAYA AIDAT MAYIS")}");
+            TapRow("AYSE KAYA AIDAT MAYIS");
             Assert.Contains("Heating", WaitFor("Tamamı işlendi"));
             Tap("Onayla");
             var screen = WaitFor("[BankDetailView]");
@@ -101,22 +93,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ACollectionRecordedFromAResidentIsListed()   // jobs 38, 39
-        {
-            OpenMenu("Tahsilatlar");
-            Tap("Toolbar \"Yeni\"");
-            Do($"pick {Find("Picker \"Seçiniz\"")} Main cash box");
-            Do($"tap {After("Kişi Seçiniz")}");
-            Do($"tap {Owner("Ayşe Kaya")}");
-            WaitFor("Heating");
-            Do($"type {Find("Tahsil Edilecek Tutar") + 2} 1000");
-            Tap("Kaydet");
-            WaitFor("[CollectionListView]");
-            Assert.Contains("Ayşe Kaya", WaitFor("1.000,00 TL"));
-        }
-
-        [Fact]
-        public void ACollectionsReceiptGoesToThePrinter()   // job 40
+        public void ACollectionRecordedFromAResidentIsListedAndItsReceiptPrinted()   // jobs 38-40
         {
             var printer = Path.Combine(Path.GetTempPath(), $"zallevia-printer-{Guid.NewGuid():N}.bin");
             var device = (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model);
@@ -125,15 +102,15 @@ namespace ZalleVia.Tests
             {
                 OpenMenu("Tahsilatlar");
                 Tap("Toolbar \"Yeni\"");
-                Do($"pick {Find("Picker \"Seçiniz\"")} Main cash box");
-                Do($"tap {After("Kişi Seçiniz")}");
-                Do($"tap {Owner("Ayşe Kaya")}");
+                Pick("Picker \"Seçiniz\"", "Main cash box");
+                TapAfter("Kişi Seçiniz");
+                TapRow("Ayşe Kaya");
                 WaitFor("Heating");
                 Do($"type {Find("Tahsil Edilecek Tutar") + 2} 1000");
                 Do($"type {After("Belge No") + 1} T-77");
                 Tap("Kaydet");
                 WaitFor("1.000,00 TL");
-                Do($"tap {Owner("Ayşe Kaya")}");
+                TapRow("Ayşe Kaya");
                 WaitFor("[CollectionDetailView]");
                 Tap("Toolbar \"\"");
                 Tap("Evet");
@@ -150,44 +127,18 @@ namespace ZalleVia.Tests
             }
         }
 
-        /// <summary>The number of the first element after the line holding the text (a field under its caption).</summary>
-        static int After(string text)
-        {
-            var lines = Screen.Split('\n');
-            var at = Array.FindLastIndex(lines, l => l.Contains(text));
-            for (var i = at + 1; at >= 0 && i < lines.Length; i++)
-            {
-                var m = System.Text.RegularExpressions.Regex.Match(lines[i], @"^\s*#(\d+) ");
-                if (m.Success) return int.Parse(m.Groups[1].Value);
-            }
-            throw new Xunit.Sdk.XunitException($"nothing after \"{text}\":\n{Screen}");
-        }
-
-        /// <summary>The number of the element whose block holds the text (a list row and its lines).</summary>
-        static int Owner(string text)
-        {
-            var lines = Screen.Split('\n');
-            var at = Array.FindLastIndex(lines, l => l.Contains(text));
-            for (var i = at; at >= 0 && i >= 0; i--)
-            {
-                var m = System.Text.RegularExpressions.Regex.Match(lines[i], @"^\s*#(\d+) ");
-                if (m.Success) return int.Parse(m.Groups[1].Value);
-            }
-            throw new Xunit.Sdk.XunitException($"nothing holds \"{text}\":\n{Screen}");
-        }
-
         static void CreateDebit(string amount)
         {
             OpenMenu("Borçlandırmalar");
             Tap("Toolbar \"Yeni\"");
-            Do($"tap {After("Borçlandırılacak Kişi")}");
-            Do($"tap {Owner("Ayşe Kaya")}");
-            Do($"pick {Find("of [A Block 1")} A Block 1");
-            Do($"pick {Find("of [Dues")} Dues");
+            TapAfter("Borçlandırılacak Kişi");
+            TapRow("Ayşe Kaya");
+            Pick("of [A Block 1", "A Block 1");
+            Pick("of [Dues", "Dues");
             Tap("Ekle");
-            Do($"pick {Find("of [Monthly dues")} Monthly dues");
+            Pick("of [Monthly dues", "Monthly dues");
             Do($"type {Find("Number")} {amount}");
-            Do($"tap {After("Tappable \"İptal\"")}");
+            TapAfter("Tappable \"İptal\"");
             WaitFor("Tappable \"Monthly dues\"");
             Tap("Kaydet");
         }
@@ -205,7 +156,7 @@ namespace ZalleVia.Tests
         {
             CreateDebit("480");
             WaitFor("480,00 TL");
-            Do($"tap {Owner("480,00 TL")}");
+            TapRow("480,00 TL");
             WaitFor("[DebitDetailView]");
             Tap("Sil");
             Tap("Evet");
@@ -217,7 +168,7 @@ namespace ZalleVia.Tests
         {
             OpenMenu("Cari İzleme");
             Assert.Contains("Temiz Eller Temizlik", WaitFor("Asansör Bakım Ltd."));
-            Do($"tap {Owner("Asansör Bakım Ltd.")}");
+            TapRow("Asansör Bakım Ltd.");
             Tap("Cari Ekstresi");
             Tap("Göster");
             WaitFor("[PdfPreviewPage]");

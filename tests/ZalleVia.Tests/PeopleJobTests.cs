@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -8,23 +6,10 @@ namespace ZalleVia.Tests
 {
     /// <summary>
     /// Jobs of the dashboard, the persons tab, communication, staff, site information, phone book
-    /// and vehicles (survey jobs 11–22, 86–92), worked through the host against the back end.
+    /// and vehicles, worked through the host against the back end.
     /// </summary>
     public class PeopleJobTests
     {
-        /// <summary>The number of the n-th element (from 1) whose line holds the text.</summary>
-        static int Nth(string text, int n) => Regex.Matches(Screen, @"^\s*#(\d+) (.*)$", RegexOptions.Multiline)
-            .Where(m => m.Groups[2].Value.Contains(text)).Select(m => int.Parse(m.Groups[1].Value)).ElementAt(n - 1);
-
-        /// <summary>The number of the list row that shows the text.</summary>
-        static int RowOf(string text)
-        {
-            var row = Regex.Matches(Screen, @"^\s*#(\d+) Row\n((?:\s+"".*""\n)+)", RegexOptions.Multiline)
-                .FirstOrDefault(m => m.Groups[2].Value.Contains(text));
-            Assert.True(row != null, $"no row \"{text}\":\n{Screen}");
-            return int.Parse(row.Groups[1].Value);
-        }
-
         static void OpenPerson(string name)
         {
             LogIn();
@@ -32,7 +17,7 @@ namespace ZalleVia.Tests
             Tap("\"Kişiler\"");
             Type("Kişi veya bağımsız bölüm ara", name);
             WaitFor(name);
-            Do($"tap {RowOf(name)}");
+            TapRow(name);
             WaitFor("[ConnectedPersonDetail]");
         }
 
@@ -52,7 +37,7 @@ namespace ZalleVia.Tests
             WaitFor("20.000,00 TL");
             Tap("Tappable \"1\"");
             WaitFor("The water invoice of June is unpaid.");
-            Do($"tap {RowOf("Water invoice")}");
+            TapRow("Water invoice");
             Assert.Contains("WA-2024-06", WaitFor("[UnpaidInvoiceView]"));
         }
 
@@ -120,7 +105,7 @@ namespace ZalleVia.Tests
             WaitFor("[CommunicationView]");
             var screen = WaitFor("Meeting notice");
             Assert.Contains("= \"E-mail\"", screen);
-            Do($"pick {Find("Special message")} Meeting notice");
+            Pick("Special message", "Meeting notice");
             Tap("Önizleme");
             WaitFor("Dear Elif Şahin, the residents' meeting is on Friday at 19:00.");
             Do($"tap {Nth("\"Gönder\"", 2)}"); // the popup's
@@ -163,7 +148,7 @@ namespace ZalleVia.Tests
             Do("back");
             Type("Kişi veya bağımsız bölüm ara", "Elif");
             WaitFor("Elif Şahin");
-            Do($"tap {RowOf("Elif Şahin")}");
+            TapRow("Elif Şahin");
             Assert.Contains("Davetiye Gönder", WaitFor("Bağlı Olmayan Kullanıcı"));
         }
 
@@ -174,7 +159,7 @@ namespace ZalleVia.Tests
             WaitFor("[MainPage]");
             Tap("Onay Bekleyen Kişiler");
             WaitFor("Can Yıldız");
-            Do($"tap {RowOf("Can Yıldız") + 2}"); // the row's approve icon
+            Do($"tap {Row("Can Yıldız") + 2}"); // the row's approve icon
             Tap("Tappable Grid");
             WaitFor("Yeni Kişi Oluştur");
             Assert.DoesNotContain("Ayşe Kaya", Screen); // only persons with no connected user
@@ -183,8 +168,8 @@ namespace ZalleVia.Tests
             WaitFor("[AssociatedPerson]");
             Tap("Tappable Grid"); // the unit
             WaitFor("A Block 3");
-            Do($"tap {RowOf("A Block 3")}");
-            Do($"pick {Find("of [Daire Sakini")} Kat Maliki");
+            TapRow("A Block 3");
+            Pick("of [Daire Sakini", "Kat Maliki");
             Tap("Onayla");
             Assert.DoesNotContain("Can Yıldız", WaitFor("[PendingPersonsView]"));
             Do("back");
@@ -200,7 +185,7 @@ namespace ZalleVia.Tests
             WaitFor("[MainPage]");
             Tap("Onay Bekleyen Kişiler");
             WaitFor("Burak Çelik");
-            Do($"tap {RowOf("Burak Çelik") + 1}"); // the row's reject icon
+            Do($"tap {Row("Burak Çelik") + 1}"); // the row's reject icon
             Tap("\"Evet\"");
             var screen = WaitFor("Kullanıcının bağlantı isteği reddedildi.");
             Assert.DoesNotContain("Burak Çelik", screen);
@@ -209,27 +194,17 @@ namespace ZalleVia.Tests
         [Fact] // job 87
         public void StaffSearchOpensDetailWithCallAndEmail()
         {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("\"Menü\"");
-            Tap("\"Personel\"");
+            OpenMenu("\"Personel\"");
             WaitFor("Hasan Koç");
             Type("Personel Ara", "Zeynep");
             WaitFor("Zeynep Arslan");
             Assert.DoesNotContain("Hasan Koç", Screen);
-            Do($"tap {RowOf("Zeynep Arslan")}");
+            TapRow("Zeynep Arslan");
             WaitFor("[PersonnelDetail]");
             Assert.Contains("[open] tel:05550000102", Do($"tap {Find("Telefon") + 1}"));
         }
 
-        static void OpenSiteInformation(string item)
-        {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("\"Menü\"");
-            Tap("\"Site Bilgileri\"");
-            Do($"tap {Find("\"•\"") + Array.IndexOf(new[] { "Site Detayları", "Telefon Rehberi", "Araç Listesi" }, item)}");
-        }
+        static void OpenSiteInformation(string item) => OpenMenu("\"Site Bilgileri\"", $"\"{item}\"");
 
         [Fact] // job 88
         public void SiteDetailsShowTheSitesRecord()
@@ -248,7 +223,7 @@ namespace ZalleVia.Tests
             Do($"type {Find("Entry")} Elev");
             WaitFor("City Elevators");
             Assert.DoesNotContain("Oak Plumbing", Screen);
-            Do($"tap {RowOf("City Elevators")}");
+            TapRow("City Elevators");
             WaitFor("[ContactDetail]");
             Assert.Contains("[open] mailto:service@cityelevators.example", Do($"tap {Find("E-posta Adresi") + 1}"));
         }
@@ -270,13 +245,13 @@ namespace ZalleVia.Tests
             NewVehicle("06 DEF 456");
             WaitFor("Araç kaydı başarıyla oluşturuldu.");
             Tap("Tamam");
-            Do($"tap {RowOf("06 DEF 456")}");
+            TapRow("06 DEF 456");
             WaitFor("Toyota");
             Tap("Switch = on");
             Tap("Güncelle");
             Assert.Contains("\"Pasif\"", WaitFor("Araç başarıyla güncellendi."));
             Tap("Tamam");
-            Do($"tap {RowOf("06 DEF 456")}");
+            TapRow("06 DEF 456");
             WaitFor("Toyota");
             Tap("\"Sil\"");
             Do($"tap {Nth("\"Sil\"", 2)}"); // the confirmation's
@@ -295,19 +270,19 @@ namespace ZalleVia.Tests
             Do($"type {Find("Entry")} {plate}");
             Do($"tap {Find("Entry") + 1}"); // owner
             WaitFor("Ayşe Kaya");
-            Do($"tap {RowOf("Ayşe Kaya")}");
+            TapRow("Ayşe Kaya");
             WaitFor("[NewVehiclePage]");
-            Do($"pick {Find("of [Car")} Car");
-            Do($"pick {Find("of [2026")} 2020");
+            Pick("of [Car", "Car");
+            Pick("of [2026", "2020");
             Do($"tap {Find("of [2026") + 1}"); // brand
             WaitFor("Toyota");
-            Do($"tap {RowOf("Toyota")}");
+            TapRow("Toyota");
             WaitFor("[NewVehiclePage]");
             Do($"tap {Find("Tappable \"Toyota\"") + 1}"); // model
             WaitFor("Yaris");
-            Do($"tap {RowOf("Yaris")}");
+            TapRow("Yaris");
             WaitFor("[NewVehiclePage]");
-            Do($"pick {Find("of [Petrol")} Petrol");
+            Pick("of [Petrol", "Petrol");
             Tap("Kaydet");
         }
     }

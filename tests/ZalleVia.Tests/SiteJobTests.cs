@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -8,36 +6,6 @@ namespace ZalleVia.Tests
     /// <summary>The site jobs: meter readings, audits, facilities and reservations, pool values, parcels and visitors.</summary>
     public class SiteJobTests
     {
-        /// <summary>Taps the element (a row, a sub-menu bullet) whose own texts follow it: the last numbered element above the first line holding the text.</summary>
-        static string TapAt(string text)
-        {
-            WaitFor(text);
-            var lines = Screen.Split('\n');
-            var at = System.Array.FindIndex(lines, l => l.Contains(text));
-            Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
-            var number = lines.Take(at + 1).Select(l => Regex.Match(l, @"^\s*#(\d+) ")).Last(m => m.Success).Groups[1].Value;
-            return Do("tap " + number);
-        }
-
-        /// <summary>The number of the first element at or below the first line holding the text (an entry under its label).</summary>
-        static int After(string text)
-        {
-            var lines = Screen.Split('\n');
-            var at = System.Array.FindIndex(lines, l => l.Contains(text));
-            Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
-            return int.Parse(lines.Skip(at).Select(l => Regex.Match(l, @"^\s*#(\d+) ")).First(m => m.Success).Groups[1].Value);
-        }
-
-        static string Pick(string option, string value) => Do($"pick {Find(option)} {value}");
-
-        static void OpenMenu(params string[] items)
-        {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("Menü");
-            foreach (var item in items) TapAt(item);
-        }
-
         [Fact]
         public void MeterReadingsAreListedAndFoundBySearch()
         {
@@ -54,14 +22,14 @@ namespace ZalleVia.Tests
         {
             OpenMenu("Sayaç Değerleri");
             Tap("Yeni");
-            Do($"tap {After("\"Daire\"")}");
-            TapAt("A Block 1");
+            TapAfter("\"Daire\"");
+            TapRow("A Block 1");
             Assert.Contains("of [Water meter | Heat meter]", WaitFor("Heat meter"));
             Type("Number", "123.5");
             Tap("Kaydet");
             WaitFor("Sayaç değeri başarıyla oluşturuldu.");
             Tap("Tamam");
-            TapAt("A Block 1");
+            TapRow("A Block 1");
             Assert.Contains("Number \"0.00\" = 123,5", WaitFor("Sayaç Değeri Düzenleme"));
             Tap("Sil");
             Do($"tap {Find("Vazgeç") - 1}");
@@ -73,7 +41,7 @@ namespace ZalleVia.Tests
         public void AuditRecordsAreListedAndOpenForEditing()
         {
             OpenMenu("Denetim Kaydı");
-            TapAt("Quarterly fire drill");
+            TapRow("Quarterly fire drill");
             var edit = WaitFor("Denetime Başla");
             Assert.Contains("Tappable \"Fire exits\"", edit);
             Assert.Contains("Tappable \"Zeynep Arslan\"", edit);
@@ -94,11 +62,11 @@ namespace ZalleVia.Tests
         {
             OpenMenu("Denetim Kaydı");
             Tap("Yeni");
-            Do($"tap {After("\"Denetim Formu\"")}");
-            TapAt("Pool safety");
+            TapAfter("\"Denetim Formu\"");
+            TapRow("Pool safety");
             Type("Entry \"\"", "Weekly pool check");
-            Do($"tap {After("\"Denetleyen Kişi\"")}");
-            TapAt("Hasan Koç");
+            TapAfter("\"Denetleyen Kişi\"");
+            TapRow("Hasan Koç");
             Tap("Denetim Kaydı Oluştur");
             WaitFor("Are the life rings in place?");
             Tap("\"No\"");
@@ -116,7 +84,7 @@ namespace ZalleVia.Tests
         public void AFacilityOpensWithItsInformation()
         {
             OpenMenu("Tesis Rezervasyon", "Tesisler");
-            TapAt("Tennis court");
+            TapRow("Tennis court");
             var info = WaitFor("[FacilityInfoView]");
             Assert.Contains("Book up to two hours a day.", info);
         }
@@ -142,7 +110,7 @@ namespace ZalleVia.Tests
         public void AReservationIsSteppedToAndRejectedFromItsDetail()
         {
             OpenMenu("Tesis Rezervasyon", "Rezervasyonlar");
-            TapAt("Outdoor pool");
+            TapRow("Outdoor pool");
             WaitFor("Birthday party");
             Tap("Sonraki");
             WaitFor("Residents' meeting");
@@ -168,7 +136,7 @@ namespace ZalleVia.Tests
             Tap("Kaydet");
             WaitFor("Havuz değerleri oluşturuldu.");
             Tap("Tamam");
-            TapAt("Ölçüm Tarihi");
+            TapRow("Ölçüm Tarihi");
             Assert.Contains("= 7,2", WaitFor("Sil"));
         }
 
@@ -179,14 +147,14 @@ namespace ZalleVia.Tests
             Tap("Yeni");
             WaitFor("Gelen Gönderi Oluştur");
             Pick("of [Yurtiçi", "Aras Kargo");
-            Do($"tap {After("\"Alıcı\"")}");
-            TapAt("Ayşe Kaya");
+            TapAfter("\"Alıcı\"");
+            TapRow("Ayşe Kaya");
             Pick("of [A Block 1", "A Block 1");
             Pick("of [Waiting", "Waiting");
             Tap("Kaydet");
             WaitFor("Gönderi oluşturuldu.");
             Tap("Tamam");
-            TapAt("Ayşe Kaya");
+            TapRow("Ayşe Kaya");
             Assert.Contains("Tappable \"Ayşe Kaya\"", WaitFor("Sil"));
         }
 
@@ -209,8 +177,8 @@ namespace ZalleVia.Tests
             WaitFor("Giden Gönderi Oluştur");
             Pick("of [Parcel", "Parcel");
             Pick("of [Yurtiçi", "PTT Kargo");
-            Do($"tap {After("\"Gönderen\"")}");
-            TapAt("Elif Şahin");
+            TapAfter("\"Gönderen\"");
+            TapRow("Elif Şahin");
             Pick("of [A Block 1", "B Block 1");
             Do($"type {After("\"Alıcı\"") + 1} Can Yıldız");
             Do($"type {After("\"Telefon\"") + 1} 5551112233");
@@ -240,13 +208,13 @@ namespace ZalleVia.Tests
             WaitFor("Yeni Ziyaretçi Kaydı");
             Do($"type {After("\"Ziyaretçi Adı\"") + 1} Can Yıldız");
             Do($"type {After("\"Telefon\"") + 1} 5551112233");
-            Do($"tap {After("\"İlgili Kişi\"")}");
-            TapAt("Ayşe Kaya");
+            TapAfter("\"İlgili Kişi\"");
+            TapRow("Ayşe Kaya");
             Pick("of [A Block 1", "A Block 1");
             Tap("Kaydet");
             WaitFor("Ziyaretçi kaydı başarıyla oluşturuldu.");
             Tap("Tamam");
-            TapAt("Can Yıldız");
+            TapRow("Can Yıldız");
             Tap("QR Gönder");
             Tap("Evet");
             WaitFor("QR kod gönderildi.");

@@ -18,42 +18,9 @@ namespace ZalleVia.Tests
         string Route => "Rota " + id;
         string Tag => "04" + id;
 
-        /// <summary>Logs in and opens the "Tur Kontrol Sistemi" group of the menu.</summary>
-        static void OpenMenu()
-        {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("Tappable \"Menü\"");
-            Tap("Tur Kontrol Sistemi");
-        }
-
-        /// <summary>Taps the sub-menu entry (a "•" row with the entry's caption under it).</summary>
-        static string Sub(string entry)
-        {
-            var row = Regex.Match(Screen, $"#(\\d+) Tappable \"•\"\\s*\\n\\s*\"{entry}\"");
-            Assert.True(row.Success, $"no sub-menu entry {entry}:\n{Screen}");
-            return Do($"tap {row.Groups[1].Value}");
-        }
-
-        /// <summary>Taps the numbered element (a list row) whose lines show the text.</summary>
-        static string TapRow(string text)
-        {
-            var row = Regex.Match(Screen, $"#(\\d+) Row\\s*\\n(\\s+\"[^\\n]*\\n)*?\\s+\"{Regex.Escape(text)}\"");
-            Assert.True(row.Success, $"no row {text}:\n{Screen}");
-            return Do($"tap {row.Groups[1].Value}");
-        }
-
-        /// <summary>The last element whose line holds the text (a popup's button over the page).</summary>
-        static string TapLast(string text)
-        {
-            var matches = Regex.Matches(Screen, $"^\\s*#(\\d+) .*{Regex.Escape(text)}.*$", RegexOptions.Multiline);
-            Assert.True(matches.Count > 0, $"no element {text}:\n{Screen}");
-            return Do($"tap {matches[^1].Groups[1].Value}");
-        }
-
         void CreateList()
         {
-            Sub("Kontrol Listeleri");
+            TapRow("\"Kontrol Listeleri\"");
             Tap("Toolbar");
             Type("Entry \"\" = \"\"", List);
             Tap("Kontrol Ekle");
@@ -67,7 +34,7 @@ namespace ZalleVia.Tests
 
         void CreatePoint(bool pairTag)
         {
-            Sub("Kontrol Noktaları");
+            TapRow("\"Kontrol Noktaları\"");
             Tap("Toolbar \"Yeni\"");
             Type("Entry \"\" = \"\"", Point);
             Tap("Kontrol Noktası Ekle");
@@ -87,7 +54,7 @@ namespace ZalleVia.Tests
 
         void CreateRoute()
         {
-            Sub("Tur Rotaları");
+            TapRow("\"Tur Rotaları\"");
             Tap("Toolbar \"Yeni\"");
             Type("Entry \"\" = \"\"", Route);
             Type("Entry \"\" = \"\"", "30");
@@ -105,14 +72,14 @@ namespace ZalleVia.Tests
         /// <summary>A list, a point paired with the tag and a route over them; then the tour started on that route.</summary>
         void StartTour()
         {
-            OpenMenu();
+            OpenMenu("Tur Kontrol Sistemi");
             CreateList();
             Do("back");
             CreatePoint(true);
             Do("back");
             CreateRoute();
             Do("back");
-            Sub("Tur Listesi");
+            TapRow("\"Tur Listesi\"");
             Tap("Yeni Tura Başla");
             TapRow(Route);
             WaitFor("Kontrol Noktaları (1)");
@@ -123,7 +90,7 @@ namespace ZalleVia.Tests
         [Fact]
         public void Job72_AControlListIsSavedWithItsQuestion()
         {
-            OpenMenu();
+            OpenMenu("Tur Kontrol Sistemi");
             CreateList();
             Assert.Contains("[ControlListsPage]", Screen);
             TapRow(List);
@@ -134,7 +101,7 @@ namespace ZalleVia.Tests
         [Fact]
         public void Job73_AControlPointIsSavedAndPairedWithAnNfcTag()
         {
-            OpenMenu();
+            OpenMenu("Tur Kontrol Sistemi");
             CreatePoint(true);
             var row = Regex.Match(Screen, $"\"{Point}\"\\s*\\n\\s*\"(.*)\"");
             Assert.Equal("Eşleşti", row.Groups[1].Value);
@@ -143,7 +110,7 @@ namespace ZalleVia.Tests
         [Fact]
         public void Job74_ATourRouteKeepsItsPointWithTheChosenControlList()
         {
-            OpenMenu();
+            OpenMenu("Tur Kontrol Sistemi");
             CreateList();
             Do("back");
             CreatePoint(false);
@@ -155,18 +122,11 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job76_StartingATourOpensTheRunningTourWithItsPoint()
+        public void Job76_77_78_TheStartedToursPointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
         {
             StartTour();
             Assert.Contains($"\"{Route}\"", Screen);
             Assert.Contains("Tur Başlangıcı", Screen);
-            Assert.Contains(Point, Screen);
-        }
-
-        [Fact]
-        public void Job77_78_ThePointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
-        {
-            StartTour();
             Tap("NFC Okut");
             Do($"nfc {Tag}");
             WaitFor("[ControlPointReadPage]");

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -7,47 +6,6 @@ namespace ZalleVia.Tests
     /// <summary>The work jobs: tickets, tasks, maintenance, faults and devices.</summary>
     public class WorkJobTests
     {
-        static string Pick(string options, string item) => Do($"pick {Find(options)} {item}");
-
-        /// <summary>Taps the first element listed after the line holding the text (a field under its caption).</summary>
-        static string TapAfter(string text)
-        {
-            var rest = Screen.Substring(Screen.IndexOf(text, System.StringComparison.Ordinal));
-            var number = Regex.Match(rest, @"^\s*#(\d+) ", RegexOptions.Multiline).Groups[1].Value;
-            return Do($"tap {number}");
-        }
-
-        /// <summary>Taps the row that shows the text (the last element listed up to its line).</summary>
-        static string TapRow(string text)
-        {
-            Assert.Contains(text, Screen);
-            var upTo = Screen.Substring(0, Screen.IndexOf(text, System.StringComparison.Ordinal));
-            var rows = Regex.Matches(upTo, @"^\s*#(\d+) ", RegexOptions.Multiline);
-            return Do($"tap {rows[rows.Count - 1].Groups[1].Value}");
-        }
-
-        /// <summary>The number of the first element after the line holding the text whose line holds what.</summary>
-        static int After(string text, string what)
-        {
-            var rest = Screen.Substring(Screen.IndexOf(text, System.StringComparison.Ordinal));
-            return int.Parse(Regex.Match(rest, @"^\s*#(\d+) .*" + Regex.Escape(what), RegexOptions.Multiline).Groups[1].Value);
-        }
-
-        static void OpenMenu(string item)
-        {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("Menü");
-            Tap(item);
-        }
-
-        /// <summary>Taps the last element whose line holds the text (a popup's button over the page's).</summary>
-        static string TapLast(string text)
-        {
-            var rows = Regex.Matches(Screen, @"^\s*#(\d+) .*" + Regex.Escape(text), RegexOptions.Multiline);
-            return Do($"tap {rows[rows.Count - 1].Groups[1].Value}");
-        }
-
         /// <summary>Opens a ticket through the app (job 47) and returns the ticket list.</summary>
         static string NewTicket(string subject, string status = "Pending")
         {
@@ -64,15 +22,9 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ANewTicketShowsInTheCurrentTicketList()
-        {
-            Assert.Contains("[TicketListLayout]", NewTicket("Broken door"));
-        }
-
-        [Fact]
         public void CompletingAnOpenTicketMovesItToTheCompletedGroup()
         {
-            NewTicket("Leaking pipe");
+            Assert.Contains("[TicketListLayout]", NewTicket("Leaking pipe"));
             TapRow("Leaking pipe");
             WaitFor("[TicketDetail]");
             Pick("of [Technical", "Technical");
@@ -121,7 +73,7 @@ namespace ZalleVia.Tests
             OpenMenu("Yapılacak İşler");
             Tap("Yeni İş Kaydı");
             Type("Entry \"\"", "Check the roof");
-            Do($"pick {Find("Time =")} 08:00");
+            Pick("Time =", "08:00");
             Do($"pick {After("Bitiş Tarihi", "Time =")} 23:00");
             Tap("E-posta Ekle");
             TapLast("Ekle");
@@ -131,14 +83,10 @@ namespace ZalleVia.Tests
             Assert.Contains("Check the roof", WaitFor("[TaskListPage]"));
         }
 
-        [Fact]
-        public void ANewDeviceShowsInTheDeviceList() => Assert.Contains("[DeviceListPage]", NewDevice("SN-100", "Lift A"));
-
         /// <summary>Registers a device through the app (job 61) and returns the device list.</summary>
         static string NewDevice(string serial, string name)
         {
-            OpenMenu("Bakım Onarım");
-            TapRow("Cihaz Listesi");
+            OpenMenu("Bakım Onarım", "Cihaz Listesi");
             Tap("Yeni");
             Type("Entry \"\"", serial);
             Pick("of [Elevators", "Elevators");
@@ -157,8 +105,7 @@ namespace ZalleVia.Tests
         {
             NewDevice("SN-" + device, device);
             Do("back");
-            OpenMenu("Bakım Onarım");
-            TapRow("Arıza Kayıtları");
+            OpenMenu("Bakım Onarım", "Arıza Kayıtları");
             Tap("Yeni");
             Pick("of [Elevators", "Elevators");
             Pick($"{device}]", device);
@@ -172,13 +119,6 @@ namespace ZalleVia.Tests
             WaitFor("bakım yapmak ister misiniz");
             Tap("Hayır");
             return WaitFor("Arıza kaydı başarıyla oluşturuldu");
-        }
-
-        [Fact]
-        public void AReportedFaultShowsInTheFaultList()
-        {
-            NewFault("Pump C", "Pump is noisy");
-            Assert.Contains("Pump is noisy", WaitFor("[FaultsPage]"));
         }
 
         [Fact]
@@ -204,14 +144,12 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Pump leaks", WaitFor("[FaultsPage]"));
         }
 
-
         [Fact]
         public void AnUnscheduledMaintenanceIsListedAsCompletedWithItsChecklist()
         {
-            NewDevice("SN-Lift M", "Lift M");
+            Assert.Contains("[DeviceListPage]", NewDevice("SN-Lift M", "Lift M"));
             Do("back");
-            OpenMenu("Bakım Onarım");
-            TapRow("Bakım Emirleri");
+            OpenMenu("Bakım Onarım", "Bakım Emirleri");
             WaitFor("[MaintenancesPage]");
             Tap("Yeni");
             Pick("of [Elevators", "Elevators");
@@ -252,8 +190,7 @@ namespace ZalleVia.Tests
             WaitFor("Cihaz başarıyla güncellendi");
             Tap("Tamam");
             Do("back");
-            OpenMenu("Bakım Onarım");
-            TapRow("Bakım Emirleri");
+            OpenMenu("Bakım Onarım", "Bakım Emirleri");
             WaitFor("[MaintenancesPage]");
             Tap("Yeni");
             Tap("NFC Okut");
