@@ -11,14 +11,6 @@ namespace ZalleVia.Droid
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-
-            if (Intent != null)
-            {
-                // Stripped here, before OnResume copies the extras, so these two keys are not
-                // forwarded to MainActivity.
-                Intent.RemoveExtra("param");
-                Intent.RemoveExtra("siteId");
-            }
         }
 
         protected override void OnResume()

@@ -8,6 +8,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Boolean = System.Boolean;
 
+[assembly: ExportRenderer(typeof(ZalleVia.CustomControls.TransparentTimePicker), typeof(ZalleVia.Droid.Renderers.TransparentTimePickerRenderer))]
 namespace ZalleVia.Droid.Renderers
 {
 	public class TransparentTimePickerRenderer : TimePickerRenderer

@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Webkit;
 using ZalleVia.CustomControls;
 using ZalleVia.Droid.Renderers;
-using ZalleVia.Modules.Debit.CompensationDto;
+using static ZalleVia.Modules.Debit.CompensationDto;
 using ZalleVia.Utility;
 using Newtonsoft.Json;
 using System;
