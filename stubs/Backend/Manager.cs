@@ -37,7 +37,6 @@ public static class Manager
         ("personnel/unauthorizelist", "personnel", "list"), ("securitytourlist/personnel", "personnel", "list"),
         ("currentaccount/getcurrentaccountlist", "currentaccount", "list"),
         ("detaliedcollection/getdetaliedcollectionlist", "detaliedcollection", "list"),
-        ("detaliedcollection/getbytransactionexternalid", "detaliedcollection", "list"),
         ("detaliedcollection/getbycollectionexternalid", "detaliedcollection", "get"),
         ("maintenance/v2/{id}", "maintenance", "get"), ("maintenance/devicev2/{id}", "maintenance/device", "get"),
         ("maintenance/devicecreate", "maintenance/device", "create"),
@@ -117,6 +116,10 @@ public static class Manager
         if (method == "POST" && path == "detaliedcollection/reporturl")
             return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid
                 ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/receipts/{J.Str(paid, "ExternalId")}" }, null) : (null, "The record was not found.");
+        // The collections a card payment made (payExternalId: the id in its payment link).
+        if (method == "GET" && path == "detaliedcollection/getbytransactionexternalid")
+            return (new JsonArray(site.Arr("detaliedcollection").OfType<JsonObject>().Where(c => J.Str(c, "PayExternalId") is { } paid
+                && string.Equals(paid, query.GetValueOrDefault("payExternalId"), StringComparison.OrdinalIgnoreCase)).Select(c => c.DeepClone()).ToArray()), null);
         if (method == "POST" && path is "ticket/note" or "ticket/message" || method == "GET" && path == "ticket/messages") return TicketTalk(site, path, query, body);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
@@ -180,7 +183,7 @@ public static class Manager
         return true;
     }
 
-    static (JsonNode, string) Do(Site site, string op, string resource, string id, Dictionary<string, string> query, JsonNode body)
+    internal static (JsonNode, string) Do(Site site, string op, string resource, string id, Dictionary<string, string> query, JsonNode body)
     {
         var items = site.Arr(resource);
         if (items == null) return (null, $"No such resource: api/{resource}");

@@ -22,7 +22,7 @@ public static class People
             var id = J.Str(person, "ExternalId");
             return path.EndsWith("statementurl")
                 ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/files/statement-{id}.pdf", ["ProfileExternalId"] = id }, null, null)
-                : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
+                : (Payments.Open(site, person), null, null);
         }
         // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
         if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";

@@ -1,7 +1,8 @@
 // Stands in for the app's two back ends: the account API (token, user, sites, password, settings)
 // and the manager API ("managerapi", everything under api/...). The host forwards
 // https://account.velledor.example/X to /account/X and https://managerapi.velledor.example/X to
-// /managerapi/X on this server. Data lives in memory, seeded from seed.json.
+// /managerapi/X on this server, and the payment provider's pages (Payments.cs) to /pay/X. Data lives in
+// memory, seeded from seed.json.
 using System.Text.RegularExpressions;
 
 ZalleVia.Backend.Server.Build(args).Run();
@@ -47,6 +48,7 @@ namespace ZalleVia.Backend
                 }
                 if (api.Equals("account", StringComparison.OrdinalIgnoreCase)) await Account.Handle(ctx, data, rest);
                 else if (api.Equals("managerapi", StringComparison.OrdinalIgnoreCase)) await Manager.Handle(ctx, data, rest);
+                else if (api.Equals("pay", StringComparison.OrdinalIgnoreCase)) await Payments.Handle(ctx, data, rest);
                 else ctx.Response.StatusCode = 404;
             });
             return app;

@@ -24,6 +24,7 @@ namespace ZalleVia.Host
         readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
         readonly List<Page> shown = new List<Page>();
         object dialog;
+        ZalleVia.CustomControls.PaymentWebView paymentPage;
         Func<Application> create;
         string caption;
 
@@ -38,6 +39,9 @@ namespace ZalleVia.Host
             // With a receipt printer (ZALLEVIA_PRINTER) the phone is the printing terminal the app prints on, a SUNMI V1s-G.
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ZALLEVIA_PRINTER")))
                 (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = ("SUNMI", "V1s-G");
+            // ZALLEVIA_TERMINAL=P2-EU makes it SUNMI's card terminal, the P2-EU (its printer is the one of ZALLEVIA_PRINTER).
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ZALLEVIA_TERMINAL")))
+                (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = ("SUNMI", Environment.GetEnvironmentVariable("ZALLEVIA_TERMINAL"));
             return new ZalleVia.App();
         });
 
@@ -141,11 +145,40 @@ namespace ZalleVia.Host
             {
                 page.IsPlatformEnabled = true;
                 page.SendAppearing();
+                if (page is ContentPage { Content: ZalleVia.CustomControls.PaymentWebView web }) OpenPaymentPage(web);
                 changed = true;
             }
             shown.Clear();
             shown.AddRange(now);
             return changed;
+        }
+
+        /// <summary>
+        /// The payment provider's page in a PaymentWebView, played as its script would run: once shown it asks the app
+        /// to read a card ("startread"); the card read is posted to the page's address, and the provider's answer
+        /// ("PaymentSuccess" or "PaymentFail") goes to JavascriptBridgeInvoked. After a refusal it asks for a card again.
+        /// </summary>
+        void OpenPaymentPage(ZalleVia.CustomControls.PaymentWebView web)
+        {
+            paymentPage = web;
+            ZalleVia.Utility.Event.Subscribe<ZalleVia.Modules.Debit.CompensationDto.CreditCardDto>(ZalleVia.Utility.EventType.PaymentViewCreditCardRead, card =>
+            {
+                if (web != paymentPage) return;
+                var url = (web.Source as UrlWebViewSource)?.Url;
+                System.Threading.Tasks.Task.Run(async () =>
+                {
+                    using var client = new System.Net.Http.HttpClient(HostHttpHandler.Create());
+                    var response = await client.PostAsync(url, System.Net.Http.Json.JsonContent.Create(new { cardNumber = card.CardNumber, cardDate = card.ExpireDate, cardFullName = card.CardHolderName }));
+                    var answer = response.IsSuccessStatusCode ? System.Text.Json.Nodes.JsonNode.Parse(await response.Content.ReadAsStringAsync()) : null;
+                    Loop.Enqueue(() =>
+                    {
+                        Messages.Add("[page] " + ((string)answer?["Message"] ?? $"{url}: {(int)response.StatusCode}"));
+                        web.JavascriptBridgeInvoked((string)answer?["Result"] ?? "PaymentFail");
+                        if ((string)answer?["Result"] != "PaymentSuccess") web.JavascriptBridgeInvoked("startread");
+                    });
+                });
+            });
+            web.JavascriptBridgeInvoked("startread");
         }
 
         static void Chain(Page page, List<Page> into)

@@ -15,7 +15,7 @@ namespace ZalleVia.Host
 {
     public static class HostServices
     {
-        public const string FeedHelp = "nfc TAGID [TEXT] (hold a tag to the phone), qr TEXT (show a code to the camera), photo PATH|cancel (answer the camera or gallery)";
+        public const string FeedHelp = "nfc TAGID [TEXT] (hold a tag to the phone), qr TEXT (show a code to the camera), photo PATH|cancel (answer the camera or gallery), card [NUMBER [MM/YY [HOLDER]]] (hold a card to the terminal's reader)";
         static readonly System.Collections.Generic.Dictionary<string, Plugin.NFC.TagInfo> tags = new System.Collections.Generic.Dictionary<string, Plugin.NFC.TagInfo>();
 
         public static void Register()
@@ -30,6 +30,7 @@ namespace ZalleVia.Host
             DependencyService.Register<IAnimationsChecker, AnimationsChecker>();
             DependencyService.Register<IPackageManagerService, PackageManagerService>();
             DependencyService.Register<IPrinterBluetooth, PrinterBluetooth>();
+            DependencyService.Register<IPayService, PayService>();
             DependencyService.Register<IFacebookSdkService, Analytics>();
             DependencyService.Register<IAdjustService, Analytics>();
             DependencyService.Register<IGAService, Analytics>();
@@ -57,6 +58,14 @@ namespace ZalleVia.Host
                         .OfType<ZXing.Net.Mobile.Forms.ZXingScannerPage>().LastOrDefault();
                     if (scanner == null) throw new InvalidOperationException("no camera is open");
                     scanner.RaiseScanResult(new ZXing.Result(value, null, null, ZXing.BarcodeFormat.QR_CODE));
+                    return true;
+                case "card":
+                    // What the reader reads off the card, as the terminal's callback hands it on; no number is a card it could not read.
+                    if (!PayService.Reading) throw new InvalidOperationException("no card is being read");
+                    PayService.Reading = false;
+                    var card = value.Split(new[] { ' ' }, 3);
+                    ZalleVia.Utility.Event.Send(ZalleVia.Utility.EventType.PaymentViewCreditCardRead, new ZalleVia.Modules.Debit.CompensationDto.CreditCardDto
+                        { CardNumber = card[0], ExpireDate = card.ElementAtOrDefault(1), CardHolderName = card.ElementAtOrDefault(2) });
                     return true;
                 case "photo":
                     ((Plugin.Media.MediaImplementation)Plugin.Media.CrossMedia.Current).Answer(value == "cancel" ? null : Path.GetFullPath(value));
@@ -132,6 +141,14 @@ namespace ZalleVia.Host
             static string PrinterFile => Environment.GetEnvironmentVariable("ZALLEVIA_PRINTER");
             public bool IsPrintableDevice() => !string.IsNullOrEmpty(PrinterFile);
             public void PrintViaBluetooth(byte[] data) => File.WriteAllBytes(PrinterFile, data);
+        }
+
+        sealed class PayService : IPayService
+        {
+            // The card reader of the SUNMI P2-EU: Read waits for the person's card (the command "card"), CancelRead stops waiting.
+            public static bool Reading;
+            public void Read() => Reading = true;
+            public void CancelRead() => Reading = false;
         }
 
         sealed class ReCaptchaService : IReCaptchaService

@@ -206,6 +206,42 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Burak Çelik", screen);
         }
 
+        [Fact] // job 22
+        public void ACardPaymentOnTheTerminalPaysTheDebtAndPrintsItsReceipt()
+        {
+            var printer = System.IO.Path.Combine(System.IO.Path.GetTempPath(), $"zallevia-printer-{Guid.NewGuid():N}.bin");
+            var device = (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model);
+            Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", printer);
+            Environment.SetEnvironmentVariable("ZALLEVIA_TERMINAL", "P2-EU");
+            try
+            {
+                OpenPerson("Ayşe Kaya");
+                Tap("Kredi Kartı");
+                WaitFor("WebView https://pay.velledor.example/pos/");
+                Do("card 4111111111111112");
+                WaitFor("The card number is not valid.");
+                Assert.False(System.IO.File.Exists(printer));
+                Do("card 4111111111111111 12/28 AYSE KAYA");
+                WaitFor("Tahsilat fişiniz bastırılıyor");
+                var receipt = System.Text.Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(printer));
+                Assert.Contains("Ayşe Kaya", receipt);
+                Assert.Contains("1250", receipt);
+                Do("back");
+                WaitFor("\"0,00 TL (B)\"");
+                Do("back");
+                Tap("Tappable \"Menü\"");
+                Tap("Tappable \"Tahsilatlar\"");
+                Assert.Contains("Ayşe Kaya", WaitFor("1.250,00 TL"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", null);
+                Environment.SetEnvironmentVariable("ZALLEVIA_TERMINAL", null);
+                (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = device;
+                System.IO.File.Delete(printer);
+            }
+        }
+
         [Fact] // job 87
         public void StaffSearchOpensDetailWithCallAndEmail()
         {

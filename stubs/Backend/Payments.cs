@@ -1,0 +1,86 @@
+// Stand-in for the payment provider (https://pay.velledor.example/), the billing service whose page
+// the card terminal shows. The manager API opens a payment of a person's open debt (person/paymentLink);
+// GET pos/{paymentId} is its page, and a card posted there ({cardNumber, cardDate, cardFullName}) pays it.
+// A well-formed card number (13 to 19 digits passing the Luhn check) is accepted, an empty or malformed
+// one refused; no bank is asked. Paying records the collection for the person, carrying the payment id,
+// and takes the amount off the person's debt and balance. The answer is what the page passes to the app:
+// {Result: "PaymentSuccess" or "PaymentFail", Message}.
+using System.Globalization;
+using System.Net;
+using System.Text.Json.Nodes;
+
+namespace ZalleVia.Backend;
+
+public static class Payments
+{
+    sealed class Payment
+    {
+        public Site Site;
+        public JsonObject Person;
+        public decimal Amount;
+        public bool Paid;
+    }
+
+    static readonly Dictionary<string, Payment> payments = new();
+
+    /// <summary>A new payment of the person's open debt (called under the data lock); the address of its page.</summary>
+    public static string Open(Site site, JsonObject person)
+    {
+        var id = Guid.NewGuid().ToString();
+        var debt = decimal.TryParse(J.Str(person, "Debt"), NumberStyles.Any, CultureInfo.InvariantCulture, out var d) ? d : 0;
+        payments[id] = new Payment { Site = site, Person = person, Amount = debt };
+        return $"https://pay.velledor.example/pos/{id}";
+    }
+
+    public static async Task Handle(HttpContext ctx, Data data, string path)
+    {
+        var id = path.Split('/') is ["pos", var part] ? part : "";
+        Payment payment;
+        lock (data.Lock) payments.TryGetValue(id, out payment);
+        if (payment == null) { ctx.Response.StatusCode = 404; return; }
+        var currency = J.Str(payment.Person, "Currency") ?? "TL";
+        if (ctx.Request.Method == "GET")
+        {
+            ctx.Response.ContentType = "text/html; charset=utf-8";
+            await ctx.Response.WriteAsync($"<html><body><h1>{WebUtility.HtmlEncode(J.Str(payment.Site["site/detail"]?["SiteInfoDto"], "Name"))}</h1>" +
+                $"<p>{WebUtility.HtmlEncode(J.Str(payment.Person, "FullName"))}</p><p>{payment.Amount.ToString("0.00", CultureInfo.InvariantCulture)} {currency}</p>" +
+                $"<p>{(payment.Paid ? "Paid." : "Hold the card to the reader.")}</p></body></html>");
+            return;
+        }
+        var card = await J.ReadBody(ctx.Request, data);
+        string refused;
+        lock (data.Lock)
+        {
+            refused = !WellFormed(J.Str(card, "cardNumber")) ? "The card number is not valid."
+                : payment.Paid ? "This payment is already paid."
+                : payment.Amount <= 0 ? "There is nothing to pay." : null;
+            if (refused == null)
+            {
+                payment.Paid = true;
+                var unit = (payment.Person["Apartments"] as JsonArray)?.FirstOrDefault();
+                Manager.Do(payment.Site, "create", "detaliedcollection", null, new(), new JsonObject
+                {
+                    ["ProfileExternalId"] = J.Str(payment.Person, "ProfileExternalId"), ["PayExternalId"] = id,
+                    ["CollectionDate"] = DateTime.Now.ToString("s"), ["Amount"] = payment.Amount, ["Currency"] = currency,
+                    ["ApartmentExternalId"] = J.Str(unit, "ExternalId"), ["ApartmentName"] = $"{J.Str(unit, "BlockName")} {J.Str(unit, "Name")}".Trim(), ["Description"] = "Card payment",
+                });
+                foreach (var key in new[] { "Debt", "Balance" })
+                    J.Set(payment.Person, key, (decimal.TryParse(J.Str(payment.Person, key), NumberStyles.Any, CultureInfo.InvariantCulture, out var v) ? v : 0) - payment.Amount);
+            }
+        }
+        await J.Send(ctx, 200, new JsonObject { ["Result"] = refused == null ? "PaymentSuccess" : "PaymentFail", ["Message"] = refused ?? "The payment is approved." });
+    }
+
+    /// <summary>13 to 19 digits whose Luhn check digit is right.</summary>
+    static bool WellFormed(string number)
+    {
+        if (number == null || number.Length is < 13 or > 19 || !number.All(char.IsAsciiDigit)) return false;
+        var sum = 0;
+        for (var i = 0; i < number.Length; i++)
+        {
+            var digit = number[number.Length - 1 - i] - '0';
+            sum += i % 2 == 1 ? (digit * 2 > 9 ? digit * 2 - 9 : digit * 2) : digit;
+        }
+        return sum % 10 == 0;
+    }
+}
