@@ -96,9 +96,10 @@ namespace ZalleVia.Tests
             throw new Xunit.Sdk.XunitException($"no element \"{what}\" from line {line}:\n{Screen}");
         }
 
-        static int LineOf(string text)
+        /// <summary>The first line holding the text; for a row, not an entry that only echoes what was typed.</summary>
+        static int LineOf(string text, bool shown = false)
         {
-            var at = Array.FindIndex(Screen.Split('\n'), l => l.Contains(text));
+            var at = Array.FindIndex(Screen.Split('\n'), l => l.Contains(text) && !(shown && Regex.IsMatch(l, @"^\s*#\d+ (Entry|Editor) ")));
             Assert.True(at >= 0, $"no \"{text}\" on the screen:\n{Screen}");
             return at;
         }
@@ -109,7 +110,7 @@ namespace ZalleVia.Tests
         public static string TapAfter(string text) => Do($"tap {After(text)}");
 
         /// <summary>The number of the element that shows the text: the last one listed up to the line holding it (a list row and its lines).</summary>
-        public static int Row(string text) => Element(LineOf(text), -1);
+        public static int Row(string text) => Element(LineOf(text, shown: true), -1);
 
         /// <summary>Waits for the text and taps the element (a list row, a menu entry) that shows it.</summary>
         public static string TapRow(string text)
