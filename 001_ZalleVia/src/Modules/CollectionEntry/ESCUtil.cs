@@ -1,4 +1,5 @@
 using SkiaSharp;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -512,6 +513,35 @@ namespace ZalleVia.Modules.CollectionEntry
         public static string JavaSubString(this string s, int start, int end)
         {
             return s.Substring(start, end - start);
+        }
+
+        /// <summary>
+        /// Renders one key:value pair per line, without a trailing newline; a null bundle gives an
+        /// empty string.
+        /// </summary>
+        public static string BundletoString(this IDictionary<string, object> bundle)
+        {
+            if (bundle == null) return string.Empty;
+            else
+            {
+
+                var sb = new StringBuilder();
+
+                var keys = bundle.Keys;
+
+                foreach (var key in keys)
+                {
+                    sb.Append(key);
+                    sb.Append(":");
+                    sb.Append(bundle[key]);
+                    sb.Append("\n");
+                }
+                if (sb.Length > 0)
+                    sb.Remove(sb.Length - 1, 1);
+
+                return sb+"";
+
+            }
         }
 
         private static void Write(this MemoryStream stream, byte[] data)

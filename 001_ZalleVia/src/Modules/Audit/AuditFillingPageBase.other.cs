@@ -1,0 +1,6 @@
+namespace ZalleVia.Modules.Audit
+{
+    public class AuditFillingPageBase : ContentBasePage<AuditFillingViewModel>
+    {
+    }
+}
