@@ -46,7 +46,7 @@ public static class Manager
         ("ticket/completed", "ticket", "get"), ("ticket/uncompleted", "ticket", "get"),
         ("personnel/byexternalid", "personnel", "get"), ("reservation/byexternalid", "reservation", "get"),
         ("specialoffer/detailv2", "specialoffer/campaings", "get"),
-        ("specialoffer/formdatav2", "specialoffer/formdatav2", "get"), ("currentaccount/statementurl", "currentaccount/statementurl", "get"),
+        ("specialoffer/formdatav2", "specialoffer/formdatav2", "get"),
         ("banktransaction/userbankdetail", "banktransaction/userbankdetail", "get"), ("detaliedcollection/userbankdetail", "banktransaction/userbankdetail", "get"),
     };
 
@@ -93,6 +93,10 @@ public static class Manager
         JsonNode reply;
         string error;
         (JsonNode, string, string)? people;
+        // Statements and receipts: PDF files on this server, built from the records.
+        (JsonNode, string)? document;
+        lock (data.Lock) document = Statements.Route(data, site, $"{request.Scheme}://127.0.0.1:{ctx.Connection.LocalPort}", request.Method, path, query, body);
+        if (document is var (documentData, documentError)) { await Reply(ctx, documentData, documentError); return; }
         lock (data.Lock) people = People.Route(site, request.Method, path, query, body);
         if (people is var (peopleData, peopleError, message))
         {
@@ -113,10 +117,6 @@ public static class Manager
         if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
         if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
-        // A collection's receipt link (what the share sheet sends).
-        if (method == "POST" && path == "detaliedcollection/reporturl")
-            return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid
-                ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/receipts/{J.Str(paid, "ExternalId")}" }, null) : (null, "The record was not found.");
         if (method == "POST" && path is "ticket/note" or "ticket/message" || method == "GET" && path == "ticket/messages") return TicketTalk(site, path, query, body);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");

@@ -14,15 +14,13 @@ public static class People
         var persons = site.Arr("person");
         JsonObject Person(string id) => persons?.OfType<JsonObject>().FirstOrDefault(p => !string.IsNullOrEmpty(id) &&
             (string.Equals(J.Str(p, "ProfileExternalId"), id, StringComparison.OrdinalIgnoreCase) || string.Equals(J.Str(p, "ExternalId"), id, StringComparison.OrdinalIgnoreCase)));
-        if (method == "GET" && path is "person/statementurl" or "person/paymentlink")
+        if (method == "GET" && path == "person/paymentlink")
         {
-            // The statement is a file of the manager API; the payment page is the payment provider's, for the person's debt.
+            // The payment page is the payment provider's, for the person's debt (the statement is in Statements).
             var person = Person(query.GetValueOrDefault("profileExternalId"));
             if (person == null) return (null, "The record was not found.", null);
             var id = J.Str(person, "ExternalId");
-            return path.EndsWith("statementurl")
-                ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/files/statement-{id}.pdf", ["ProfileExternalId"] = id }, null, null)
-                : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
+            return ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
         }
         // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
         if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";

@@ -82,6 +82,9 @@ namespace ZalleVia.Host
                 Acr.UserDialogs.UserDialogs.Shown += text => host.Messages.Add("[message] " + text);
                 // The phone's browser or store: what the app opens is shown.
                 Xamarin.Essentials.Launcher.Handler = uri => { host.Messages.Add("[open] " + uri); return true; };
+                // The phone's share sheet: what the app shares is shown.
+                Xamarin.Essentials.Share.Handler = r => host.Messages.Add("[share] " + string.Join(" | ",
+                    new[] { r.Subject, r.Text, r.Uri }.Where(t => !string.IsNullOrEmpty(t)).Select(t => t.Replace(Environment.NewLine, " "))));
                 MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.dialog = a);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.dialog = a);
                 MessagingCenter.Subscribe<Page, PromptArguments>(host, Page.PromptSignalName, (p, a) => host.dialog = a);
@@ -367,6 +370,9 @@ namespace ZalleVia.Host
                 case ItemsView itemsView:
                     WalkItems(itemsView, sb, depth);
                     return;
+                case Syncfusion.SfPdfViewer.XForms.SfPdfViewer pdf:
+                    foreach (var pdfLine in PdfText(pdf.InputFileStream)) Line(sb, depth, pdfLine);
+                    return;
                 case WebView web:
                     Line(sb, depth, "WebView " + (web.Source is UrlWebViewSource u ? u.Url : web.Source is HtmlWebViewSource h ? $"\"{h.Html}\"" : web.Source?.GetType().Name));
                     return;
@@ -383,6 +389,48 @@ namespace ZalleVia.Host
             }
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Walk(child, sb, depth);
+        }
+
+        readonly ConditionalWeakTable<System.IO.Stream, string[]> pdfTexts = new ConditionalWeakTable<System.IO.Stream, string[]>();
+
+        /// <summary>A loaded PDF as the viewer shows it: each page's lines of text (read with PdfPig).</summary>
+        IEnumerable<string> PdfText(System.IO.Stream stream)
+        {
+            if (stream == null) return Enumerable.Empty<string>();
+            return pdfTexts.GetValue(stream, s =>
+            {
+                var bytes = new System.IO.MemoryStream();
+                if (s.CanSeek) s.Position = 0;
+                s.CopyTo(bytes);
+                try
+                {
+                    using (var document = UglyToad.PdfPig.PdfDocument.Open(bytes.ToArray()))
+                        return document.GetPages().SelectMany(page => new[] { $"PDF page {page.Number} of {document.NumberOfPages}" }.Concat(PdfLines(page))).ToArray();
+                }
+                catch (Exception e)
+                {
+                    return new[] { "PDF could not be read: " + e.Message };
+                }
+            });
+        }
+
+        /// <summary>A page's lines from the top; a word far from the one before it stands at about its column on the page.</summary>
+        static IEnumerable<string> PdfLines(UglyToad.PdfPig.Content.Page page)
+        {
+            var words = page.GetWords().ToList();
+            var left = words.Select(w => w.BoundingBox.Left).DefaultIfEmpty().Min();
+            foreach (var row in words.GroupBy(w => Math.Round(w.BoundingBox.Bottom)).OrderByDescending(g => g.Key))
+            {
+                var line = new StringBuilder();
+                var right = double.MinValue;
+                foreach (var word in row.OrderBy(w => w.BoundingBox.Left))
+                {
+                    var column = (int)Math.Round((word.BoundingBox.Left - left) / 5.5);
+                    line.Append(' ', word.BoundingBox.Left - right < 6 ? 1 : Math.Max(line.Length == 0 ? 0 : 1, column - line.Length)).Append(word.Text);
+                    right = word.BoundingBox.Right;
+                }
+                yield return line.ToString();
+            }
         }
 
         /// <summary>The visible texts inside an element, to name a tappable area.</summary>

@@ -219,8 +219,9 @@ namespace ZalleVia.Tests
             Assert.Contains("Temiz Eller Temizlik", WaitFor("Asansör Bakım Ltd."));
             Do($"tap {Owner("Asansör Bakım Ltd.")}");
             Tap("Cari Ekstresi");
+            Do($"pick {Find("Date =")} 2024-01-01");
             Tap("Göster");
-            WaitFor("[PdfPreviewPage]");
+            Assert.Contains("Closing balance: -1.500,00 TL", WaitFor("Closing balance"));
             Tap("Toolbar \"Gönder\"");
             WaitFor("Cari Hesap Ekstresi info@asansorbakim.example e-posta adresine gönderilmiştir.");
         }

@@ -139,12 +139,25 @@ namespace ZalleVia.Tests
         }
 
         [Fact] // job 18
-        public void StatementIsPreviewedForTheYearAndEmailedToThePerson()
+        public void StatementShowsTheYearsCollectionAndIsEmailedToThePerson()
         {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("\"Menü\"");
+            Tap("\"Tahsilatlar\"");
+            Tap("Toolbar \"Yeni\"");
+            Do($"pick {Find("Picker \"Seçiniz\"")} Main cash box");
+            Do($"tap {Find("Picker \"Seçiniz\"") + 1}"); // the person
+            WaitFor("Elif Şahin");
+            Do($"tap {RowOf("Elif Şahin")}");
+            WaitFor("Tahsil Edilecek Tutar");
+            Do($"type {Find("Tahsil Edilecek Tutar") + 2} 120");
+            Tap("Kaydet");
+            WaitFor("[CollectionListView]");
             OpenPerson("Elif Şahin");
             Tap("Hesap Ekstresi");
             Tap("\"Göster\"");
-            WaitFor("[PdfPreviewPage]");
+            Assert.Contains("Closing balance: -120,00 TL", WaitFor("Closing balance"));
             Tap("Toolbar \"Gönder\"");
             WaitFor("= \"elif.sahin@mail.example\"");
             Do($"tap {Nth("\"Gönder\"", 2)}"); // the popup's
