@@ -33,7 +33,7 @@ public static class Manager
     {
         ("fault/list", "fault", "list"), ("maintenance/list", "maintenance", "list"), ("audit/list", "audit", "list"),
         ("person/list", "person", "list"), ("ticket/person", "person", "list"), ("debit/list", "debit", "list"),
-        ("ticket/filter", "ticket", "list"), ("ticket/getnotassigned", "ticket", "list"),
+        ("ticket/filter", "ticket", "list"),
         ("personnel/unauthorizelist", "personnel", "list"), ("securitytourlist/personnel", "personnel", "list"),
         ("currentaccount/getcurrentaccountlist", "currentaccount", "list"),
         ("detaliedcollection/getdetaliedcollectionlist", "detaliedcollection", "list"),
@@ -118,11 +118,19 @@ public static class Manager
             return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid
                 ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/receipts/{J.Str(paid, "ExternalId")}" }, null) : (null, "The record was not found.");
         if (method == "POST" && path is "ticket/note" or "ticket/message" || method == "GET" && path == "ticket/messages") return TicketTalk(site, path, query, body);
+        // The open tickets nobody is assigned to, a page at a time.
+        if (method == "GET" && path == "ticket/getnotassigned")
+            return (new JsonArray(site.Arr("ticket").OfType<JsonObject>().Where(Unassigned).Skip((int.TryParse(query.GetValueOrDefault("page"), out var from) ? from : 0) * PageSize)
+                .Take(PageSize).Select(x => x.DeepClone()).ToArray()), null);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
         var seg = path.Split('/');
         // The models of a vehicle brand: GET vehicles/models/{brandId}.
         if (method == "GET" && seg is ["vehicles", "models", var brand]) return Do(site, "list", "vehicles/models", null, new() { ["BrandExternalId"] = brand }, null);
+        // The sub types of a fault type and the second sub types of a sub type: GET ticket/faultSubTypes/{faultTypeId},
+        // ticket/faultSecondSubTypes/{faultTypeId}/{subTypeId}; each lists under its parent's id.
+        if (method == "GET" && seg is ["ticket", "faultsubtypes" or "faultsecondsubtypes", _, ..])
+            return Do(site, "list", $"ticket/{seg[1]}", null, new() { ["ParentExternalId"] = seg[^1] }, null);
         // The meters of a unit: GET meter/{apartmentId}.
         if (method == "GET" && seg is ["meter", var unit] && !site.Has(path)) return Do(site, "list", "meter", null, new() { ["ApartmentExternalId"] = unit }, null);
         if (seg is ["audit", var audit, "form", var form] && method == "GET" || seg is ["audit", "auditformquestion", var _] && method == "POST") return AuditForm(site, seg, body);
@@ -367,6 +375,9 @@ public static class Manager
         J.Set(ticket, "PersonnelName", J.Str(ticket, "AssignedPersonel"));
         J.Set(ticket, "DepartmentName", Name("ticket/departments", J.Str(ticket, "DepartmentExternalId")));
         J.Set(ticket, "FaultType", Name("ticket/faulttypes", J.Str(ticket, "FaultExternalId")));
+        J.Set(ticket, "SubFaultType", Name("ticket/faultsubtypes", J.Str(ticket, "TicketSubTypeExternalId")));
+        J.Set(ticket, "SecondSubFaultType", Name("ticket/faultsecondsubtypes", J.Str(ticket, "TicketSecondSubTypeExternalId")));
+        J.Set(ticket, "TicketType", J.Str(site.Arr("ticket/types")?.OfType<JsonObject>().FirstOrDefault(t => J.Str(t, "Id") == J.Str(ticket, "TicketTypeId")), "Name"));
     }
 
     /// <summary>What the server fills in on saving a debit or a collection: the person's name, the amount and the date the lists show.</summary>
@@ -483,6 +494,9 @@ public static class Manager
 
     static string Sent(JsonObject visitor) { J.Set(visitor, "QrSentTo", J.Str(visitor, "PhoneNumber")); return null; }
 
+    /// <summary>A ticket nobody is assigned to that is neither completed nor rejected.</summary>
+    static bool Unassigned(JsonObject ticket) => string.IsNullOrEmpty(J.Str(ticket, "PersonelExternalId")) && J.Str(ticket, "IsCompleted") is not ("true" or "True");
+
     /// <summary>The dashboard counters, counted from the site's records.</summary>
     static JsonObject Dashboard(Site site)
     {
@@ -495,7 +509,7 @@ public static class Manager
             ["CashBalanceCurrency"] = J.Str(site["site/usevat"], "Currency") ?? "TL",
             ["HasPermission"] = True(site["auth/securitygroup"], "ViewBalance"),
             ["InvoiceCount"] = Count("unpaidinvoice", _ => true),
-            ["UnassignedTicketCount"] = Count("ticket", x => string.IsNullOrEmpty(J.Str(x, "PersonelExternalId")) && J.Str(x, "Status") is not ("4" or "Completed")),
+            ["UnassignedTicketCount"] = Count("ticket", Unassigned),
             ["PendingUserCount"] = Count("person", x => True(x, "IsPending")),
             ["PendingReservationCount"] = Count("reservation", x => J.Str(x, "Status") is null or "0" or "Pending"),
             ["NotificationCount"] = Count("notifications/in-app", _ => true),

@@ -465,6 +465,8 @@ namespace ZalleVia.Host
         {
             if (itemsView is StructuredItemsView structured && structured.Header is Element header) Walk(header, sb, depth);
             var source = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            // A carousel shows only the item at its position.
+            if (itemsView is Xamarin.Forms.CarouselView carousel) source = source.Skip(carousel.Position).Take(1).ToList();
             if (source.Count == 0 && itemsView.EmptyView is string empty) Line(sb, depth, $"\"{empty}\"");
             else if (source.Count == 0 && itemsView.EmptyView is Element emptyView) Walk(emptyView, sb, depth);
             var grouped = itemsView is GroupableItemsView g && g.IsGrouped;

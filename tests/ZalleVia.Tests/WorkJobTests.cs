@@ -1,3 +1,5 @@
+using System;
+using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -6,19 +8,57 @@ namespace ZalleVia.Tests
     /// <summary>The work jobs: tickets, tasks, maintenance, faults and devices.</summary>
     public class WorkJobTests
     {
-        /// <summary>Opens a ticket through the app (job 47) and returns the ticket list.</summary>
-        static string NewTicket(string subject, string status = "Pending")
+        /// <summary>Opens a ticket through the app (job 47), from a fresh start unless open is false, and
+        /// returns the ticket list on the tab that holds it.</summary>
+        static string NewTicket(string subject, string status = "Pending", string personnel = null, bool open = true)
         {
-            OpenMenu("İş Takibi");
+            if (open) OpenMenu("İş Takibi");
             Tap("Yeni İş Kaydı");
             Type("Entry \"\"", subject);
             TapAfter("\"Kişi\"");
             TapRow("Ayşe Kaya");
             Pick("of [Request", "Request");
             Pick("of [Pending", status);
+            if (personnel != null)
+            {
+                TapAfter("\"Personel\"");
+                TapRow(personnel);
+                WaitFor($"Tappable \"{personnel}\"");
+            }
             Type("Editor", "The entrance door does not close");
             Tap("Kaydet");
+            WaitFor("[TicketListLayout]");
+            Tap(status is "Completed" or "Rejected" ? "Tamamlanmış" : "Güncel");
             return WaitFor(subject);
+        }
+
+        [Fact]
+        public void TheFilterAndTheUnassignedTileFindTheirTickets()
+        {
+            NewTicket("Broken gate", personnel: "Hasan Koç");
+            NewTicket("Graffiti", "Rejected", open: false);
+            NewTicket("Flickering lamp", "Checking", open: false);
+            Tap("Toolbar");
+            Pick("of [Pending", "Checking");
+            Tap("Uygula");
+            Assert.DoesNotContain("Broken gate", WaitFor("Flickering lamp"));
+            Tap("Toolbar");
+            Tap("Sıfırla");
+            Tap("Toolbar");
+            TapAfter("\"Personel\"");
+            TapRow("Hasan Koç");
+            WaitFor("Tappable \"Hasan Koç\"");
+            Tap("Uygula");
+            Assert.DoesNotContain("Flickering lamp", WaitFor("Broken gate"));
+            Do("back");
+            Tap("Tappable \"Özet\"");
+            var tile = WaitFor("Atanmamış İş Takipleri").Split('\n');
+            var count = tile[Array.FindIndex(tile, l => l.Contains("Atanmamış İş Takipleri")) + 1].Trim();
+            Tap("Atanmamış İş Takipleri");
+            var unassigned = WaitFor("Flickering lamp");
+            Assert.DoesNotContain("Broken gate", unassigned);
+            Assert.DoesNotContain("Graffiti", unassigned);
+            Assert.Equal($"\"{Regex.Matches(unassigned, @"#\d+ Row").Count}\"", count);
         }
 
         [Fact]
@@ -28,12 +68,17 @@ namespace ZalleVia.Tests
             TapRow("Leaking pipe");
             WaitFor("[TicketDetail]");
             Pick("of [Technical", "Technical");
+            Pick("of [Electrical", "Plumbing");
+            Pick("of [Leak", "Leak");
             Pick("of [Pending", "Completed");
             Tap("Güncelle");
             WaitFor("[TicketListLayout]");
+            Tap("Tamamlanmış");
             TapRow("Leaking pipe");
             var detail = WaitFor("[CompletedTicketDetail]");
             Assert.Contains("\"Technical\"", detail);
+            Assert.Contains("\"Leak\"", detail);
+            Assert.Contains("\"Request\"", detail);
         }
 
         [Fact]
@@ -75,12 +120,13 @@ namespace ZalleVia.Tests
             Type("Entry \"\"", "Check the roof");
             Pick("Time =", "08:00");
             Do($"pick {After("Bitiş Tarihi", "Time =")} 23:00");
-            Tap("E-posta Ekle");
-            TapLast("Ekle");
-            Tap("Telefon Ekle");
-            TapLast("Ekle");
+            Tap("Switch = on");
+            Tap("Switch = on");
+            Assert.DoesNotContain("\"Sil\"", Screen);
             Tap("Kaydet");
-            Assert.Contains("Check the roof", WaitFor("[TaskListPage]"));
+            WaitFor("[TaskListPage]");
+            TapRow("Check the roof");
+            Assert.DoesNotContain("Switch = on", WaitFor("Time = 23:00"));
         }
 
         /// <summary>Registers a device through the app (job 61) and returns the device list.</summary>

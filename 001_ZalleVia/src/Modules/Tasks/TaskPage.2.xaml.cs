@@ -1,3 +1,4 @@
+using System.Linq;
 using ZalleVia.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -12,6 +13,22 @@ namespace ZalleVia.Modules.Tasks
         public DataTemplate EmailTemplate => CreateContactTemplate("BindingContext.EmailPopupCommand");
 
         public DataTemplate PhoneTemplate => CreateContactTemplate("BindingContext.PhonePopupCommand");
+
+        /// <summary>
+        /// A reminder is on while its interval is set (Id above zero): switching it on takes the
+        /// first interval, as "Tekrarla" takes the first period, and switching it off clears it.
+        /// </summary>
+        private void OnSmsReminderToggled(object sender, ToggledEventArgs e)
+        {
+            if (BindingContext is TaskPageViewModel model && e.Value != model.TaskDetail.SmsReminderInterval?.Id > 0)
+                model.TaskDetail.SmsReminderInterval = e.Value ? model.ReminderIntervals.FirstOrDefault() : null;
+        }
+
+        private void OnEmailReminderToggled(object sender, ToggledEventArgs e)
+        {
+            if (BindingContext is TaskPageViewModel model && e.Value != model.TaskDetail.MailReminderInterval?.Id > 0)
+                model.TaskDetail.MailReminderInterval = e.Value ? model.ReminderIntervals.FirstOrDefault() : null;
+        }
 
         private DataTemplate CreateContactTemplate(string commandPath)
         {

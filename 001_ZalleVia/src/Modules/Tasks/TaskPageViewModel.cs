@@ -96,7 +96,9 @@ namespace ZalleVia.Modules.Tasks
             TaskDetail = new Models.TaskDetailDto
             {
                 InternalBeginDate = { Value = DateTime.Now.Date },
-                InternalBeginTime = { Value = DateTime.Now.TimeOfDay }
+                InternalBeginTime = { Value = DateTime.Now.TimeOfDay },
+                InternalEndDate = { Value = DateTime.Now.Date },
+                InternalEndTime = { Value = DateTime.Now.TimeOfDay }
             };
 
             // Init runs without being awaited, so the constructor returns before the lists or the

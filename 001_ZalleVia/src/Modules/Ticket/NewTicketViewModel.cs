@@ -310,9 +310,6 @@ namespace ZalleVia.Modules.Ticket
         public async void InitializeAsync()
         {
             await LoadData(false, true, GetTicketTypes, GetFaultTypes, GetTicketStatus, GetDepartments, GetSections);
-            // Subscribed only after the initial lists have loaded, so a personnel pick from the
-            // personnel screen arrives through PersonnelSelectedCommand.
-            Event.Subscribe<PersonnelDto>("PersonnelSelected", o => PersonnelSelectedCommand.Execute(o));
         }
 
         public void OnPersonSelect(object e)
@@ -421,6 +418,10 @@ namespace ZalleVia.Modules.Ticket
 
             NavigateToSearchPersonnelCommand = new CustomCommand(async () =>
             {
+                // Subscribed as the personnel screen opens (Event keeps one handler per event, and the
+                // ticket list's filter takes the same event), so the pick arrives through
+                // PersonnelSelectedCommand.
+                Event.Subscribe<PersonnelDto>("PersonnelSelected", o => PersonnelSelectedCommand.Execute(o));
                 await NavigationManager.NavigateToPersonnel();
             });
 

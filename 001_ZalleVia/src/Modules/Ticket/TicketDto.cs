@@ -21,6 +21,7 @@ namespace ZalleVia.Modules.Ticket
         public DateTime CreatedDate { get; set; }       
         public string DepartmentName { get; set; }
         public DateTime? CompletedDate { get; set; }
+        public string TicketType { get; set; }
         public string FaultType { get; set; }
         public string SubFaultType { get; set; }
         public string SecondSubFaultType { get; set; }

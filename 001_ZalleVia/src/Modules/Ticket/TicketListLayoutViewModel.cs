@@ -105,7 +105,7 @@ namespace ZalleVia.Modules.Ticket
                 TabContents.Add(new TicketListViewModel(currentPage, IsNotAssigned, true, Service, menuService));
             }
             TabContents = new List<TicketListViewModel>() {
-                new TicketListViewModel(currentPage,false,false,Service,menuService),
+                new TicketListViewModel(currentPage,IsNotAssigned,false,Service,menuService),
                 new TicketListViewModel(currentPage,false,true,Service,menuService)
             };
             TicketFilter = new TicketFilterDto();
@@ -183,6 +183,9 @@ namespace ZalleVia.Modules.Ticket
                 // The filter always matches the open/completed split of the tab it was opened
                 // from.
                 TicketFilter.IsNotCompleted = SelectedTabIndex == 0;
+                // Event keeps one handler per event: take the filter's choices back from the screens
+                // opened since (a new ticket or a ticket detail subscribes to the same events).
+                SubscribeMessages();
                 await NavigationManager.PushModalAsync(FilterPage, false);
             });
 
