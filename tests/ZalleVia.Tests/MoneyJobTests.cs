@@ -170,7 +170,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Temiz Eller Temizlik", WaitFor("Asansör Bakım Ltd."));
             TapRow("Asansör Bakım Ltd.");
             Tap("Cari Ekstresi");
-            Do($"pick {Find("Date =")} 2024-01-01");
+            Pick("Date =", "2024-01-01");
             Tap("Göster");
             Assert.Contains("Closing balance: -1.500,00 TL", WaitFor("Closing balance"));
             Tap("Toolbar \"Gönder\"");

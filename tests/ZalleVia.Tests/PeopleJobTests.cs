@@ -126,15 +126,11 @@ namespace ZalleVia.Tests
         [Fact] // job 18
         public void StatementShowsTheYearsCollectionAndIsEmailedToThePerson()
         {
-            LogIn();
-            WaitFor("[MainPage]");
-            Tap("\"Menü\"");
-            Tap("\"Tahsilatlar\"");
+            OpenMenu("Tahsilatlar");
             Tap("Toolbar \"Yeni\"");
-            Do($"pick {Find("Picker \"Seçiniz\"")} Main cash box");
-            Do($"tap {Find("Picker \"Seçiniz\"") + 1}"); // the person
-            WaitFor("Elif Şahin");
-            Do($"tap {RowOf("Elif Şahin")}");
+            Pick("Picker \"Seçiniz\"", "Main cash box");
+            TapAfter("Kişi Seçiniz");
+            TapRow("Elif Şahin");
             WaitFor("Tahsil Edilecek Tutar");
             Do($"type {Find("Tahsil Edilecek Tutar") + 2} 120");
             Tap("Kaydet");

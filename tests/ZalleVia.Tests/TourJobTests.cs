@@ -24,7 +24,7 @@ namespace ZalleVia.Tests
             Tap("Toolbar");
             Type("Entry \"\" = \"\"", List);
             Tap("Kontrol Ekle");
-            Do($"pick {Find("Picker \"Soru Tipi\"")} Evet / Hayır");
+            Pick("Picker \"Soru Tipi\"", "Evet / Hayır");
             Type("Entry \"\" = \"\"", "Kapı kilitli mi");
             Tap("Switch");
             Tap("Kontrol Ekle");
