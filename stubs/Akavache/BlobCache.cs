@@ -1,7 +1,9 @@
-// Stands in for Akavache (package not served): per-store key/value caches kept in memory, objects
-// stored as JSON with an expiry; a missing or expired key fails with KeyNotFoundException.
+// Stands in for Akavache (package not served): per-store key/value caches, objects stored as JSON
+// with an expiry; a missing or expired key fails with KeyNotFoundException. The app's stores
+// (UserAccount, LocalMachine) are kept in files beside the preferences, as a phone keeps them.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reactive;
 using System.Reactive.Linq;
 using Newtonsoft.Json;
@@ -19,29 +21,41 @@ namespace Akavache
 
     public static class BlobCache
     {
-        public static IBlobCache UserAccount { get; set; } = new InMemoryBlobCache();
-        public static IBlobCache LocalMachine { get; set; } = new InMemoryBlobCache();
+        public static IBlobCache UserAccount { get; set; } = new FileBlobCache("useraccount");
+        public static IBlobCache LocalMachine { get; set; } = new FileBlobCache("localmachine");
     }
 
     public class InMemoryBlobCache : IBlobCache
     {
-        readonly Dictionary<string, (string Json, DateTimeOffset? Expires)> entries = new Dictionary<string, (string, DateTimeOffset?)>();
+        readonly Dictionary<string, (string Json, DateTimeOffset? Expires)> memory = new Dictionary<string, (string, DateTimeOffset?)>();
+
+        /// <summary>The entries, read at each use; what an action changed is written back with Save.</summary>
+        protected virtual Dictionary<string, (string Json, DateTimeOffset? Expires)> Load() => memory;
+
+        protected virtual void Save(Dictionary<string, (string Json, DateTimeOffset? Expires)> entries) { }
 
         public IObservable<Unit> Insert(string key, string json, DateTimeOffset? absoluteExpiration = null)
         {
-            lock (entries) entries[key] = (json, absoluteExpiration);
+            lock (memory)
+            {
+                var entries = Load();
+                entries[key] = (json, absoluteExpiration);
+                Save(entries);
+            }
             return Observable.Return(Unit.Default);
         }
 
         public IObservable<string> Get(string key)
         {
-            lock (entries)
+            lock (memory)
             {
+                var entries = Load();
                 if (entries.TryGetValue(key, out var entry))
                 {
                     if (entry.Expires == null || entry.Expires > DateTimeOffset.Now)
                         return Observable.Return(entry.Json);
                     entries.Remove(key);
+                    Save(entries);
                 }
             }
             return Observable.Throw<string>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."));
@@ -49,27 +63,64 @@ namespace Akavache
 
         public IObservable<Unit> Invalidate(string key)
         {
-            lock (entries) entries.Remove(key);
+            lock (memory)
+            {
+                var entries = Load();
+                entries.Remove(key);
+                Save(entries);
+            }
             return Observable.Return(Unit.Default);
         }
 
         public IObservable<Unit> InvalidateAll()
         {
-            lock (entries) entries.Clear();
+            lock (memory)
+            {
+                var entries = Load();
+                entries.Clear();
+                Save(entries);
+            }
             return Observable.Return(Unit.Default);
         }
 
         /// <summary>Drops the expired entries.</summary>
         public IObservable<Unit> Vacuum()
         {
-            lock (entries)
+            lock (memory)
             {
+                var entries = Load();
                 var now = DateTimeOffset.Now;
                 foreach (var key in new List<string>(entries.Keys))
                     if (entries[key].Expires <= now)
                         entries.Remove(key);
+                Save(entries);
             }
             return Observable.Return(Unit.Default);
+        }
+    }
+
+    /// <summary>
+    /// The persistent stores (SQLite files in the app's folder on a phone): a JSON file beside the
+    /// preferences, in the folder ESSENTIALS_PREFERENCES_DIR names (else xamarin-essentials in the
+    /// temp folder), so that what the app cached survives a new process as its preferences do.
+    /// </summary>
+    public class FileBlobCache : InMemoryBlobCache
+    {
+        readonly string name;
+
+        public FileBlobCache(string name) { this.name = name; }
+
+        string FilePath => Path.Combine(
+            Environment.GetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR") ?? Path.Combine(Path.GetTempPath(), "xamarin-essentials"), name + ".cache.json");
+
+        protected override Dictionary<string, (string Json, DateTimeOffset? Expires)> Load() => File.Exists(FilePath)
+            ? JsonConvert.DeserializeObject<Dictionary<string, (string, DateTimeOffset?)>>(File.ReadAllText(FilePath)) ?? new Dictionary<string, (string, DateTimeOffset?)>()
+            : new Dictionary<string, (string, DateTimeOffset?)>();
+
+        protected override void Save(Dictionary<string, (string Json, DateTimeOffset? Expires)> entries)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(entries));
         }
     }
 
@@ -92,7 +143,7 @@ namespace Akavache
 
 namespace Akavache.Sqlite3.Internal
 {
-    /// <summary>The SQLite error the real store raised; the in-memory store never raises it.</summary>
+    /// <summary>The SQLite error the real store raised; the stores here never raise it.</summary>
     public class SQLiteException : Exception
     {
         public SQLiteException(string message) : base(message) { }

@@ -62,16 +62,16 @@ public static class Manager
         }
         // The client's error log comes without a token; it is accepted and dropped.
         if (path == "errorlog") { await Reply(ctx, null, null); return; }
-        var user = data.UserOf(request);
-        if (user == null) { ctx.Response.StatusCode = 401; await Reply(ctx, null, "Authorization has been denied for this request."); return; }
-        // Push-token register/unregister: there is no push service here.
-        if (path is "auth/token/add" or "auth/token/update") { await Reply(ctx, null, null); return; }
-        // Forced update: the app's version is below the seeded minimum.
+        // Forced update: the app's version is below the seeded minimum (no token needed: the unavailable page checks it before log-in).
         if (path == "settings/forceupdate")
         {
             await Reply(ctx, int.TryParse(request.Headers["ApplicationVersion"], out var version) && version < data.MinimumAppVersion, null);
             return;
         }
+        var user = data.UserOf(request);
+        if (user == null) { ctx.Response.StatusCode = 401; await Reply(ctx, null, "Authorization has been denied for this request."); return; }
+        // Push-token register/unregister: there is no push service here.
+        if (path is "auth/token/add" or "auth/token/update") { await Reply(ctx, null, null); return; }
         if (!int.TryParse(request.Headers["SiteId"], out var siteId) || data.Site(user, siteId) is not { } site)
         {
             await Reply(ctx, null, "No site is chosen, or the user has no profile on this site.");
@@ -113,6 +113,10 @@ public static class Manager
         if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
         if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
+        // Income and expense distributions: the seeded monthly amounts of the last Month months (3 unless sent), summed by label.
+        if (method == "GET" && path is "financialstatus/incomedistribution" or "financialstatus/expensedistribution" && site.Arr(path) is { } amounts)
+            return (new JsonArray(amounts.OfType<JsonObject>().Where(x => (int?)x["MonthsAgo"] < (int.TryParse(query.GetValueOrDefault("Month"), out var months) ? months : 3))
+                .GroupBy(x => J.Str(x, "Label")).Select(g => (JsonNode)new JsonObject { ["Label"] = g.Key, ["Value"] = g.Sum(x => (double)x["Value"]!) }).ToArray()), null);
         // A collection's receipt link (what the share sheet sends).
         if (method == "POST" && path == "detaliedcollection/reporturl")
             return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid

@@ -42,7 +42,7 @@ namespace ZalleVia.Host
         });
 
         /// <summary>
-        /// Starts the app again as a fresh install: empty preferences (a new folder) and caches, no
+        /// Starts the app again as a fresh install: empty preferences and caches (a new folder), no
         /// popups, a new App. With freshInstall false the app is only closed and opened again: what
         /// it stored (preferences, caches) stays.
         /// </summary>
@@ -51,8 +51,6 @@ namespace ZalleVia.Host
             if (freshInstall) Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES_DIR", System.IO.Directory.CreateTempSubdirectory("zallevia-").FullName);
             Loop.Invoke(() =>
             {
-                if (freshInstall) Akavache.BlobCache.UserAccount = new Akavache.InMemoryBlobCache();
-                if (freshInstall) Akavache.BlobCache.LocalMachine = new Akavache.InMemoryBlobCache();
                 // A new process has no language chosen by the app yet (it sets one after log-in).
                 if (freshInstall) ZalleVia.Globalization.AppResources.Culture = null;
                 Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(false);
@@ -283,10 +281,20 @@ namespace ZalleVia.Host
         static string Title(List<Page> pages) =>
             pages.Select(p => p.Title).LastOrDefault(t => !string.IsNullOrWhiteSpace(t)) ?? "";
 
-        void Add(StringBuilder sb, int depth, string text, Action<string> act)
+        /// <summary>Lists an element to act on; an owner that is disabled, or inside a disabled parent, is marked and takes no touches, as on a phone.</summary>
+        void Add(StringBuilder sb, int depth, string text, Action<string> act, Element owner = null)
         {
-            items.Add((text, act));
+            var name = text;
+            if (owner != null && !Enabled(owner)) text += " (disabled)";
+            items.Add((text, v => { if (owner == null || Enabled(owner)) act(v); else Messages.Add($"[disabled] {name} takes no touches"); }));
             sb.Append(new string(' ', depth * 2)).Append('#').Append(items.Count).Append(' ').AppendLine(text);
+        }
+
+        static bool Enabled(Element element)
+        {
+            for (var e = element; e != null; e = e.Parent)
+                if (e is VisualElement v && !v.IsEnabled || e is Cell c && !c.IsEnabled) return false;
+            return true;
         }
 
         static void Line(StringBuilder sb, int depth, string text) =>
@@ -314,58 +322,64 @@ namespace ZalleVia.Host
                 case Label label:
                     var text = label.FormattedText?.Spans.Count > 0 ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     if (string.IsNullOrWhiteSpace(text) || (tap == null && text == caption)) return;
-                    if (tap != null) Add(sb, depth, $"Label \"{text}\" (tappable)", tap);
+                    if (tap != null) Add(sb, depth, $"Label \"{text}\" (tappable)", tap, label);
                     else Line(sb, depth, $"\"{text}\"");
                     // A span can be a link of its own, as Android's renderer lets a person tap it.
                     foreach (var span in label.FormattedText?.Spans.Where(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) ?? Enumerable.Empty<Span>())
-                        Add(sb, depth + 1, $"Link \"{span.Text}\"", _ => span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList().ForEach(t => t.SendTapped(label)));
+                        Add(sb, depth + 1, $"Link \"{span.Text}\"", _ => span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList().ForEach(t => t.SendTapped(label)), label);
                     return;
                 case Entry entry:
-                    Add(sb, depth, $"Entry \"{entry.Placeholder}\" = \"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\"", v => Type(entry, v));
+                    Add(sb, depth, $"Entry \"{entry.Placeholder}\" = \"{(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? new string('*', entry.Text.Length) : entry.Text)}\"", v => Type(entry, v), entry);
                     return;
                 case Editor editor:
-                    Add(sb, depth, $"Editor \"{editor.Placeholder}\" = \"{editor.Text}\"", v => Type(editor, v));
+                    Add(sb, depth, $"Editor \"{editor.Placeholder}\" = \"{editor.Text}\"", v => Type(editor, v), editor);
                     return;
                 case Syncfusion.SfNumericTextBox.XForms.SfNumericTextBox number:
-                    Add(sb, depth, $"Number \"{number.Watermark}\" = {number.Value}", v => number.Value = decimal.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+                    Add(sb, depth, $"Number \"{number.Watermark}\" = {number.Value}", v => number.Value = decimal.Parse(v, System.Globalization.CultureInfo.InvariantCulture), number);
                     return;
                 case SearchBar search:
-                    Add(sb, depth, $"Search \"{search.Placeholder}\" = \"{search.Text}\"", v => { Type(search, v); search.OnSearchButtonPressed(); });
+                    Add(sb, depth, $"Search \"{search.Placeholder}\" = \"{search.Text}\"", v => { Type(search, v); search.OnSearchButtonPressed(); }, search);
                     return;
                 case Button button:
-                    Add(sb, depth, $"Button \"{button.Text}\"{(button.IsEnabled ? "" : " (disabled)")}", _ => { if (button.IsEnabled) button.SendClicked(); });
+                    Add(sb, depth, $"Button \"{button.Text}\"", _ => button.SendClicked(), button);
                     return;
                 case ImageButton imageButton:
-                    Add(sb, depth, $"ImageButton {Source(imageButton.Source)}", _ => imageButton.SendClicked());
+                    Add(sb, depth, $"ImageButton {Source(imageButton.Source)}", _ => imageButton.SendClicked(), imageButton);
                     return;
                 case Switch sw:
-                    Add(sb, depth, $"Switch = {(sw.IsToggled ? "on" : "off")}", _ => sw.IsToggled = !sw.IsToggled);
+                    Add(sb, depth, $"Switch = {(sw.IsToggled ? "on" : "off")}", _ => sw.IsToggled = !sw.IsToggled, sw);
                     return;
                 case CheckBox box:
-                    Add(sb, depth, $"CheckBox = {(box.IsChecked ? "on" : "off")}", _ => box.IsChecked = !box.IsChecked);
+                    Add(sb, depth, $"CheckBox = {(box.IsChecked ? "on" : "off")}", _ => box.IsChecked = !box.IsChecked, box);
                     return;
                 case RadioButton radio:
-                    Add(sb, depth, $"Radio \"{radio.Content}\" = {(radio.IsChecked ? "on" : "off")}", _ => radio.IsChecked = true);
+                    Add(sb, depth, $"Radio \"{radio.Content}\" = {(radio.IsChecked ? "on" : "off")}", _ => radio.IsChecked = true, radio);
                     return;
                 case Picker picker:
                     var options = picker.Items.ToList();
                     Add(sb, depth, $"Picker \"{picker.Title}\" = \"{(picker.SelectedIndex >= 0 && picker.SelectedIndex < options.Count ? options[picker.SelectedIndex] : picker.SelectedItem ?? "")}\" of [{string.Join(" | ", options)}]",
-                        v => picker.SelectedIndex = Choose(options, v));
+                        v => picker.SelectedIndex = Choose(options, v), picker);
                     return;
                 case DatePicker date:
-                    Add(sb, depth, $"Date = {date.Date:yyyy-MM-dd}", v => date.Date = DateTime.Parse(v ?? DateTime.Today.ToString("yyyy-MM-dd")));
+                    Add(sb, depth, $"Date = {date.Date:yyyy-MM-dd}", v => date.Date = DateTime.Parse(v ?? DateTime.Today.ToString("yyyy-MM-dd")), date);
                     return;
                 case TimePicker time:
-                    Add(sb, depth, $"Time = {time.Time:hh\\:mm}", v => time.Time = TimeSpan.Parse(v ?? "00:00"));
+                    Add(sb, depth, $"Time = {time.Time:hh\\:mm}", v => time.Time = TimeSpan.Parse(v ?? "00:00"), time);
                     return;
                 case Image image:
-                    if (tap != null) Add(sb, depth, $"Image {Source(image.Source)} (tappable)", tap);
+                    if (tap != null) Add(sb, depth, $"Image {Source(image.Source)} (tappable)", tap, image);
                     return;
                 case ListView list:
                     WalkList(list, sb, depth);
                     return;
                 case ItemsView itemsView:
                     WalkItems(itemsView, sb, depth);
+                    return;
+                case Syncfusion.SfChart.XForms.SfChart chart:
+                    // The chart stand-in draws nothing: each series' items are listed, as its slices or points.
+                    foreach (var series in chart.Series)
+                        foreach (var point in series.ItemsSource?.Cast<object>() ?? Enumerable.Empty<object>())
+                            Line(sb, depth, $"{series.GetType().Name} \"{point.GetType().GetProperty(series.XBindingPath)?.GetValue(point)}\" = {point.GetType().GetProperty(series.YBindingPath)?.GetValue(point)}");
                     return;
                 case WebView web:
                     Line(sb, depth, "WebView " + (web.Source is UrlWebViewSource u ? u.Url : web.Source is HtmlWebViewSource h ? $"\"{h.Html}\"" : web.Source?.GetType().Name));
@@ -375,7 +389,7 @@ namespace ZalleVia.Host
             {
                 var outer = caption;
                 caption = Texts(element).FirstOrDefault();
-                Add(sb, depth, caption != null ? $"Tappable \"{caption}\"" : $"Tappable {element.GetType().Name}", tap);
+                Add(sb, depth, caption != null ? $"Tappable \"{caption}\"" : $"Tappable {element.GetType().Name}", tap, element);
                 foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                     Walk(child, sb, depth + 1);
                 caption = outer;
@@ -449,14 +463,14 @@ namespace ZalleVia.Host
             switch (cell)
             {
                 case ViewCell viewCell:
-                    if (tapped != null) Add(sb, depth, "Row", _ => tapped());
+                    if (tapped != null) Add(sb, depth, "Row", _ => tapped(), cell);
                     Walk(viewCell.View, sb, depth + 1);
                     break;
                 case TextCell textCell:
-                    Add(sb, depth, $"Row \"{textCell.Text}\" {textCell.Detail}", _ => tapped?.Invoke());
+                    Add(sb, depth, $"Row \"{textCell.Text}\" {textCell.Detail}", _ => tapped?.Invoke(), cell);
                     break;
                 default:
-                    Add(sb, depth, "Row " + cell.GetType().Name, _ => tapped?.Invoke());
+                    Add(sb, depth, "Row " + cell.GetType().Name, _ => tapped?.Invoke(), cell);
                     break;
             }
         }
@@ -492,7 +506,7 @@ namespace ZalleVia.Host
                     if (selectable.SelectionMode == SelectionMode.Single) selectable.SelectedItem = item;
                     else if (selectable.SelectedItems.Contains(item)) selectable.SelectedItems.Remove(item);
                     else selectable.SelectedItems.Add(item);
-                });
+                }, itemsView);
                 depth++;
             }
             if (view != null) Walk(view, sb, depth);

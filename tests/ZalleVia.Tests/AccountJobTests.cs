@@ -137,6 +137,18 @@ namespace ZalleVia.Tests
         [Fact] // job 9
         public void MaintenanceShowsTheUnavailablePageUntilTheServiceIsBack()
         {
+            AppSession.Start();
+            AppSession.Type("E-posta veya Cep Telefonu", Manager);
+            AppSession.Type("Şifre", Password);
+            try
+            {
+                AppSession.Backend.MaintenanceUntil = DateTime.MaxValue;
+                AppSession.Tap("Giriş Yap");
+                AppSession.WaitFor("[ServiceUnavailablePage]");
+            }
+            finally { AppSession.Backend.MaintenanceUntil = DateTime.MinValue; }
+            AppSession.Tap("Tekrar Dene");
+            AppSession.WaitFor("[Login]");
             AppSession.LogIn();
             AppSession.WaitFor("[MainPage]");
             try

@@ -35,10 +35,15 @@ namespace ZalleVia.Tests
         {
             LogIn();
             WaitFor("20.000,00 TL");
-            Tap("Tappable \"1\"");
+            Tap("Tappable \"2\""); // the bell and its count
             WaitFor("The water invoice of June is unpaid.");
             TapRow("Water invoice");
             Assert.Contains("WA-2024-06", WaitFor("[UnpaidInvoiceView]"));
+            Do("back");
+            TapRow("Pine Yard tickets"); // a notice of another site
+            WaitFor("[TicketListLayout]");
+            Do("back");
+            Assert.DoesNotContain("Size Özel", WaitFor("Tappable \"Pine Yard\""));
         }
 
         [Fact] // job 13
@@ -49,11 +54,12 @@ namespace ZalleVia.Tests
             Tap("\"Oak Court\"");
             var safes = WaitFor("Garanti Bank");
             Assert.Contains("\"15.800,00 TL\"", safes);
-            Assert.Contains("\"+20.000,00 ", safes);
+            Assert.Contains("\"+20.000,00 TL\"", safes);
             Tap("\"Gelir\"");
+            Assert.Contains("PieSeries \"Pool fees\" = 3000", WaitFor("PieSeries \"Dues\" = 12000"));
             Tap("3 Aylık");
             Tap("6 Aylık");
-            Assert.Contains("Tappable \"6 Aylık\"", WaitFor("Gelir Dağılımı"));
+            Assert.Contains("Tappable \"6 Aylık\"", WaitFor("PieSeries \"Dues\" = 24000"));
         }
 
         [Fact] // job 14

@@ -209,11 +209,12 @@ namespace ZalleVia.Utility
 
         public static void SetToMainPage(Page targetPage, bool addNavigationPage = true)
         {
-            // While ServiceUnavailablePage is shown, only AppStartupPage may replace it. Any other
-            // page is ignored.
+            // While ServiceUnavailablePage is shown to a logged-in user, only AppStartupPage may
+            // replace it. Any other page is ignored. With no one logged in there is no session to
+            // keep: AppStartupPage sends to the login page while it is still being built.
             if (IsServiceUnavailable())
             {
-                if (targetPage?.GetType() != typeof(AppStartupPage))
+                if (targetPage?.GetType() != typeof(AppStartupPage) && Helper.LoginProvider.IsLoggedIn())
                     return;
             }
 

@@ -74,6 +74,12 @@ namespace ZalleVia.Utility
             if (currentSite != null)
             {
                 await LoginProvider.SetCurrentSite(currentSite);
+                // The main page is built again for the site, as the menu's site picker does, and the
+                // pages open once its dashboard has loaded.
+                App.CanPushNotificationNavigate = false;
+                Device.BeginInvokeOnMainThread(() => NavigationManager.SetToMainPage(new Modules.AppStartupPage(currentSite)));
+                while (!App.CanPushNotificationNavigate)
+                    await Task.Delay(100);
 
                 if (NavigationManager.GetCurrentPage() is MainPage mainPage)
                 {

@@ -171,7 +171,7 @@ namespace ZalleVia.Modules.Dashboard
                         // the normal reservations page opens.
                         if (IsReservationNotPurchased)
                         {
-                            await NavigationManager.NavigateTo(new MenuOffPage(typeof(ReservationsPage)), controlAuthority: false);
+                            await NavigationManager.NavigateTo(new MenuOffPage(typeof(ReservationsPage)) { Title = Globalization.AppResources.MenuViewModel_Rezervasyonlar }, controlAuthority: false);
                         }
                         else
                         {

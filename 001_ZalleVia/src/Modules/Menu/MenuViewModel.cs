@@ -215,7 +215,7 @@ namespace ZalleVia.Modules.Menu
                 if (e is CustomMenuItem item)
                 {
                     if (item.PackageInfo == PackageInfo.NotPurchased)
-                        await NavigationManager.NavigateTo(new MenuOffPage(item.PageType));
+                        await NavigationManager.NavigateTo(new MenuOffPage(item.PageType) { Title = item.MenuName });
                     else
                         await NavigationManager.NavigateTo((Page)System.Activator.CreateInstance(item.PageType), true);
                 }
@@ -225,7 +225,7 @@ namespace ZalleVia.Modules.Menu
                 if (e is SubMenuItem item)
                 {
                     if (item.PackageInfo == PackageInfo.NotPurchased)
-                        await NavigationManager.NavigateTo(new MenuOffPage(item.PageType));
+                        await NavigationManager.NavigateTo(new MenuOffPage(item.PageType) { Title = item.MenuName });
                     else
                         await NavigationManager.NavigateTo((Page)System.Activator.CreateInstance(item.PageType), true);
                 }

@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using ZalleVia.Core.View;
 using ZalleVia.CustomControls;
+using ZalleVia.Globalization;
 using ZalleVia.Modules.Menu;
 
 namespace ZalleVia.Modules.Notification
@@ -13,6 +14,7 @@ namespace ZalleVia.Modules.Notification
         public NotificationListPage()
         {
             InitViewModel<NotificationListViewModel>();
+            Title = AppResources.NotificationListPage_Bildirimler;
 
             var list = new CustomListView
             {

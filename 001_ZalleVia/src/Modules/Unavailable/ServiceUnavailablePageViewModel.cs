@@ -48,8 +48,9 @@ namespace ZalleVia.Modules.Unavailable
             if (result.Success)
             {
                 // Success replaces the whole navigation root with a fresh startup page instead of
-                // pushing, so the user cannot go back to this screen.
-                NavigationManager.SetToMainPage(new AppStartupPage(null), false);
+                // pushing, so the user cannot go back to this screen. It is set at once, as App
+                // sets it, so that the login page it chooses while being built comes after it.
+                Application.Current.MainPage = new AppStartupPage(null);
             }
             else
             {

@@ -60,7 +60,8 @@ namespace ZalleVia.Core.Validation.Rules
 
     public class VerificationCodeLengthValidationRule<T> : IValidationRule<T>
     {
-        public string ValidationMessage { get; set; }
+        private string _validationMessage;
+        public string ValidationMessage { get => _validationMessage ?? string.Format(AppResources.RenewPasswordViewModel_DogrulamaKoduHaneliOlmalidir, RequiredLength); set => _validationMessage = value; }
         public int RequiredLength { get; set; }
 
         public bool Check(T value) => (value?.ToString() ?? string.Empty).Length == RequiredLength;
@@ -71,7 +72,7 @@ namespace ZalleVia.Core.Validation.Rules
     /// </summary>
     public class VerificationCodeValidationRule<T> : IValidationRule<T>
     {
-        public string ValidationMessage { get; set; }
+        public string ValidationMessage { get; set; } = AppResources.RenewPasswordViewModel_DogrulamaKoduYalnizcaRakamlardan;
 
         public bool Check(T value) => value is string text && Regex.IsMatch(text, @"^\d+$");
     }
