@@ -109,8 +109,7 @@ namespace ZalleVia.Tests
                 Do($"type {Find("Tahsil Edilecek Tutar") + 2} 1000");
                 Do($"type {After("Belge No") + 1} T-77");
                 Tap("Kaydet");
-                WaitFor("1.000,00 TL");
-                TapRow("Ayşe Kaya");
+                TapRow("1.000,00 TL");
                 WaitFor("[CollectionDetailView]");
                 Tap("Toolbar \"\"");
                 Tap("Evet");
