@@ -265,13 +265,13 @@ namespace ZalleVia.Modules.OutgoingShipment
 			// An edit with an empty id falls through to the create branch and gets a fresh Guid.
 			if (IsUpdate && !string.IsNullOrEmpty(OutgoingShipment.ExternalId))
 			{
-				// Viewing an existing shipment is allowed for everyone, but editing only with full
-				// access.
-				CanUpdate = HasFullAccess;
-
 				// The shipment and the three lookup lists must be loaded before the pickers are
 				// restored below, since the selections are found by id in those lists.
 				await LoadData(true, true, GetOutgoingShipment, GetShipmentTypes, GetShipmentCompanies, GetShipmentStatuses);
+
+				// Viewing an existing shipment is allowed for everyone, but editing only with full
+				// access.
+				CanUpdate = HasFullAccess;
 
 				Title = AppResources.NewOutgoingShipmentViewModel_GidenGonderiDetayi;
 				// Edits keep the currency stored on the shipment instead of the site's current

@@ -450,8 +450,8 @@ namespace ZalleVia.Modules.Visitors
                 DrivingLicenseNumber = Visitor.DrivingLicenceNumber,
                 IdentificationNumber = Visitor.IdentificationNumber,
                 PhoneNumber = Visitor.PhoneNumber,
-                EntranceDate = Visitor.InternalEntranceDate?.Value + Visitor.InternalEntranceTime?.Value,
-                ExitDate = Visitor.InternalExitDate?.Value + Visitor.InternalExitTime?.Value,
+                EntranceDate = Visitor.InternalEntranceDate?.Value?.Date + Visitor.InternalEntranceTime?.Value,
+                ExitDate = Visitor.InternalExitDate?.Value?.Date + Visitor.InternalExitTime?.Value,
                 PlateNumber = Visitor.PlateNumber,
                 VehicleBrandExternalId = SelectedVehicleBrand?.ExternalId ?? Guid.Empty.ToString(),
                 VehicleModelExternalId = SelectedVehicleModel?.ExternalId ?? Guid.Empty.ToString()
