@@ -99,7 +99,8 @@ public static class Manager
             await J.Send(ctx, 200, new JsonObject { ["Success"] = peopleError == null, ["Data"] = peopleData, ["Message"] = peopleError ?? message, ["Action"] = null });
             return;
         }
-        lock (data.Lock) (reply, error) = Route(site, request.Method, path, query, body);
+        // The tour routes know the user: a tour is started by them, with notes in their language.
+        lock (data.Lock) (reply, error) = Tours.Route(site, user, siteId, request.Method, path, body) ?? Route(site, request.Method, path, query, body);
         await Reply(ctx, reply, error);
     }
 
@@ -110,7 +111,6 @@ public static class Manager
     static (JsonNode, string) Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
     {
         if (method == "GET" && path == "dashboard") return (Dashboard(site), null);
-        if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
         if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
         // A collection's receipt link (what the share sheet sends).
@@ -228,6 +228,12 @@ public static class Manager
         anyValue != null ? x.Any(p => p.Value is JsonValue v && string.Equals(v.ToString(), anyValue, StringComparison.OrdinalIgnoreCase))
             : id != null && IdKeys(resource).Any(k => string.Equals(J.Str(x, k), id, StringComparison.OrdinalIgnoreCase)));
 
+    /// <summary>Query keys that name a record's field otherwise (query key → record field), used by Filter.</summary>
+    static readonly Dictionary<string, string> QueryFields = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["stateId"] = "State", ["personExternalId"] = "ReceiverExternalId",
+    };
+
     /// <summary>
     /// Query filters: searchText/search/text match any text property; any other value must equal
     /// the record's property of that name, when the record has one. "only..."/"has..." flags
@@ -244,7 +250,8 @@ public static class Manager
                 || x.Where(p => p.Key.EndsWith("Date", StringComparison.OrdinalIgnoreCase)).Select(p => DateTime.TryParse(p.Value?.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var d) ? d : (DateTime?)null).FirstOrDefault(d => d != null) is not { } date
                 || (FromKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) ? date >= limit : date < limit.AddDays(1));
         if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
-        return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
+        var field = QueryFields.GetValueOrDefault(q.Key, q.Key);
+        return !J.Has(x, field) || string.Equals(J.Str(x, field), q.Value, StringComparison.OrdinalIgnoreCase);
     }));
 
     /// <summary>
@@ -389,6 +396,10 @@ public static class Manager
             J.Set(record, "AuthorityGroup", Item("visitors/authority-groups", "AuthorityGroupExternalId"));
             J.Set(record, "RelatedPerson", Item("person", "RelatedPersonExternalId"));
             J.Set(record, "RelatedApartment", Item("site/apartments", "RelatedApartmentExternalId"));
+            J.Set(record, "VehicleBrand", Item("vehicles/brands", "VehicleBrandExternalId"));
+            J.Set(record, "VehicleModel", Item("vehicles/models", "VehicleModelExternalId"));
+            J.Set(record, "ExitWarning", new JsonObject { ["Id"] = record["ExitWarningId"]?.DeepClone() ?? 0 });
+            J.Set(record, "DrivingLicenceNumber", J.Str(record, "DrivingLicenseNumber"));
             J.Set(record, "ApartmentName", J.Str(record["RelatedApartment"], "ApartmentName"));
             J.Set(record, "Date", record["EntranceDate"]?.DeepClone());
             J.Set(record, "IsQrAvailable", true);

@@ -1,7 +1,7 @@
 // Part of the stand-in for the manager back end: the person and communication routes the generic
 // store cannot serve as they come (invitation, statement e-mail, disconnecting a user, approving or
-// rejecting a connection request, previewing and sending a templated message). There is no SMS or
-// e-mail service here: what would be sent is kept in the site's "sent" list.
+// rejecting a connection request, a person's units, previewing and sending a templated message).
+// There is no SMS or e-mail service here: what would be sent is kept in the site's "sent" list.
 using System.Text.Json.Nodes;
 
 namespace ZalleVia.Backend;
@@ -24,6 +24,10 @@ public static class People
                 ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/files/statement-{id}.pdf", ["ProfileExternalId"] = id }, null, null)
                 : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
         }
+        // A person's units, as a unit picker offers them once the person is chosen (an employee, sent as an empty id, may pick any).
+        if (method == "GET" && path == "ticket/apartments" && Person(query.GetValueOrDefault("externalId")) is { } resident)
+            return (new JsonArray(site.Arr(path).OfType<JsonObject>().Where(u => (resident["Apartments"] as JsonArray ?? new JsonArray()).Any(a => J.Str(a, "ExternalId") == J.Str(u, "ExternalId")))
+                .Select(u => u.DeepClone()).ToArray()), null, null);
         // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
         if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";
         // A vehicle as saved (POST vehicles, PUT vehicles/{id}) also carries what its list and detail show (an empty
@@ -108,8 +112,9 @@ public static class People
                 var template = site.Arr("communication/templates")?.OfType<JsonObject>().FirstOrDefault(t =>
                     J.Str(t, "ExternalId") == J.Str(body, "TemplateExternalId") && J.Str(t, "Type") == J.Str(body, "CommunicationTypeId"));
                 if (template == null) return (null, "The template was not found.", null);
-                var person = Person(J.Str(body, "ProfileExternalId"));
-                var staff = site.Arr("personnel")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == J.Str(body, "PersonnelExternalId"));
+                // The receiver type says who it goes to: one person (10), one staff member (8) or a group.
+                var person = J.Str(body, "ReceiverTypeId") == "10" ? Person(J.Str(body, "ProfileExternalId")) : null;
+                var staff = J.Str(body, "ReceiverTypeId") == "8" ? site.Arr("personnel")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ExternalId") == J.Str(body, "PersonnelExternalId")) : null;
                 var receiver = site.Arr("communication/receivertypes")?.OfType<JsonObject>().FirstOrDefault(r => J.Str(r, "Id") == J.Str(body, "ReceiverTypeId"));
                 var name = J.Str(person, "FullName") ?? J.Str(staff, "PersonnelFullName") ?? J.Str(receiver, "Name");
                 var text = (J.Str(template, "Text") ?? "").Replace("{Message}", J.Str(body, "Message")).Replace("{Name}", name);

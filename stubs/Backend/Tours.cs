@@ -1,8 +1,9 @@
 // Part of the stand-in for the manager back end: the security-tour routes the generic store cannot
 // serve as they come. A control list is listed by the name its form calls Title, and its questions
 // and answers get ids; a route's detail carries each point's control list; starting a tour builds it
-// from the route, its points (NFC code, QR text) and their lists, and finishing it records the
-// outcome in the tour list (securitytourlist).
+// from the route, its points (NFC code, QR text) and their lists, with the notes for a point that
+// can't be read in the user's language; finishing it records the outcome in the tour list
+// (securitytourlist): each visit of a point has its own id, answers, note, photos and times.
 using System.Text.Json.Nodes;
 
 namespace ZalleVia.Backend;
@@ -10,7 +11,7 @@ namespace ZalleVia.Backend;
 public static class Tours
 {
     /// <summary>The answer of a tour route, or null to let the generic store go on (with the body as amended here).</summary>
-    public static (JsonNode, string)? Route(Site site, string method, string path, JsonNode body)
+    public static (JsonNode, string)? Route(Site site, JsonObject user, int siteId, string method, string path, JsonNode body)
     {
         var seg = path.Split('/');
         if (seg is ["control-lists"] && method is "POST" or "PUT" && body is JsonObject list)
@@ -25,14 +26,23 @@ public static class Tours
         }
         if (method == "GET" && seg is ["tourroutes", var routeId, "detail"])
             return Find(site, "tourroutes", routeId)?.DeepClone() is JsonObject route ? (WithLists(site, route), null) : (null, "The record was not found.");
-        if (method == "POST" && seg is ["securitytours"]) return Start(site, J.Str(body, "securityPointExternaId"));
+        if (method == "POST" && seg is ["securitytours"]) return Start(site, user, siteId, J.Str(body, "securityPointExternaId"));
         if (method == "PUT" && seg is ["securitytours"]) return Finish(site, body as JsonObject);
         if (method == "PUT" && seg is ["securitytours", var tourId, "controlpoints", "images"])
         {
-            var point = Items(Find(site, "securitytourlist", tourId), "TimeLine").FirstOrDefault(x => J.Str(x, "ExternalId") == J.Str(body, "ExternalId"));
+            var point = Items(Find(site, "securitytourlist", tourId), "TimeLine").FirstOrDefault(x => J.Str(x, "ControlPointExternalId") == J.Str(body, "ExternalId"));
             if (point == null) return (null, "The record was not found.");
             J.Set(point, "ImageUrls", body["ImageUrls"]?.DeepClone());
             return (tourId, null);
+        }
+        // One visit of a point, as its detail shows it: the tour's runner and route with the visit.
+        if (method == "GET" && seg is ["securitytourlist", var visitId, "controlpointsdetail"])
+        {
+            var tour = site.Arr("securitytourlist")?.OfType<JsonObject>().FirstOrDefault(t => Items(t, "TimeLine").Any(v => J.Str(v, "ExternalId") == visitId));
+            if (Items(tour, "TimeLine").FirstOrDefault(v => J.Str(v, "ExternalId") == visitId)?.DeepClone() is not JsonObject visit) return (null, "The record was not found.");
+            J.Set(visit, "EmployeeName", J.Str(tour, "EmployeeName"));
+            J.Set(visit, "TourName", J.Str(tour, "TourName"));
+            return (visit, null);
         }
         return null;
     }
@@ -56,15 +66,19 @@ public static class Tours
         return route;
     }
 
-    static (JsonNode, string) Start(Site site, string routeId)
+    static (JsonNode, string) Start(Site site, JsonObject user, int siteId, string routeId)
     {
         if (Find(site, "tourroutes", routeId)?.DeepClone() is not JsonObject route) return (null, "The record was not found.");
         var now = DateTime.Now;
+        // The notes offered for a point that can't be read, in the user's language (Turkish when there are none in it).
+        var notes = site["securitytours/notes"];
+        var language = J.Str(user["User"], "Locale")?.Split('-')[0] ?? "tr";
         var tour = new JsonObject
         {
             ["ExternalId"] = Guid.NewGuid().ToString(), ["RouteExternalId"] = routeId, ["Name"] = J.Str(route, "Name"),
             ["Interval"] = route["Interval"]?.DeepClone(), ["Description"] = J.Str(route, "Description"),
             ["IsForceCamera"] = route["IsForceCamera"]?.DeepClone(), ["StartTime"] = now.ToString("s"),
+            ["Notes"] = (notes?[language] ?? notes?["tr"])?.DeepClone(),
             ["ControlPoints"] = new JsonArray(Items(WithLists(site, route), "ControlPoints").Select(p =>
             {
                 var saved = Find(site, "controlpoints", J.Str(p, "ExternalId"));
@@ -81,11 +95,16 @@ public static class Tours
         {
             ["ExternalId"] = J.Str(tour, "ExternalId"), ["TourRouteExternalId"] = routeId, ["TourName"] = J.Str(route, "Name"),
             ["StartDate"] = now.ToString("s"), ["State"] = 3, ["HasUnreadedPoint"] = false,
+            ["EmployeeExternalId"] = J.Str((user["Profiles"] as JsonArray)?.FirstOrDefault(p => J.Str(p, "SiteId") == siteId.ToString()), "ProfileGuid"),
+            ["EmployeeName"] = J.Str(user["User"], "Fullname"),
         });
         return (tour, null);
     }
 
-    /// <summary>The finished tour: its end, state (complete when every point was read) and time line; answers the time it took.</summary>
+    /// <summary>
+    /// The finished tour: its end, state (complete when every point was read) and time line, one visit a point
+    /// in the order of arrival with the point's name on its row (a point read by QR is read); answers the time it took.
+    /// </summary>
     static (JsonNode, string) Finish(Site site, JsonObject form)
     {
         var tour = Find(site, "securitytourlist", J.Str(form, "ExternalId"));
@@ -97,11 +116,28 @@ public static class Tours
         J.Set(tour, "State", missing ? 2 : 1);
         J.Set(tour, "HasUnreadedPoint", missing);
         J.Set(tour, "Description", J.Str(form, "Note"));
-        J.Set(tour, "TimeLine", new JsonArray(points.Select(p => (JsonNode)new JsonObject
+        var questions = (site.Arr("control-lists") ?? new JsonArray()).SelectMany(l => Items(l, "ControlQuestions")).ToList();
+        J.Set(tour, "TimeLine", new JsonArray(points.OrderBy(p => DateTime.TryParse(J.Str(p, "ArrivalTime"), out var at) ? at : DateTime.MaxValue).Select(p =>
         {
-            ["ExternalId"] = J.Str(p, "ExternalId"), ["Name"] = J.Str(Find(site, "controlpoints", J.Str(p, "ExternalId")), "Name"),
-            ["Status"] = p["Status"]?.DeepClone(), ["ArrivalTime"] = p["ArrivalTime"]?.DeepClone(), ["ControlPointStates"] = J.Str(p, "Note"),
-            ["ControlQuestions"] = p["ControlQuestions"]?.DeepClone(),
+            var name = J.Str(Find(site, "controlpoints", J.Str(p, "ExternalId")), "Name");
+            var read = J.Str(p, "Status") is "1" or "7";
+            var arrival = DateTime.TryParse(J.Str(p, "ArrivalTime"), out var at) ? at : (DateTime?)null;
+            return (JsonNode)new JsonObject
+            {
+                ["ExternalId"] = Guid.NewGuid().ToString(), ["ControlPointExternalId"] = J.Str(p, "ExternalId"), ["Name"] = name, ["ControlPointStates"] = name,
+                ["Status"] = read ? 1 : p["Status"]?.DeepClone(), ["ArrivalTime"] = p["ArrivalTime"]?.DeepClone(), ["State"] = read ? 1 : 2,
+                ["ArrivalTimeStr"] = arrival?.ToString("HH:mm") ?? "-", ["CreateTimeStr"] = now.ToString("dd.MM.yyyy HH:mm"), ["SecurityDescription"] = J.Str(p, "Note"),
+                ["QuestionResponses"] = new JsonArray(Items(p, "ControlQuestions").Select(answered =>
+                {
+                    var question = questions.FirstOrDefault(q => J.Str(q, "ExternalId") == J.Str(answered, "ExternalId"));
+                    var chosen = Items(answered, "Answers").Where(a => J.Str(a, "IsSelected") is "true" or "True").Select(a => J.Str(a, "ExternalId")).ToList();
+                    return (JsonNode)new JsonObject
+                    {
+                        ["Question"] = J.Str(question, "Title"), ["IsRequired"] = question?["IsRequired"]?.DeepClone(),
+                        ["Answer"] = string.Join(", ", Items(question, "Answers").Where(a => chosen.Contains(J.Str(a, "ExternalId"))).Select(a => J.Str(a, "Title"))),
+                    };
+                }).ToArray()),
+            };
         }).ToArray()));
         var took = now - DateTime.Parse(J.Str(tour, "StartDate"));
         return ($"{(int)took.TotalHours:00}:{took.Minutes:00}", null);
