@@ -22,6 +22,7 @@ namespace ZalleVia.Host
 
         readonly List<(string Text, Action<string> Act)> items = new List<(string, Action<string>)>();
         readonly ConditionalWeakTable<object, View> itemViews = new ConditionalWeakTable<object, View>();
+        readonly ConditionalWeakTable<object, Tuple<Cell, DataTemplate>> itemCells = new ConditionalWeakTable<object, Tuple<Cell, DataTemplate>>();
         readonly List<Page> shown = new List<Page>();
         object dialog;
         Func<Application> create;
@@ -183,6 +184,7 @@ namespace ZalleVia.Host
                 {
                     case "show": break;
                     case "back": Back(); break;
+                    case "navback": BackArrow(CurrentPages())?.PopAsync(); break;
                     case "answer": Answer(command.Trim().Substring(6).Trim()); break;
                     case "tap": case "type": case "pick":
                         var n = int.Parse(arg1) - 1;
@@ -191,7 +193,7 @@ namespace ZalleVia.Host
                         break;
                     default:
                         if (!HostServices.Feed(verb, command.Trim().Substring(verb.Length).Trim()))
-                            Messages.Add("[?] commands: show, tap N, type N text, pick N item, back, answer text, " + HostServices.FeedHelp);
+                            Messages.Add("[?] commands: show, tap N, type N text, pick N item, back, navback, answer text, " + HostServices.FeedHelp);
                         break;
                 }
                 return 0;
@@ -243,14 +245,11 @@ namespace ZalleVia.Host
             var sb = new StringBuilder();
             foreach (var m in Messages) sb.AppendLine(m);
             Messages.Clear();
-            var pages = new List<Page>();
-            var main = App.MainPage;
-            if (main == null) return sb.AppendLine("(no page)").ToString();
-            Chain(main, pages);
-            var modal = main.Navigation.ModalStack.LastOrDefault();
-            if (modal != null) { pages.Clear(); Chain(modal, pages); }
+            if (App.MainPage == null) return sb.AppendLine("(no page)").ToString();
+            var pages = CurrentPages();
             var leaf = pages.Last();
             sb.AppendLine($"== {Title(pages)} [{leaf.GetType().Name}]");
+            if (BackArrow(pages) != null) Line(sb, 0, "<- the navigation bar's back arrow (navback)");
             foreach (var tabs in pages.OfType<TabbedPage>())
                 foreach (var child in tabs.Children)
                     Add(sb, 0, $"Tab \"{child.Title}\"{(child == tabs.CurrentPage ? " (current)" : "")}", _ => tabs.CurrentPage = child);
@@ -278,6 +277,27 @@ namespace ZalleVia.Host
                     break;
             }
             return sb.ToString();
+        }
+
+        /// <summary>The pages from the root (or the open modal page) to the one shown.</summary>
+        List<Page> CurrentPages()
+        {
+            var pages = new List<Page>();
+            var modal = App.MainPage.Navigation.ModalStack.LastOrDefault();
+            Chain(modal ?? App.MainPage, pages);
+            return pages;
+        }
+
+        /// <summary>
+        /// The navigation page whose bar shows a back arrow, as Android's renderer draws it: more than one page
+        /// in it and the page on top has a bar and a back button. The arrow pops the page without asking it
+        /// (OnBackButtonPressed, where a page may refuse, is the hardware back's).
+        /// </summary>
+        static NavigationPage BackArrow(List<Page> pages)
+        {
+            var nav = pages.OfType<NavigationPage>().LastOrDefault();
+            return nav != null && nav.Navigation.NavigationStack.Count > 1 && NavigationPage.GetHasNavigationBar(nav.CurrentPage)
+                && NavigationPage.GetHasBackButton(nav.CurrentPage) ? nav : null;
         }
 
         static string Title(List<Page> pages) =>
@@ -427,7 +447,7 @@ namespace ZalleVia.Host
                     for (var i = 0; i < group.Count; i++)
                     {
                         int gi = g, ii = i;
-                        var cell = group[i];
+                        var cell = CellOf(list, group.ListProxy[i], () => group[ii]);
                         WalkCell(cell, sb, depth + 1, () => list.NotifyRowTapped(gi, ii, cell));
                     }
                 }
@@ -437,11 +457,25 @@ namespace ZalleVia.Host
                 for (var i = 0; i < templated.Count; i++)
                 {
                     int ii = i;
-                    var cell = templated[i];
+                    var cell = CellOf(list, templated.ListProxy[i], () => templated[ii]);
                     WalkCell(cell, sb, depth, () => list.NotifyRowTapped(ii, cell));
                 }
             }
             if (list.Footer is Element footer) Walk(footer, sb, depth);
+        }
+
+        /// <summary>
+        /// A row's cell, kept while its item stays in the list with the same template, as Android keeps a row's
+        /// view on screen: the list makes a new cell at each access, which would lose what the cell itself did
+        /// (a validation message fading in).
+        /// </summary>
+        Cell CellOf(ListView list, object item, Func<Cell> create)
+        {
+            var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+            if (item != null && itemCells.TryGetValue(item, out var kept) && kept.Item1.Parent == list && kept.Item2 == template) return kept.Item1;
+            var cell = create();
+            if (item != null && !item.GetType().IsValueType) itemCells.AddOrUpdate(item, Tuple.Create(cell, template));
+            return cell;
         }
 
         void WalkCell(Cell cell, StringBuilder sb, int depth, Action tapped)
