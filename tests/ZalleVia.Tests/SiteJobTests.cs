@@ -170,7 +170,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void AnOutgoingParcelIsLoggedFromAResident()
+        public void AnOutgoingParcelIsLoggedFromAResidentAndEdited()
         {
             OpenMenu("Gönderi Takibi", "Giden Gönderiler");
             Tap("Yeni");
@@ -179,7 +179,7 @@ namespace ZalleVia.Tests
             Pick("of [Yurtiçi", "PTT Kargo");
             TapAfter("\"Gönderen\"");
             TapRow("Elif Şahin");
-            Pick("of [A Block 1", "B Block 1");
+            Pick("of [B Block 1", "B Block 1");
             Do($"type {After("\"Alıcı\"") + 1} Can Yıldız");
             Do($"type {After("\"Telefon\"") + 1} 5551112233");
             Do($"type {After("\"Adres\"") + 1} Ankara");
@@ -187,6 +187,11 @@ namespace ZalleVia.Tests
             Tap("Kaydet");
             WaitFor("Gönderi oluşturuldu.");
             Assert.Contains("Elif Şahin", Screen);
+            Tap("Tamam");
+            TapRow("Elif Şahin");
+            Pick("of [Waiting", "Handed over");
+            Tap("Kaydet");
+            Assert.Contains("Gönderildi", WaitFor("Gönderi başarıyla güncellendi."));
         }
 
         [Fact]
@@ -201,16 +206,23 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void AVisitorIsRegisteredAndSentAQrEntryCode()
+        public void AVisitorIsRegisteredSentAQrEntryCodeAndKeepsItsDetailsWhenUpdated()
         {
             OpenMenu("Ziyaretçi Takibi");
             Tap("Yeni");
             WaitFor("Yeni Ziyaretçi Kaydı");
             Do($"type {After("\"Ziyaretçi Adı\"") + 1} Can Yıldız");
             Do($"type {After("\"Telefon\"") + 1} 5551112233");
+            Do($"type {After("\"Ehliyet No\"") + 1} B-778899");
             TapAfter("\"İlgili Kişi\"");
             TapRow("Ayşe Kaya");
             Pick("of [A Block 1", "A Block 1");
+            Pick("of [Süresiz", "30 Dakika");
+            TapAfter("\"Araç Marka\"");
+            TapRow("Toyota");
+            TapAfter("\"Araç Model\"");
+            TapRow("Yaris");
+            Do($"pick {Find("Time =")} 18:26");
             Tap("Kaydet");
             WaitFor("Ziyaretçi kaydı başarıyla oluşturuldu.");
             Tap("Tamam");
@@ -218,6 +230,17 @@ namespace ZalleVia.Tests
             Tap("QR Gönder");
             Tap("Evet");
             WaitFor("QR kod gönderildi.");
+            // Updated and opened again, the visitor keeps the entry time and what was chosen.
+            Tap("Tamam");
+            Tap("Güncelle");
+            WaitFor("Ziyaretçi kaydı başarıyla güncellendi.");
+            Tap("Tamam");
+            TapRow("Can Yıldız");
+            var detail = WaitFor("Güncelle");
+            Assert.Contains("Time = 18:26", detail);
+            Assert.Contains("= \"B-778899\"", detail);
+            Assert.Contains("= \"30 Dakika\"", detail);
+            Assert.Contains("Tappable \"Yaris\"", detail);
         }
     }
 }

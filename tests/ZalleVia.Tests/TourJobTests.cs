@@ -7,14 +7,15 @@ namespace ZalleVia.Tests
 {
     /// <summary>
     /// Security tours (jobs 72–78): control lists, control points paired with an NFC tag, tour
-    /// routes, starting a tour, reading its points and finishing it. The back end lives for the
-    /// whole run, so each test names its records (and its tag) uniquely.
+    /// routes, the tour list, starting a tour, reading its points and finishing it. The back end
+    /// lives for the whole run, so each test names its records (and its tag) uniquely.
     /// </summary>
     public class TourJobTests
     {
         readonly string id = DateTime.Now.Ticks.ToString("X")[^6..];
         string List => "Liste " + id;
         string Point => "Nokta " + id;
+        string Missed => "Kapı " + id;
         string Route => "Rota " + id;
         string Tag => "04" + id;
 
@@ -32,11 +33,11 @@ namespace ZalleVia.Tests
             WaitFor(List);
         }
 
-        void CreatePoint(bool pairTag)
+        void CreatePoint(bool pairTag, string name = null)
         {
             TapRow("\"Kontrol Noktaları\"");
             Tap("Toolbar \"Yeni\"");
-            Type("Entry \"\" = \"\"", Point);
+            Type("Entry \"\" = \"\"", name ?? Point);
             Tap("Kontrol Noktası Ekle");
             WaitFor("Yeni kontrol noktası oluşturuldu.");
             Tap("Tamam");
@@ -52,7 +53,7 @@ namespace ZalleVia.Tests
             Tap("Tamam");
         }
 
-        void CreateRoute()
+        void CreateRoute(params string[] morePoints)
         {
             TapRow("\"Tur Rotaları\"");
             Tap("Toolbar \"Yeni\"");
@@ -60,6 +61,7 @@ namespace ZalleVia.Tests
             Type("Entry \"\" = \"\"", "30");
             Tap("Kontrol Noktası Ekle");
             Tap($"Tappable \"{Point}\"");
+            foreach (var point in morePoints) Tap($"Tappable \"{point}\"");
             Tap("Tamamla");
             Tap("Kontrol Listesi Ekle");
             Tap($"Tappable \"{List}\"");
@@ -69,7 +71,7 @@ namespace ZalleVia.Tests
             Tap("Tamam");
         }
 
-        /// <summary>A list, a point paired with the tag and a route over them; then the tour started on that route.</summary>
+        /// <summary>A list, a point paired with the tag, a point with no tag and a route over them; then the tour started on that route.</summary>
         void StartTour()
         {
             OpenMenu("Tur Kontrol Sistemi");
@@ -77,12 +79,14 @@ namespace ZalleVia.Tests
             Do("back");
             CreatePoint(true);
             Do("back");
-            CreateRoute();
+            CreatePoint(false, Missed);
+            Do("back");
+            CreateRoute(Missed);
             Do("back");
             TapRow("\"Tur Listesi\"");
             Tap("Yeni Tura Başla");
             TapRow(Route);
-            WaitFor("Kontrol Noktaları (1)");
+            WaitFor("Kontrol Noktaları (2)");
             Tap("Tappable \"Tura Başla\"");
             WaitFor("[TourRunningPage]");
         }
@@ -122,6 +126,29 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
+        public void Job75_ToursAreFilteredByPersonnelAndStatusAndAVisitShowsItsAnswersAndNote()
+        {
+            OpenMenu("Tur Kontrol Sistemi");
+            TapRow("\"Tur Listesi\"");
+            Assert.Contains("Hasan Koç", WaitFor("Night round"));
+            Tap("Toolbar \"Filtre\"");
+            TapAfter("\"Personel\"");
+            TapRow("Hasan Koç");
+            Pick("of [Completed", "Not completed");
+            Tap("Uygula");
+            var list = WaitFor("[ToursPage]");
+            Assert.Contains("Garden round", list);
+            Assert.DoesNotContain("Night round", list);
+            Assert.DoesNotContain("Parking round", list);
+            TapRow("Garden round");
+            TapRow("Garden gate");
+            var visit = WaitFor("[ControlPointActivityPage]");
+            Assert.Contains("\"1. Are the lights on? \"", visit);
+            Assert.Contains("\"   No\"", visit);
+            Assert.Contains("\"Lamp 3 is out.\"", visit);
+        }
+
+        [Fact]
         public void Job76_77_78_TheStartedToursPointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
         {
             StartTour();
@@ -133,6 +160,16 @@ namespace ZalleVia.Tests
             Tap("Evet");
             Tap("Tura Devam Et");
             Assert.Matches($"\\d\\d:\\d\\d \\| {Point}", WaitFor("[TourRunningPage]"));
+            // The other point's tag can't be read: it is recorded with one of the notes the tour offers.
+            Tap("NFC Okut");
+            Tap("İptal");
+            WaitFor("[ControlPointUnreadPage]");
+            Pick("Kontrol Noktası Seçiniz", Missed);
+            Tap("Not Ekle");
+            Tap("Etiket okunmuyor");
+            Tap("Kaydet");
+            Tap("Tura Devam Et");
+            Assert.Matches($"\\d\\d:\\d\\d \\| {Missed}", WaitFor("[TourRunningPage]"));
             TapLast("Tappable StackLayout");
             Tap("Turdan Çık");
             WaitFor("[TourCompletePage]");
