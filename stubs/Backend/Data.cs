@@ -83,6 +83,8 @@ public class Data
 public class Site
 {
     readonly Dictionary<string, JsonNode> resources = new();
+    /// <summary>Who sends the request being served (set under the data lock): the user's profile id on this site and name.</summary>
+    public string MyProfileId, MyName;
 
     public Site(params JsonObject[] parts)
     {

@@ -99,7 +99,15 @@ public static class Manager
             await J.Send(ctx, 200, new JsonObject { ["Success"] = peopleError == null, ["Data"] = peopleData, ["Message"] = peopleError ?? message, ["Action"] = null });
             return;
         }
-        lock (data.Lock) (reply, error) = Route(site, request.Method, path, query, body);
+        // An "only mine" flag (isOnlyAssigned, isOnlyCreatedByMe) asks, when True, for the records of the user's profile on this site.
+        var myProfileId = J.Str((user["Profiles"] as JsonArray)?.FirstOrDefault(p => (int?)p?["SiteId"] == siteId), "ProfileGuid");
+        foreach (var key in query.Keys.Where(k => k.StartsWith("isOnly", StringComparison.OrdinalIgnoreCase)).ToList())
+            if (query[key] == "True") query[key] = myProfileId; else query.Remove(key);
+        lock (data.Lock)
+        {
+            (site.MyProfileId, site.MyName) = (myProfileId, J.Str(user["User"], "Fullname"));
+            (reply, error) = Route(site, request.Method, path, query, body);
+        }
         await Reply(ctx, reply, error);
     }
 
@@ -141,6 +149,9 @@ public static class Manager
         switch (method)
         {
             case "GET":
+                // GET on the device list's externalId resolves a scanned QR code to a device id, as the NFC look-up does.
+                if (whole == "maintenance/device/externalid")
+                    return (Find(site.Arr(parent), parent, null, query.GetValueOrDefault("externalId")) is { } byQr ? J.Str(byQr, "ExternalId") : "", null);
                 if (site.Has(whole)) return site[whole] is JsonArray ? Do(site, "list", whole, null, query, body) : (site[whole]?.DeepClone(), null);
                 if (last == "count" && site.Arr(parent) != null) return (Filter(site.Arr(parent), query).Count(), null);
                 if (site.Arr(parent) != null) return Do(site, "get", parent, last, query, body);
@@ -228,9 +239,15 @@ public static class Manager
         anyValue != null ? x.Any(p => p.Value is JsonValue v && string.Equals(v.ToString(), anyValue, StringComparison.OrdinalIgnoreCase))
             : id != null && IdKeys(resource).Any(k => string.Equals(J.Str(x, k), id, StringComparison.OrdinalIgnoreCase)));
 
+    /// <summary>Query keys that name a record field of another name (query key → record field).</summary>
+    static readonly Dictionary<string, string> QueryFields = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["isOnlyAssigned"] = "AssignedProfileExternalId", ["isOnlyCreatedByMe"] = "CreatedByProfileExternalId",
+    };
+
     /// <summary>
     /// Query filters: searchText/search/text match any text property; any other value must equal
-    /// the record's property of that name, when the record has one. "only..."/"has..." flags
+    /// the record's property of that name (or the one QueryFields names), when the record has one. "only..."/"has..." flags
     /// filter only when True; empty values, page numbers and the record's own id are not filters.
     /// </summary>
     static IEnumerable<JsonObject> Filter(JsonArray items, Dictionary<string, string> query) => items.OfType<JsonObject>().Where(x => query.All(q =>
@@ -244,7 +261,8 @@ public static class Manager
                 || x.Where(p => p.Key.EndsWith("Date", StringComparison.OrdinalIgnoreCase)).Select(p => DateTime.TryParse(p.Value?.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var d) ? d : (DateTime?)null).FirstOrDefault(d => d != null) is not { } date
                 || (FromKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) ? date >= limit : date < limit.AddDays(1));
         if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
-        return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
+        var field = QueryFields.GetValueOrDefault(q.Key, q.Key);
+        return !J.Has(x, field) || string.Equals(J.Str(x, field), q.Value, StringComparison.OrdinalIgnoreCase);
     }));
 
     /// <summary>
@@ -305,7 +323,10 @@ public static class Manager
         return (id, null);
     }
 
-    /// <summary>What the server fills in on saving a carried-out maintenance: done now, with its device and checklist as the lists and detail show them.</summary>
+    /// <summary>
+    /// What the server fills in on saving a carried-out maintenance: done now, with its device and checklist as the lists and
+    /// detail show them, by the user unless it was an order assigned to someone; it is applied to the device's open fault records.
+    /// </summary>
     static void DeriveMaintenance(Site site, JsonObject maintenance)
     {
         DeriveFault(site, maintenance);
@@ -318,6 +339,17 @@ public static class Manager
         }
         J.Set(maintenance, "MaintenanceDate", DateTime.Now.ToString("s"));
         J.Set(maintenance, "IsCompleted", true);
+        if (!J.Has(maintenance, "AssignedProfileExternalId"))
+        {
+            J.Set(maintenance, "AssignedProfileExternalId", site.MyProfileId);
+            J.Set(maintenance, "PersonalName", site.MyName);
+        }
+        foreach (var fault in site.Arr("fault")?.OfType<JsonObject>().Where(f => J.Str(f, "DeviceExternalId") == J.Str(maintenance, "DeviceExternalId") && J.Str(f, "IsCompleted") != "true") ?? [])
+        {
+            if (fault["AppliedMaintenance"] is not JsonArray applied) J.Set(fault, "AppliedMaintenance", applied = new JsonArray());
+            if (!applied.Any(a => J.Str(a, "ExternalId") == J.Str(maintenance, "ExternalId")))
+                applied.Add(new JsonObject { ["ExternalId"] = J.Str(maintenance, "ExternalId"), ["Date"] = J.Str(maintenance, "MaintenanceDate"), ["PersonalName"] = J.Str(maintenance, "PersonalName") });
+        }
     }
 
     /// <summary>What the server fills in on saving a fault record: its device as the list and detail show it.</summary>
@@ -374,12 +406,34 @@ public static class Manager
     {
         if (resource == "ticket") { DeriveTicket(site, record); return; }
         if (resource == "maintenance/device") { DeriveDevice(site, record); return; }
-        if (resource == "fault") { DeriveFault(site, record); return; }
+        if (resource == "fault")
+        {
+            // Done when its status is Completed (5); its creator, for "only created by me".
+            DeriveFault(site, record);
+            J.Set(record, "IsCompleted", J.Str(record, "Status") == "5");
+            if (!J.Has(record, "CreatedByProfileExternalId")) J.Set(record, "CreatedByProfileExternalId", site.MyProfileId);
+            return;
+        }
         if (resource == "maintenance") { DeriveMaintenance(site, record); return; }
         if (resource == "audit")
         {
             J.Set(record, "FormName", J.Str(Find(site.Arr("audit/auditformlist"), resource, J.Str(record, "FormExternalId")), "Name"));
             J.Set(record, "SupervisorName", J.Str(Find(site.Arr("personnel"), resource, J.Str(record, "SupervisorExternalId")), "PersonnelFullName"));
+        }
+        if (resource == "meter/reading")
+        {
+            // The meter's type and serial number, and who read it.
+            var meter = Find(site.Arr("meter") ?? new JsonArray(), "meter", J.Str(record, "MeterExternalId"));
+            J.Set(record, "TypeName", J.Str(meter, "TypeName"));
+            J.Set(record, "SerialNumber", J.Str(meter, "SerialNumber"));
+            if (!J.Has(record, "PersonnelName")) J.Set(record, "PersonnelName", site.MyName);
+        }
+        if (resource == "poolvalue")
+        {
+            // The list row: the pool's name, the number of values measured and who measured them.
+            J.Set(record, "FacilityName", J.Str(Find(site.Arr("poolvalue/facilities"), resource, J.Str(record, "FacilityExternalId")), "Name"));
+            J.Set(record, "MeasurementCount", (record["Parameter"] as JsonArray ?? new JsonArray()).Count(p => !string.IsNullOrEmpty(J.Str(p, "Value"))));
+            if (!J.Has(record, "MeasurerName")) J.Set(record, "MeasurerName", site.MyName);
         }
         if (resource == "visitors")
         {
@@ -477,7 +531,8 @@ public static class Manager
         if (reservation == null) return (null, "The record was not found.");
         J.Set(reservation, "Status", op == "approve" ? 1 : 2);
         J.Set(reservation, "StatusText", op == "approve" ? "Approved" : "Rejected");
-        J.Set(reservation, "IsPending", false);
+        // A rejected one is in neither list: the lists are the pending ones and the approved ones.
+        J.Set(reservation, "IsPending", op == "approve" ? false : null);
         return (site["reservation/messages"]?.DeepClone(), null);
     }
 

@@ -18,6 +18,9 @@ namespace Rg.Plugins.Popup.Pages
 
         protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
 
+        /// <summary>A popup does not keep the back button unless it says so: Popup.SendBackPressed then closes it.</summary>
+        protected override bool OnBackButtonPressed() => false;
+
         protected virtual void OnAppearingAnimationEnd() { }
 
         protected virtual void OnDisappearingAnimationBegin() { }

@@ -32,7 +32,7 @@ namespace ZalleVia.Tests
             TapRow("A Block 1");
             Assert.Contains("Number \"0.00\" = 123,5", WaitFor("Sayaç Değeri Düzenleme"));
             Tap("Sil");
-            Do($"tap {Find("Vazgeç") - 1}");
+            TapLast("Sil");
             WaitFor("Sayaç değeri başarıyla silindi.");
             Assert.DoesNotContain("A Block 1", Screen);
         }
@@ -98,16 +98,19 @@ namespace ZalleVia.Tests
             var row = Find("Tappable SvgView");
             Do($"tap {row + 1}");
             WaitFor("Gönder");
+            Type("Editor", "See you on court 2");
             Tap("Gönder");
             WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
             Tap("Tamam");
             Assert.DoesNotContain("Tennis court", Screen);
             Tap("Onaylananlar");
             Assert.Contains("Approved", WaitFor("Tennis court"));
+            var sent = AppSession.Backend.Site(AppSession.Backend.FindUser("manager@velledor.example"), 1001).Arr("reservation/notification");
+            Assert.Contains(sent, n => n?["Text"]?.ToString() == "See you on court 2");
         }
 
         [Fact]
-        public void AReservationIsSteppedToAndRejectedFromItsDetail()
+        public void AReservationIsSteppedToAndRejectedAndTheNextApprovedFromTheDetail()
         {
             OpenMenu("Tesis Rezervasyon", "Rezervasyonlar");
             TapRow("Outdoor pool");
@@ -123,6 +126,16 @@ namespace ZalleVia.Tests
             Tap("Gönder");
             WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
             WaitFor("Residents' meeting");
+            // Approving it here puts it in the approved tab; the rejected one is in neither.
+            TapLast("Tamam");
+            Tap("Onayla");
+            WaitFor("Gönder");
+            Tap("Gönder");
+            WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
+            TapLast("Tamam");
+            Do("back");
+            Tap("Onaylananlar");
+            Assert.DoesNotContain("Outdoor pool", WaitFor("Meeting room"));
         }
 
         [Fact]

@@ -83,8 +83,8 @@ namespace ZalleVia.Tests
             Assert.Contains("Check the roof", WaitFor("[TaskListPage]"));
         }
 
-        /// <summary>Registers a device through the app (job 61) and returns the device list.</summary>
-        static string NewDevice(string serial, string name)
+        /// <summary>Registers a device through the app (job 61), paired with a QR code when one is given, and returns the device list.</summary>
+        static string NewDevice(string serial, string name, string qr = null)
         {
             OpenMenu("Bakım Onarım", "Cihaz Listesi");
             Tap("Yeni");
@@ -94,6 +94,12 @@ namespace ZalleVia.Tests
             Pick("of [Working", "Working");
             TapAfter("\"Sorumlu Kişi\"");
             TapRow("Hasan Koç");
+            if (qr != null)
+            {
+                Tap("Cihaz Eşleştir");
+                Tap("QR Kod");
+                Do($"qr {qr}");
+            }
             Tap("Kaydet");
             WaitFor("Cihaz başarıyla eklendi");
             Tap("Tamam");
@@ -110,6 +116,14 @@ namespace ZalleVia.Tests
             Pick("of [Elevators", "Elevators");
             Pick($"{device}]", device);
             Tap("Devam");
+            FillFault(subject);
+            Tap("Hayır");
+            return WaitFor("Arıza kaydı başarıyla oluşturuldu");
+        }
+
+        /// <summary>Fills in and saves the fault form of the chosen device (job 58), up to the offer to maintain it.</summary>
+        static void FillFault(string subject)
+        {
             WaitFor("[CreateFaultPage]");
             Type("Entry \"\"", subject);
             Pick("of [Low", "High");
@@ -117,52 +131,20 @@ namespace ZalleVia.Tests
             Type("Editor", "Worn bearing");
             Tap("Kaydet");
             WaitFor("bakım yapmak ister misiniz");
-            Tap("Hayır");
-            return WaitFor("Arıza kaydı başarıyla oluşturuldu");
         }
 
-        [Fact]
-        public void AFaultRecordCanBeEditedAndDeleted()
+        /// <summary>
+        /// Carries out the maintenance whose instructions are shown (jobs 54 and 56): approves them and the materials,
+        /// checks the form shows the device's serial number, ticks the required check, adds a photo and completes it.
+        /// </summary>
+        static void CompleteMaintenance(string serial)
         {
-            NewFault("Pump D", "Pump leaks");
-            WaitFor("[FaultsPage]");
-            Tap("Tamam");
-            WaitFor("Pump leaks");
-            TapRow("Pump leaks");
-            Assert.Contains("\"SN-Pump D\"", WaitFor("[CreateFaultPage]"));
-            Type("Entry \"\" = \"Pump leaks", "Pump leaks at the seal");
-            Tap("Kaydet");
-            WaitFor("Arıza kaydı başarıyla güncellendi");
-            Tap("Tamam");
-            WaitFor("Pump leaks at the seal");
-            TapRow("Pump leaks at the seal");
-            WaitFor("[CreateFaultPage]");
-            Tap("Sil");
-            Tap("Eminim");
-            WaitFor("Arıza kaydı başarıyla silindi");
-            Tap("Tamam");
-            Assert.DoesNotContain("Pump leaks", WaitFor("[FaultsPage]"));
-        }
-
-        [Fact]
-        public void AnUnscheduledMaintenanceIsListedAsCompletedWithItsChecklist()
-        {
-            Assert.Contains("[DeviceListPage]", NewDevice("SN-Lift M", "Lift M"));
-            Do("back");
-            OpenMenu("Bakım Onarım", "Bakım Emirleri");
-            WaitFor("[MaintenancesPage]");
-            Tap("Yeni");
-            Pick("of [Elevators", "Elevators");
-            Pick("Lift M]", "Lift M");
-            Tap("Devam");
-            WaitFor("Elevator monthly check");
-            Pick("of [Elevator monthly", "Elevator monthly check");
             TapRow("Bakım Talimatı");
             Tap("Okudum, Anladım");
             TapRow("Malzeme Listesi");
             Tap("Okudum, Anladım");
             Tap("Devam Et");
-            WaitFor("Doors close fully");
+            Assert.Contains($"\"{serial}\"", WaitFor("Doors close fully"));
             TapRow("Doors close fully");
             TapLast("Fotoğraf Çek");
             var photo = System.IO.Path.GetTempFileName();
@@ -170,10 +152,74 @@ namespace ZalleVia.Tests
             Do($"photo {photo}");
             Tap("Bakımı Tamamla");
             WaitFor("Bakım işlemi tamamlandı");
-            Tap("Tamam");
-            WaitFor("Lift M");
+            WaitFor("[MaintenancesPage]");
+        }
+
+        [Fact]
+        public void AFaultRecordCanBeEditedCompletedAndDeleted()
+        {
+            NewFault("Pump D", "Pump leaks");
+            Assert.Matches("\"Pump leaks\"\\s+\"Yüksek Öncelikli\"", WaitFor("Pump leaks"));
+            TapRow("Pump leaks");
+            Assert.Contains("\"SN-Pump D\"", WaitFor("[CreateFaultPage]"));
+            Type("Entry \"\" = \"Pump leaks", "Pump leaks at the seal");
+            Pick("of [Open", "Completed");
+            Tap("Kaydet");
+            WaitFor("Arıza kaydı başarıyla güncellendi");
+            TapLast("Tamam");
+            Tap("Tamamlanmış");
+            WaitFor("Pump leaks at the seal");
+            Tap("Güncel");
+            Assert.DoesNotContain("Pump leaks", Screen);
+            Tap("Tamamlanmış");
+            TapRow("Pump leaks at the seal");
+            WaitFor("[CreateFaultPage]");
+            Tap("Sil");
+            Tap("Eminim");
+            WaitFor("Arıza kaydı başarıyla silindi");
+            TapLast("Tamam");
+            Tap("Tamamlanmış");
+            Assert.DoesNotContain("Pump leaks", Screen);
+        }
+
+        [Fact]
+        public void AScheduledOrderAssignedToMeIsCarriedOutAndMovesToCompleted()
+        {
+            OpenMenu("Bakım Onarım", "Bakım Emirleri");
+            WaitFor("Generator G");
+            Tap("Filtre");
+            Tap("Sadece Bana Atananlar");
+            TapLast("Filtrele");
+            Assert.DoesNotContain("Generator G", WaitFor("Lift A"));
+            TapRow("Lift A");
+            WaitFor("[MaintenanceCreatePage]");
+            CompleteMaintenance("OT-5521");
+            Tap("Tamamlanmış");
+            Assert.Contains("\"Deniz Aydın\"", WaitFor("Lift A"));
+            Tap("Güncel");
+            Assert.DoesNotContain("Lift A", Screen);
+        }
+
+        [Fact]
+        public void AMaintenanceOnADeviceFoundByQrIsListedAsCompletedAndAppliedToItsFault()
+        {
+            Assert.Contains("[DeviceListPage]", NewDevice("SN-Lift M", "Lift M", "LIFT-M-QR"));
+            Do("back");
+            OpenMenu("Bakım Onarım", "Arıza Kayıtları");
+            Tap("Yeni");
+            Tap("QR Kod Tara");
+            Do("qr LIFT-M-QR");
+            FillFault("Lift shakes");
+            Tap("Bakım Yap");
+            WaitFor("Elevator monthly check");
+            Pick("of [Elevator monthly", "Elevator monthly check");
+            CompleteMaintenance("SN-Lift M");
+            Tap("Tamamlanmış");
             TapRow("Lift M");
             Assert.Contains("\"Elevator monthly check\"", WaitFor("[MaintenanceDetailPage]"));
+            OpenMenu("Bakım Onarım", "Arıza Kayıtları");
+            TapRow("Lift shakes");
+            Assert.Contains("[CreateFaultPage]", WaitFor("\"Deniz Aydın\""));
         }
 
         [Fact]

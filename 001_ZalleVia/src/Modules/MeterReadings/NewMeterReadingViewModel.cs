@@ -225,7 +225,7 @@ namespace ZalleVia.Modules.MeterReadings
       {
         // Deletion goes through a confirmation popup; DeleteCommand runs only from its confirm
         // button.
-        await ShowActionPopup(Globalization.AppResources.NewOutgoingShipmentViewModel_GidenGonderiyiSilmekIstediginize, Globalization.AppResources.ImageGallery_Vazgec, Globalization.AppResources.NewTourRouteViewModel_Sil, "RemoveControlPointPopupIcon.svg", CancelCommand, DeleteCommand);
+        await ShowActionPopup(Globalization.AppResources.TaskPageViewModel_SilmekIstediginizeEminMisiniz, Globalization.AppResources.NewTourRouteViewModel_Sil, Globalization.AppResources.ImageGallery_Vazgec, "RemoveControlPointPopupIcon.svg", DeleteCommand, CancelCommand);
       });
 
       base.InitCommands();

@@ -52,6 +52,14 @@ namespace ZalleVia.Modules.Reservation
 
             // Init is async void, so the constructor returns before the first page has loaded.
             Init();
+
+            // A reservation approved on its detail page joins this list: it is loaded again from the first page.
+            Event.Subscribe("CompletedReservationsRefresh", async () =>
+            {
+                Reservations = new ObservableRangeCollection<ReservationDto>();
+                ResetPagination();
+                await LoadData(true, false, LoadListItems);
+            });
         }
 
         async void Init()

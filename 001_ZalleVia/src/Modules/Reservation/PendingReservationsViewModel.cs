@@ -239,7 +239,7 @@ namespace ZalleVia.Modules.Reservation
             // SMS choice and text are bound separately, so they are copied into the payload only
             // at send time.
             Notification.SmsSend = SendSms;
-            Notification.Text = ReservationMessageString;
+            Notification.Text = Notification.InternalReservationSubjectMessageText.Value;
 
             var result = await Service.SendReservationResultMessage(Notification);
 

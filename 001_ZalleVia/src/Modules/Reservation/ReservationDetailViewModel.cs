@@ -367,6 +367,7 @@ namespace ZalleVia.Modules.Reservation
                     await ShowStatementPopup(Reservation.ExternalId, true, result.Data);
 
                 Event.Send("PendingReservationsRefresh");
+                Event.Send("CompletedReservationsRefresh");
                 Event.Send("DashboardRefresh");
 
                 // As with rejection, 1 means the approved reservation was the last one in the
@@ -387,7 +388,7 @@ namespace ZalleVia.Modules.Reservation
             // SendSms and the text live on the view model and are copied onto Notification just
             // before sending.
             Notification.SmsSend = SendSms;
-            Notification.Text = ReservationMessageString;
+            Notification.Text = Notification.InternalReservationSubjectMessageText.Value;
             ServiceResult<object> result = await ReservationService.SendReservationResultMessage(Notification);
             await ControlServiceResult(result);
             if (result.Success)

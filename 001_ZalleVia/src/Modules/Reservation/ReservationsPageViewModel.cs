@@ -195,8 +195,9 @@ namespace ZalleVia.Modules.Reservation
                     PendingReservationsViewModel.Reservations.Remove(reservationDto);
                 }
 
-                // Pagination is reset before the reload. Only approval refreshes the completed
-                // tab.
+                // The list is emptied and its pagination reset before the reload. Only approval
+                // refreshes the completed tab.
+                CompletedReservationsViewModel.Reservations.Clear();
                 CompletedReservationsViewModel.ResetPagination();
                 await CompletedReservationsViewModel.LoadListItems();
 
