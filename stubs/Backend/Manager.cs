@@ -88,24 +88,31 @@ public static class Manager
             return;
         }
         var body = request.Method is "POST" or "PUT" ? await J.ReadBody(request, data) : null;
+        // Who saves a debit or a collection: its receipt prints the name.
+        if (body is JsonObject saved && path.Split('/')[0] is "debit" or "detaliedcollection") J.Set(saved, "SavedBy", J.Str(user["User"], "Fullname"));
         var query = request.Query.Where(q => !string.IsNullOrEmpty(q.Value) && !q.Key.Equals("api-version", StringComparison.OrdinalIgnoreCase))
             .ToDictionary(q => q.Key, q => q.Value.ToString(), StringComparer.OrdinalIgnoreCase);
         JsonNode reply;
         string error;
         (JsonNode, string, string)? people;
-        lock (data.Lock) people = People.Route(site, request.Method, path, query, body);
+        lock (data.Lock)
+        {
+            Ledger.Settle(site);
+            people = People.Route(site, request.Method, path, query, body);
+        }
         if (people is var (peopleData, peopleError, message))
         {
             await J.Send(ctx, 200, new JsonObject { ["Success"] = peopleError == null, ["Data"] = peopleData, ["Message"] = peopleError ?? message, ["Action"] = null });
             return;
         }
         lock (data.Lock) (reply, error) = Route(site, request.Method, path, query, body);
-        await Reply(ctx, reply, error);
+        // Deleting all of an account's movements answers with the message the app shows.
+        await Reply(ctx, reply, error, path == "banktransaction/all-delete" ? "The bank movements were deleted." : null);
     }
 
     /// <summary>The envelope; data must be a node of its own (a copy, not a stored record).</summary>
-    static Task Reply(HttpContext ctx, JsonNode data, string error) => J.Send(ctx, ctx.Response.StatusCode,
-        new JsonObject { ["Success"] = error == null, ["Data"] = data, ["Message"] = error, ["Action"] = null });
+    static Task Reply(HttpContext ctx, JsonNode data, string error, string message = null) => J.Send(ctx, ctx.Response.StatusCode,
+        new JsonObject { ["Success"] = error == null, ["Data"] = data, ["Message"] = error ?? message, ["Action"] = null });
 
     static (JsonNode, string) Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
     {
@@ -113,6 +120,8 @@ public static class Manager
         if (Tours.Route(site, method, path, body) is { } tours) return tours;
         if (method == "POST" && path is "banktransaction/approved" or "banktransaction/delete" or "banktransaction/all-delete") return BankMovements(site, path, body);
         if (method == "POST" && path == "specialoffer/applied-to-campaignv2") return JoinCampaign(site, body);
+        // The unit pickers: the person's units (every unit of the site without a person).
+        if (method == "GET" && path == "person/apartment") return (Ledger.Units(site, query.GetValueOrDefault("profileExternalId")), null);
         // A collection's receipt link (what the share sheet sends).
         if (method == "POST" && path == "detaliedcollection/reporturl")
             return Find(site.Arr("detaliedcollection"), "detaliedcollection", J.Str(body, "collectionExternalId")) is { } paid
@@ -201,7 +210,7 @@ public static class Manager
                     J.Set(record, "Id", items.OfType<JsonObject>().Select(x => int.TryParse(J.Str(x, "Id"), out var v) ? v : 0).DefaultIfEmpty().Max() + 1);
                 Derive(site, resource, record);
                 items.Add(record);
-                return (Answer(resource, record), null);
+                return (Answer(site, resource, record), null);
         }
         var target = Find(items, resource, id ?? IdKeys(resource).Select(k => J.Str(body, k)).FirstOrDefault(v => !string.IsNullOrEmpty(v)));
         if (target == null) return (null, "The record was not found.");
@@ -214,12 +223,21 @@ public static class Manager
             default: // update
                 foreach (var (key, value) in (body as JsonObject)?.ToList() ?? new())
                     if (!IdKeys(resource).Contains(key, StringComparer.OrdinalIgnoreCase)) J.Set(target, key, value?.DeepClone());
-                Derive(site, resource, target);
-                return (Answer(resource, target), null);
+                Derive(site, resource, target, true);
+                return (Answer(site, resource, target), null);
         }
     }
 
-    static JsonNode Answer(string resource, JsonObject record) => RecordReplies.Contains(resource) ? record.DeepClone() : J.Str(record, "ExternalId");
+    /// <summary>What saving answers: a debit or a collection its receipt (with the figures that follow from it), a ticket the record, else the id.</summary>
+    static JsonNode Answer(Site site, string resource, JsonObject record)
+    {
+        Ledger.Settle(site);
+        return resource switch
+        {
+            "debit" => record["DebitPrintDto"]?.DeepClone(), "detaliedcollection" => record["PrintData"]?.DeepClone(),
+            _ => RecordReplies.Contains(resource) ? record.DeepClone() : J.Str(record, "ExternalId"),
+        };
+    }
 
     static string[] IdKeys(string resource) => OtherIds.TryGetValue(resource, out var other) ? BaseIds.Append(other).ToArray() : BaseIds;
 
@@ -228,13 +246,27 @@ public static class Manager
         anyValue != null ? x.Any(p => p.Value is JsonValue v && string.Equals(v.ToString(), anyValue, StringComparison.OrdinalIgnoreCase))
             : id != null && IdKeys(resource).Any(k => string.Equals(J.Str(x, k), id, StringComparison.OrdinalIgnoreCase)));
 
+    /// <summary>Query keys the app sends under another name than the record's field: query key → record field.</summary>
+    static readonly Dictionary<string, string> QueryFields = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["cashExternalId"] = "CashEntryExternalId", ["personnelExternalId"] = "PersonelExternalId",
+    };
+
     /// <summary>
     /// Query filters: searchText/search/text match any text property; any other value must equal
-    /// the record's property of that name, when the record has one. "only..."/"has..." flags
-    /// filter only when True; empty values, page numbers and the record's own id are not filters.
+    /// the record's property of that name (QueryFields maps other names; an item kept as an object
+    /// matches by its Id), when the record has one; X...Start/X...End bound the record's date X.
+    /// "only..."/"has..." flags filter only when True; empty values, page numbers and the record's own id are not filters.
     /// </summary>
     static IEnumerable<JsonObject> Filter(JsonArray items, Dictionary<string, string> query) => items.OfType<JsonObject>().Where(x => query.All(q =>
     {
+        var key = QueryFields.GetValueOrDefault(q.Key, q.Key);
+        var start = key.EndsWith("Start", StringComparison.OrdinalIgnoreCase);
+        var field = start ? key[..^5] : key.EndsWith("End", StringComparison.OrdinalIgnoreCase) ? key[..^3] : null;
+        if (field != null && J.Has(x, field))
+            return !DateTime.TryParse(q.Value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var bound)
+                || !DateTime.TryParse(J.Str(x, field), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var at)
+                || (start ? at >= bound : at < bound.AddDays(1));
         if (PageKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) || BaseIds.Contains(q.Key, StringComparer.OrdinalIgnoreCase)) return true;
         if (SearchKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase))
             return x.Any(p => p.Value is JsonValue v && v.ToString().Contains(q.Value, StringComparison.OrdinalIgnoreCase));
@@ -244,7 +276,8 @@ public static class Manager
                 || x.Where(p => p.Key.EndsWith("Date", StringComparison.OrdinalIgnoreCase)).Select(p => DateTime.TryParse(p.Value?.ToString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var d) ? d : (DateTime?)null).FirstOrDefault(d => d != null) is not { } date
                 || (FromKeys.Contains(q.Key, StringComparer.OrdinalIgnoreCase) ? date >= limit : date < limit.AddDays(1));
         if ((q.Key.StartsWith("only", StringComparison.OrdinalIgnoreCase) || q.Key.StartsWith("has", StringComparison.OrdinalIgnoreCase)) && q.Value == "False") return true;
-        return !J.Has(x, q.Key) || string.Equals(J.Str(x, q.Key), q.Value, StringComparison.OrdinalIgnoreCase);
+        var value = x.FirstOrDefault(p => p.Key.Equals(key, StringComparison.OrdinalIgnoreCase)).Value;
+        return !J.Has(x, key) || string.Equals(value is JsonObject item ? J.Str(item, "Id") : value?.ToString(), q.Value, StringComparison.OrdinalIgnoreCase);
     }));
 
     /// <summary>
@@ -261,9 +294,15 @@ public static class Manager
                 {
                     rows.Remove(row);
                     removed.Add(J.Str(row, "BankTransactionExternalId"));
+                    // The approved one keeps its split, the account (cash box) it came in on and its amount.
+                    if (path.EndsWith("approved") && body.DeepClone() is JsonObject matched)
+                    {
+                        J.Set(matched, "CashExternalId", J.Str(account["BankDetail"], "CashExternalId"));
+                        J.Set(matched, "Amount", row["Amount"]?.DeepClone());
+                        site.Arr("banktransaction")?.Add(matched);
+                    }
                 }
         if (removed.Count == 0) return (null, "The record was not found.");
-        if (path.EndsWith("approved")) site.Arr("banktransaction")?.Add(body.DeepClone());
         return (removed, null);
     }
 
@@ -370,7 +409,7 @@ public static class Manager
     }
 
     /// <summary>What the server fills in on saving a debit or a collection: the person's name, the amount and the date the lists show.</summary>
-    static void Derive(Site site, string resource, JsonObject record)
+    static void Derive(Site site, string resource, JsonObject record, bool update = false)
     {
         if (resource == "ticket") { DeriveTicket(site, record); return; }
         if (resource == "maintenance/device") { DeriveDevice(site, record); return; }
@@ -408,12 +447,24 @@ public static class Manager
         var person = site.Arr("person")?.OfType<JsonObject>().FirstOrDefault(p => J.Str(p, "ProfileExternalId") == J.Str(record, "ProfileExternalId"));
         if (person != null) J.Set(record, "ProfileName", J.Str(person, "FullName"));
         J.Set(record, "Currency", J.Str(record, "Currency") ?? "TL");
+        J.Set(record, "SavedDate", DateTime.Now.ToString("s"));
         if (resource == "debit") { J.Set(record, "Amount", record["Total"]?.DeepClone()); return; }
-        var lines = (record["ApartmentAmounts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()
-            .SelectMany(a => (a["Categories"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(c => (Apartment: a, Category: c))).ToList();
-        if (lines.Count > 0)
+        var lines = Ledger.Lines(record);
+        // An update keeps the amount, unit and category sent: where they differ from the lines, the collection becomes that one line.
+        if (update && lines.Count > 0 && (Ledger.Num(record, "Amount") != lines.Sum(l => Ledger.Num(l.Category, "Value"))
+            || J.Str(record, "ApartmentExternalId") != J.Str(lines[0].Apartment, "ApartmentExternalId") || J.Str(record, "CategoryExternalId") != J.Str(lines[0].Category, "VoucherCategoryExternalId")))
         {
-            J.Set(record, "Amount", lines.Sum(l => decimal.TryParse(J.Str(l.Category, "Value"), NumberStyles.Any, CultureInfo.InvariantCulture, out var v) ? v : 0));
+            J.Set(record, "ApartmentAmounts", new JsonArray(new JsonObject
+            {
+                ["ApartmentExternalId"] = J.Str(record, "ApartmentExternalId"), ["ApartmentName"] = J.Str(Find(site.Arr("site/apartments"), "site/apartments", J.Str(record, "ApartmentExternalId")), "ApartmentName"),
+                ["Categories"] = new JsonArray(new JsonObject { ["VoucherCategoryExternalId"] = J.Str(record, "CategoryExternalId"), ["Value"] = Ledger.Num(record, "Amount"),
+                    ["Name"] = J.Str(Find(site.Arr("detaliedcollection/categorylist"), "detaliedcollection/categorylist", J.Str(record, "CategoryExternalId")), "Name") }),
+            }));
+            lines = Ledger.Lines(record);
+        }
+        else if (lines.Count > 0)
+        {
+            J.Set(record, "Amount", lines.Sum(l => Ledger.Num(l.Category, "Value")));
             J.Set(record, "ApartmentExternalId", J.Str(lines[0].Apartment, "ApartmentExternalId"));
             J.Set(record, "CategoryExternalId", J.Str(lines[0].Category, "VoucherCategoryExternalId"));
         }
@@ -422,13 +473,14 @@ public static class Manager
         // The receipt the printer prints.
         J.Set(record, "PrintData", new JsonObject
         {
-            ["CollectionExternalId"] = J.Str(record, "ExternalId"), ["SiteName"] = J.Str(site["site/detail"]?["SiteInfoDto"], "Name"),
+            ["CollectionExternalId"] = J.Str(record, "ExternalId"), ["SiteName"] = J.Str(site["site/detail"]?["SiteInfoDto"], "Name"), ["DocumentType"] = "TAHSİLAT MAKBUZU",
+            ["CreatedDate"] = DateTime.Now.ToString("dd.MM.yyyy"), ["CreatedBy"] = J.Str(record, "SavedBy"),
             ["DocumentDate"] = DateTime.TryParse(J.Str(record, "CollectionDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var day) ? day.ToString("dd.MM.yyyy") : null, ["UserName"] = J.Str(record, "ProfileName"), ["DocumentNumber"] = J.Str(record, "DocumentNumber"),
-            ["Total"] = J.Str(record, "Amount"), ["Description"] = J.Str(record, "Description"),
+            ["Total"] = Ledger.Money(Ledger.Num(record, "Amount"), J.Str(record, "Currency")), ["Description"] = J.Str(record, "Description"),
             ["Apartments"] = new JsonArray(lines.GroupBy(l => l.Apartment).Select(a => (JsonNode)new JsonObject
             {
                 ["Name"] = J.Str(a.Key, "ApartmentName"),
-                ["Categories"] = new JsonArray(a.Select(l => (JsonNode)new JsonObject { ["Name"] = J.Str(l.Category, "Name"), ["Value"] = J.Str(l.Category, "Value") }).ToArray()),
+                ["Categories"] = new JsonArray(a.Select(l => (JsonNode)new JsonObject { ["Name"] = J.Str(l.Category, "Name"), ["Value"] = Ledger.Money(Ledger.Num(l.Category, "Value"), J.Str(record, "Currency")) }).ToArray()),
             }).ToArray()),
         });
     }

@@ -22,7 +22,7 @@ public static class People
             var id = J.Str(person, "ExternalId");
             return path.EndsWith("statementurl")
                 ? (new JsonObject { ["Url"] = $"https://managerapi.velledor.example/files/statement-{id}.pdf", ["ProfileExternalId"] = id }, null, null)
-                : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Debt")}", null, null);
+                : ($"https://pay.velledor.example/pos/{id}?amount={J.Str(person, "Balance")}", null, null);
         }
         // Persons with no connected user, as the person picker of an approval asks (the list goes on in the generic store).
         if (method == "GET" && path == "person/list" && query.Remove("onlyNotConnected", out var only) && only == "True") query["Status"] = "1";
@@ -100,6 +100,8 @@ public static class People
                 J.Set(target, "Status", 2);
                 J.Set(target, "IsPending", false);
                 J.Set(target, "ProfileTypeId", body?["ProfileTypeId"]?.DeepClone());
+                // A new person's user type, as chosen (connecting onto an existing person chooses none).
+                if (target == request) J.Set(target, "ProfileType", J.Str(site.Arr("person/profiletypes")?.OfType<JsonObject>().FirstOrDefault(t => J.Str(t, "Id") == J.Str(body, "ProfileTypeId")), "Name"));
                 return (J.Str(target, "ExternalId"), null, null);
             }
             case "communication/preview":

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -8,13 +10,31 @@ namespace ZalleVia.Tests
     /// <summary>The money jobs: bank movements, special offers, collections, debits and current accounts.</summary>
     public class MoneyJobTests
     {
-        static void OpenBankAccount(string name)
+        static readonly CultureInfo Turkish = new CultureInfo("tr-TR");
+
+        /// <summary>An amount as the app writes it: 1.250,00 TL.</summary>
+        static string Money(decimal value) => string.Format(Turkish, "{0:#,0.00} TL", value);
+
+        /// <summary>The amount the screen shows on the line after the text.</summary>
+        static decimal AmountAfter(string text) =>
+            decimal.Parse(Regex.Match(Screen, Regex.Escape(text) + "\\s+\"(-?[\\d.]+,\\d\\d) TL\"").Groups[1].Value, NumberStyles.Number, Turkish);
+
+        /// <summary>Logs in and reads the dashboard's bank and cash balance once it has loaded.</summary>
+        static decimal LogInToTheBalance()
         {
             LogIn();
-            WaitFor("[MainPage]");
+            WaitFor(" TL\"");
+            return AmountAfter("\"Banka / Kasa Bakiyesi\"");
+        }
+
+        /// <summary>Opens the account from the bank tab; returns the dashboard's balance before.</summary>
+        static decimal OpenBankAccount(string name)
+        {
+            var balance = LogInToTheBalance();
             Tap("Tappable \"Banka\"");
             TapRow(name);
             WaitFor("[BankDetailView]");
+            return balance;
         }
 
         [Fact]
@@ -25,7 +45,9 @@ namespace ZalleVia.Tests
             Tap("Tappable \"Banka\"");
             Assert.Contains("Main cash box", WaitFor("Bank account"));
             Tap("SvgView");
-            Assert.Contains("+300,00 TL", WaitFor("[BankDifferencePopup]"));
+            var popup = WaitFor("[BankDifferencePopup]");
+            Assert.Matches("\"Bankadaki Bakiye\"\\s+\"1.500,00 TL\"", popup);
+            Assert.Contains("Bakiye Farkı", popup);
         }
 
         [Fact]
@@ -34,20 +56,23 @@ namespace ZalleVia.Tests
             OpenBankAccount("Deposit account");
             Tap("Tümünü Sil");
             Tap("Eminim");
-            var screen = WaitFor("Listelenecek kayıt bulunamadı.");
+            var screen = WaitFor("The bank movements were deleted.");
             Assert.DoesNotContain("AIDAT HAZIRAN", screen);
         }
 
         [Fact]
-        public void ApprovingAMovementMatchedToItsResidentTakesItOffTheList()   // job 25
+        public void ApprovingAMovementMatchedToItsResidentTakesItOffTheListIntoTheCashBalance()   // job 25
         {
-            OpenBankAccount("Bank account");
+            var balance = OpenBankAccount("Bank account");
             TapRow("AYSE KAYA AIDAT MAYIS");
             Assert.Contains("Heating", WaitFor("Tamamı işlendi"));
             Tap("Onayla");
             var screen = WaitFor("[BankDetailView]");
             Assert.DoesNotContain("AYSE KAYA AIDAT MAYIS", screen);
             Assert.Contains("EFT ELIF SAHIN", screen);
+            Do("back");
+            Tap("Tappable \"Özet\"");
+            WaitFor(Money(balance + 1000));
         }
 
         [Fact]
@@ -93,31 +118,55 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ACollectionRecordedFromAResidentIsListedAndItsReceiptPrinted()   // jobs 38-40
+        public void ACollectionRecordedFromAResidentIsPrintedCorrectedAndCountedInTheBalances()   // jobs 38-40
         {
             var printer = Path.Combine(Path.GetTempPath(), $"zallevia-printer-{Guid.NewGuid():N}.bin");
             var device = (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model);
             Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", printer);
             try
             {
-                OpenMenu("Tahsilatlar");
+                var balance = LogInToTheBalance();
+                Tap("Tappable \"Menü\"");
+                TapRow("Tahsilatlar");
                 Tap("Toolbar \"Yeni\"");
                 Pick("Picker \"Seçiniz\"", "Main cash box");
                 TapAfter("Kişi Seçiniz");
                 TapRow("Ayşe Kaya");
                 WaitFor("Heating");
+                var owed = AmountAfter("Tappable \"A Block 1\"");
                 Do($"type {Find("Tahsil Edilecek Tutar") + 2} 1000");
                 Do($"type {After("Belge No") + 1} T-77");
                 Tap("Kaydet");
-                WaitFor("1.000,00 TL");
-                TapRow("Ayşe Kaya");
-                WaitFor("[CollectionDetailView]");
-                Tap("Toolbar \"\"");
-                Tap("Evet");
+                // The print prompt stays over the refreshed list until it is answered.
+                WaitFor("yazdırmak ister misiniz?");
+                Assert.Contains("1.000,00 TL", TapLast("Evet"));
                 var receipt = System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(printer));
                 Assert.Contains("Oak Court", receipt);
                 Assert.Contains("T-77", receipt);
-                Assert.Contains("1000", receipt);
+                Assert.Contains("1.000,00 TL", receipt);
+
+                TapRow("Ayşe Kaya");
+                WaitFor("[CollectionDetailView]");
+                Pick("of [Dues", "Heating");
+                Do($"type {Find("Tahsil Edilecek Tutar") + 2} 800");
+                Tap("Kaydet");
+                Tap("Evet");
+                WaitFor("yazdırmak ister misiniz?");
+                TapLast("Hayır");
+                TapRow("800,00 TL");
+                Assert.Contains("= \"Heating\"", WaitFor("= 800"));
+
+                // What Ayşe owes and the cash follow the corrected collection.
+                Do("back");
+                Tap("Toolbar \"Yeni\"");
+                TapAfter("Kişi Seçiniz");
+                TapRow("Ayşe Kaya");
+                WaitFor("Heating");
+                Assert.Equal(owed - 800, AmountAfter("Tappable \"A Block 1\""));
+                Do("back");
+                Do("back");
+                Tap("Tappable \"Özet\"");
+                WaitFor(Money(balance + 800));
             }
             finally
             {
@@ -133,7 +182,7 @@ namespace ZalleVia.Tests
             Tap("Toolbar \"Yeni\"");
             TapAfter("Borçlandırılacak Kişi");
             TapRow("Ayşe Kaya");
-            Pick("of [A Block 1", "A Block 1");
+            Pick("of [A Block 1]", "A Block 1");   // only her unit
             Pick("of [Dues", "Dues");
             Tap("Ekle");
             Pick("of [Monthly dues", "Monthly dues");

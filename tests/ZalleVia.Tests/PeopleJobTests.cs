@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Xunit;
 using static ZalleVia.Tests.AppSession;
 
@@ -25,7 +26,7 @@ namespace ZalleVia.Tests
         public void DashboardShowsTheUserAndTheFiguresCountedFromTheSitesRecords()
         {
             LogIn();
-            var screen = WaitFor("20.000,00 TL");
+            var screen = WaitFor(" TL\""); // the bank and cash balance, once the figures have loaded
             Assert.Contains("\"Deniz Aydın\"", screen);
             Assert.Matches("Tappable \"Ödenmemiş Faturalar\"\\s+\"2\"", screen);
         }
@@ -34,7 +35,7 @@ namespace ZalleVia.Tests
         public void BellListsNotificationsAndATapOpensTheLinkedScreen()
         {
             LogIn();
-            WaitFor("20.000,00 TL");
+            WaitFor(" TL\"");
             Tap("Tappable \"1\"");
             WaitFor("The water invoice of June is unpaid.");
             TapRow("Water invoice");
@@ -45,11 +46,11 @@ namespace ZalleVia.Tests
         public void SiteFinanceShowsTheSafesAndThePeriodFilterOfTheCharts()
         {
             LogIn();
-            WaitFor("20.000,00 TL");
+            var balance = Regex.Match(WaitFor(" TL\""), "\"Banka / Kasa Bakiyesi\"\\s+\"([\\d.]+,\\d\\d) TL\"").Groups[1].Value;
             Tap("\"Oak Court\"");
-            var safes = WaitFor("Garanti Bank");
-            Assert.Contains("\"15.800,00 TL\"", safes);
-            Assert.Contains("\"+20.000,00 ", safes);
+            var safes = WaitFor("Deposit account");
+            Assert.Matches("\"Deposit account\"\\s+\"5.000,00 TL\"", safes);
+            Assert.Contains($"\"+{balance} ", safes); // the safes add up to the dashboard's balance
             Tap("\"Gelir\"");
             Tap("3 Aylık");
             Tap("6 Aylık");
@@ -60,7 +61,7 @@ namespace ZalleVia.Tests
         public void UnpaidInvoicesListAndFilterByDateRange()
         {
             LogIn();
-            WaitFor("20.000,00 TL");
+            WaitFor(" TL\"");
             Tap("Ödenmemiş Faturalar");
             WaitFor("EL-2024-05");
             Tap("Filtre");

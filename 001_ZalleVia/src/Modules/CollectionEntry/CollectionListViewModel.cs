@@ -64,8 +64,7 @@ namespace ZalleVia.Modules.CollectionEntry
             InternalEndDate = new ValidatableProperty<DateTime?>();
             Cashes = new ObservableRangeCollection<KeyValueDto>();
 
-            // The refresh event reuses the reset with true, so any open popup is closed first.
-            Event.Subscribe("CollectionListRefresh", () => { ResetFilterCommand?.Execute(true); });
+            Event.Subscribe("CollectionListRefresh", () => { ResetFilterCommand?.Execute(false); });
 
             InitCommands();
             Init();
@@ -105,9 +104,10 @@ namespace ZalleVia.Modules.CollectionEntry
                     ResetPagination();
 
                     await LoadData(true, false, LoadListItems);
-                    // The popup is replaced rather than set to null. Because of this,
-                    // AddValidations never runs again and the compare rule is never added twice.
-                    FilterPopup = new CollectionFilterPopup { BindingContext = this };
+                    // A popup already shown is replaced rather than set to null, so AddValidations
+                    // (run on the first show) never adds the compare rule twice.
+                    if (FilterPopup != null)
+                        FilterPopup = new CollectionFilterPopup { BindingContext = this };
                     ValidateFields();
                     IsFilterRunning = false;
                 

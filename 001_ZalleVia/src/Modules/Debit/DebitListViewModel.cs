@@ -37,11 +37,10 @@ namespace ZalleVia.Modules.Debit
 
             CategoryList = new ObservableRangeCollection<KeyValueDto>();
 
-            // Passing true tells the reset to close any open popup first, then clear every filter
-            // and reload from the first page.
+            // Clears every filter and reloads from the first page; an open popup (the print prompt) stays.
             Event.Subscribe<DebitDetailDto>("DebitListRefresh", (debit) =>
             {
-                ResetFilterCommand?.Execute(true);
+                ResetFilterCommand?.Execute(false);
             });
 
             // Removes only the matching row locally, with no reload. An id that is not in the

@@ -98,7 +98,7 @@ namespace ZalleVia.Modules.SpecialOffers
             // fetched twice.
             if (e.PropertyName == nameof(SelectedCategory) && SelectedCategory != null && SelectedCategory.ExternalId != CurrentCategoryId)
             {
-                CurrentCategoryId = SelectedCategory.ExternalId;
+                CurrentCategoryId = HasCategory ? SelectedCategory.ExternalId : null;
                 // LoadListItems clears Campaigns only when PageNumber is 0, so pagination must be
                 // reset before loading a new category.
                 ResetPagination();
