@@ -3,7 +3,7 @@
 // GET pos/{paymentId} is its page, and a card posted there ({cardNumber, cardDate, cardFullName}) pays it.
 // A well-formed card number (13 to 19 digits passing the Luhn check) is accepted, an empty or malformed
 // one refused; no bank is asked. Paying records the collection for the person, carrying the payment id,
-// and takes the amount off the person's debt and balance. The answer is what the page passes to the app:
+// over the units and categories owed (the ledger then takes it off what the person owes). The answer is what the page passes to the app:
 // {Result: "PaymentSuccess" or "PaymentFail", Message}.
 using System.Globalization;
 using System.Net;
@@ -17,18 +17,24 @@ public static class Payments
     {
         public Site Site;
         public JsonObject Person;
+        public JsonArray Lines;
         public decimal Amount;
         public bool Paid;
     }
 
     static readonly Dictionary<string, Payment> payments = new();
 
-    /// <summary>A new payment of the person's open debt (called under the data lock); the address of its page.</summary>
+    /// <summary>A new payment of the person's open debt (called under the data lock, the figures settled); the address of its page.</summary>
     public static string Open(Site site, JsonObject person)
     {
         var id = Guid.NewGuid().ToString();
-        var debt = decimal.TryParse(J.Str(person, "Debt"), NumberStyles.Any, CultureInfo.InvariantCulture, out var d) ? d : 0;
-        payments[id] = new Payment { Site = site, Person = person, Amount = debt };
+        // What the person owes, per unit and category (as the ledger lists it): the lines the payment pays.
+        var owed = site.Arr("banktransaction/userbankdetail")?.OfType<JsonObject>().FirstOrDefault(d => J.Str(d, "ExternalId") == (J.Str(person, "ProfileExternalId") ?? J.Str(person, "ExternalId")));
+        var lines = new JsonArray((owed?["Apartments"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(a => (JsonObject)a.DeepClone()).ToArray());
+        foreach (var unit in lines.OfType<JsonObject>())
+            foreach (var category in (unit["Categories"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Where(c => Ledger.Num(c, "Value") <= 0).ToList())
+                ((JsonArray)unit["Categories"]).Remove(category);
+        payments[id] = new Payment { Site = site, Person = person, Lines = lines, Amount = Ledger.Lines(new JsonObject { ["ApartmentAmounts"] = lines.DeepClone() }).Sum(l => Ledger.Num(l.Category, "Value")) };
         return $"https://pay.velledor.example/pos/{id}";
     }
 
@@ -57,15 +63,12 @@ public static class Payments
             if (refused == null)
             {
                 payment.Paid = true;
-                var unit = (payment.Person["Apartments"] as JsonArray)?.FirstOrDefault();
+                // The collection pays the lines owed when the link was made; the ledger then lowers what the person owes.
                 Manager.Do(payment.Site, "create", "detaliedcollection", null, new(), new JsonObject
                 {
                     ["ProfileExternalId"] = J.Str(payment.Person, "ProfileExternalId"), ["PayExternalId"] = id,
-                    ["CollectionDate"] = DateTime.Now.ToString("s"), ["Amount"] = payment.Amount, ["Currency"] = currency,
-                    ["ApartmentExternalId"] = J.Str(unit, "ExternalId"), ["ApartmentName"] = $"{J.Str(unit, "BlockName")} {J.Str(unit, "Name")}".Trim(), ["Description"] = "Card payment",
+                    ["CollectionDate"] = DateTime.Now.ToString("s"), ["Currency"] = currency, ["ApartmentAmounts"] = payment.Lines.DeepClone(), ["Description"] = "Card payment",
                 });
-                foreach (var key in new[] { "Debt", "Balance" })
-                    J.Set(payment.Person, key, (decimal.TryParse(J.Str(payment.Person, key), NumberStyles.Any, CultureInfo.InvariantCulture, out var v) ? v : 0) - payment.Amount);
             }
         }
         await J.Send(ctx, 200, new JsonObject { ["Result"] = refused == null ? "PaymentSuccess" : "PaymentFail", ["Message"] = refused ?? "The payment is approved." });

@@ -101,6 +101,8 @@ public static class People
                 J.Set(target, "Status", 2);
                 J.Set(target, "IsPending", false);
                 J.Set(target, "ProfileTypeId", body?["ProfileTypeId"]?.DeepClone());
+                // A new person's user type, as chosen (connecting onto an existing person chooses none).
+                if (target == request) J.Set(target, "ProfileType", J.Str(site.Arr("person/profiletypes")?.OfType<JsonObject>().FirstOrDefault(t => J.Str(t, "Id") == J.Str(body, "ProfileTypeId")), "Name"));
                 return (J.Str(target, "ExternalId"), null, null);
             }
             case "communication/preview":
