@@ -136,5 +136,15 @@ namespace ZalleVia.Tests
             Type("Şifre", "Velledor.2024");
             return Tap("Giriş Yap");
         }
+
+        /// <summary>Logs in and opens the person's row on the persons tab.</summary>
+        public static void OpenPerson(string name)
+        {
+            LogIn();
+            WaitFor("[MainPage]");
+            Tap("\"Kişiler\"");
+            TapRow(name);
+            WaitFor("[ConnectedPersonDetail]");
+        }
     }
 }

@@ -117,13 +117,30 @@ namespace ZalleVia.Tests
             Assert.Contains("Tappable \"BOYA20\"", WaitFor("[CampaignSummaryPage]"));
         }
 
-        [Fact]
-        public void ACollectionRecordedFromAResidentIsPrintedCorrectedAndCountedInTheBalances()   // jobs 38-40
+        /// <summary>Works the job on a SUNMI terminal (the model named, else the V1s-G) whose receipt printer
+        /// writes to a file of its own, which the job is given.</summary>
+        static void OnTerminal(Action<string> job, string terminal = null)
         {
             var printer = Path.Combine(Path.GetTempPath(), $"zallevia-printer-{Guid.NewGuid():N}.bin");
             var device = (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model);
             Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", printer);
-            try
+            Environment.SetEnvironmentVariable("ZALLEVIA_TERMINAL", terminal);
+            try { job(printer); }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", null);
+                Environment.SetEnvironmentVariable("ZALLEVIA_TERMINAL", null);
+                (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = device;
+                File.Delete(printer);
+            }
+        }
+
+        static string Printed(string printer) => System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(printer));
+
+        [Fact]
+        public void ACollectionRecordedFromAResidentIsPrintedCorrectedAndCountedInTheBalances()   // jobs 38-40
+        {
+            OnTerminal(printer =>
             {
                 var balance = LogInToTheBalance();
                 Tap("Tappable \"Menü\"");
@@ -140,12 +157,12 @@ namespace ZalleVia.Tests
                 // The print prompt stays over the refreshed list until it is answered.
                 WaitFor("yazdırmak ister misiniz?");
                 Assert.Contains("1.000,00 TL", TapLast("Evet"));
-                var receipt = System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(printer));
+                var receipt = Printed(printer);
                 Assert.Contains("Oak Court", receipt);
                 Assert.Contains("T-77", receipt);
                 Assert.Contains("1.000,00 TL", receipt);
 
-                TapRow("Ayşe Kaya");
+                TapRow("1.000,00 TL");
                 WaitFor("[CollectionDetailView]");
                 Pick("of [Dues", "Heating");
                 Do($"type {Find("Tahsil Edilecek Tutar") + 2} 800");
@@ -167,22 +184,16 @@ namespace ZalleVia.Tests
                 Do("back");
                 Tap("Tappable \"Özet\"");
                 WaitFor(Money(balance + 800));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("ZALLEVIA_PRINTER", null);
-                (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = device;
-                File.Delete(printer);
-            }
+            });
         }
 
-        static void CreateDebit(string amount)
+        static void CreateDebit(string amount, string person = "Ayşe Kaya", string unit = "A Block 1")
         {
             OpenMenu("Borçlandırmalar");
             Tap("Toolbar \"Yeni\"");
             TapAfter("Borçlandırılacak Kişi");
-            TapRow("Ayşe Kaya");
-            Pick("of [A Block 1]", "A Block 1");   // only her unit
+            TapRow(person);
+            Pick($"of [{unit}]", unit);   // only the person's unit
             Pick("of [Dues", "Dues");
             Tap("Ekle");
             Pick("of [Monthly dues", "Monthly dues");
@@ -210,6 +221,33 @@ namespace ZalleVia.Tests
             Tap("Sil");
             Tap("Evet");
             Assert.DoesNotContain("480,00 TL", WaitFor("[DebitListView]"));
+        }
+
+        [Fact]
+        public void ADebtIsPaidByCardOnTheTerminalAndItsReceiptPrinted()   // job 22
+        {
+            CreateDebit("640", "Mehmet Demir", "A Block 2");
+            WaitFor("640,00 TL");
+            OnTerminal(printer =>
+            {
+                OpenPerson("Mehmet Demir");
+                Tap("Kredi Kartı");
+                WaitFor("WebView https://pay.velledor.example/pos/");
+                Do("card 4111111111111112");
+                WaitFor("The card number is not valid.");
+                Assert.False(File.Exists(printer));
+                Do("card 4111111111111111 12/28 MEHMET DEMIR");
+                WaitFor("Tahsilat fişiniz bastırılıyor");
+                var receipt = Printed(printer);
+                Assert.Contains("Mehmet Demir", receipt);
+                Assert.Contains("640,00 TL", receipt);
+                Do("back");
+                WaitFor("\"0,00 TL (B)\"");
+                Do("back");
+                Tap("Tappable \"Menü\"");
+                TapRow("Tahsilatlar");
+                Assert.Contains("Mehmet Demir", WaitFor("640,00 TL"));
+            }, "P2-EU");
         }
 
         [Fact]
