@@ -116,7 +116,7 @@ public static class Manager
         {
             (site.MyProfileId, site.MyName) = (myProfileId, J.Str(user["User"], "Fullname"));
             // The tour routes know the user: a tour is started by them, with notes in their language.
-            (reply, error) = Tours.Route(site, user, siteId, request.Method, path, body) ?? Route(site, request.Method, path, query, body);
+            (reply, error) = Tours.Route(site, user, request.Method, path, body) ?? Route(site, request.Method, path, query, body);
         }
         // Deleting all of an account's movements answers with the message the app shows.
         await Reply(ctx, reply, error, path == "banktransaction/all-delete" ? "The bank movements were deleted." : null);

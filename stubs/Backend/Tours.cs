@@ -11,7 +11,7 @@ namespace ZalleVia.Backend;
 public static class Tours
 {
     /// <summary>The answer of a tour route, or null to let the generic store go on (with the body as amended here).</summary>
-    public static (JsonNode, string)? Route(Site site, JsonObject user, int siteId, string method, string path, JsonNode body)
+    public static (JsonNode, string)? Route(Site site, JsonObject user, string method, string path, JsonNode body)
     {
         var seg = path.Split('/');
         if (seg is ["control-lists"] && method is "POST" or "PUT" && body is JsonObject list)
@@ -26,7 +26,7 @@ public static class Tours
         }
         if (method == "GET" && seg is ["tourroutes", var routeId, "detail"])
             return Find(site, "tourroutes", routeId)?.DeepClone() is JsonObject route ? (WithLists(site, route), null) : (null, "The record was not found.");
-        if (method == "POST" && seg is ["securitytours"]) return Start(site, user, siteId, J.Str(body, "securityPointExternaId"));
+        if (method == "POST" && seg is ["securitytours"]) return Start(site, user, J.Str(body, "securityPointExternaId"));
         if (method == "PUT" && seg is ["securitytours"]) return Finish(site, body as JsonObject);
         if (method == "PUT" && seg is ["securitytours", var tourId, "controlpoints", "images"])
         {
@@ -66,7 +66,7 @@ public static class Tours
         return route;
     }
 
-    static (JsonNode, string) Start(Site site, JsonObject user, int siteId, string routeId)
+    static (JsonNode, string) Start(Site site, JsonObject user, string routeId)
     {
         if (Find(site, "tourroutes", routeId)?.DeepClone() is not JsonObject route) return (null, "The record was not found.");
         var now = DateTime.Now;
@@ -95,8 +95,8 @@ public static class Tours
         {
             ["ExternalId"] = J.Str(tour, "ExternalId"), ["TourRouteExternalId"] = routeId, ["TourName"] = J.Str(route, "Name"),
             ["StartDate"] = now.ToString("s"), ["State"] = 3, ["HasUnreadedPoint"] = false,
-            ["EmployeeExternalId"] = J.Str((user["Profiles"] as JsonArray)?.FirstOrDefault(p => J.Str(p, "SiteId") == siteId.ToString()), "ProfileGuid"),
-            ["EmployeeName"] = J.Str(user["User"], "Fullname"),
+            ["EmployeeExternalId"] = site.MyProfileId,
+            ["EmployeeName"] = site.MyName,
         });
         return (tour, null);
     }
