@@ -28,6 +28,8 @@ namespace ZalleVia.Host
         ZalleVia.CustomControls.PaymentWebView paymentPage;
         Func<Application> create;
         string caption;
+        // The first element of the popup on top, when one is open: a popup lets no touch through to what is under it.
+        int firstTouchable;
 
         AppHost(MainLoop loop) { Loop = loop; }
 
@@ -37,6 +39,8 @@ namespace ZalleVia.Host
             ZalleVia.App.DeviceDensity = Device.Info.ScalingFactor;
             ZalleVia.App.DeviceWidth = Device.Info.ScaledScreenSize.Width;
             ZalleVia.App.DeviceHeight = Device.Info.ScaledScreenSize.Height;
+            // The package name a phone reports is the Android head's ApplicationId.
+            Xamarin.Essentials.AppInfo.PackageName = "com.zallevia.droid";
             // With a receipt printer (ZALLEVIA_PRINTER) the phone is the printing terminal the app prints on, a SUNMI V1s-G.
             if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ZALLEVIA_PRINTER")))
                 (Xamarin.Essentials.DeviceInfo.Manufacturer, Xamarin.Essentials.DeviceInfo.Model) = ("SUNMI", "V1s-G");
@@ -223,6 +227,7 @@ namespace ZalleVia.Host
                     case "tap": case "type": case "pick":
                         var n = int.Parse(arg1) - 1;
                         if (n < 0 || n >= items.Count) throw new ArgumentException("no element " + arg1);
+                        if (n < firstTouchable) throw new InvalidOperationException($"#{arg1} is under the open popup and takes no touches");
                         items[n].Act(verb == "tap" ? null : rest ?? "");
                         break;
                     default:
@@ -276,6 +281,7 @@ namespace ZalleVia.Host
         string Render()
         {
             items.Clear();
+            firstTouchable = 0;
             var sb = new StringBuilder();
             foreach (var m in Messages) sb.AppendLine(m);
             Messages.Clear();
@@ -294,6 +300,7 @@ namespace ZalleVia.Host
             foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
             {
                 sb.AppendLine($"-- popup [{popup.GetType().Name}]");
+                firstTouchable = items.Count;
                 Walk(popup, sb, 0);
             }
             foreach (var progress in Acr.UserDialogs.UserDialogs.Showing)

@@ -173,7 +173,7 @@ namespace ZalleVia.Tests
                 AppSession.WaitFor("[ForceUpdateView]");
             }
             finally { AppSession.Backend.MinimumAppVersion = 800; }
-            Assert.Contains("[open] https://play.google.com/store/apps/details?id=", AppSession.Tap("Güncelle"));
+            Assert.Contains("[open] https://play.google.com/store/apps/details?id=com.zallevia.droid", AppSession.Tap("Güncelle"));
         }
 
         [Fact] // job 30

@@ -119,6 +119,9 @@ namespace ZalleVia.Tests
             WaitFor("Residents' meeting");
             Tap("Önceki");
             WaitFor("Birthday party");
+            // The detail's count badge, beside "Önceki", follows the pending count as one is rejected.
+            int Pending() => int.Parse(System.Text.RegularExpressions.Regex.Match(Screen, "\"Önceki\".*\n\\s*\"(\\d+)\"").Groups[1].Value);
+            var pending = Pending();
             Tap("Reddet");
             Tap("Eminim");
             // Rejecting offers to message the resident, then moves on to the next pending one.
@@ -126,6 +129,7 @@ namespace ZalleVia.Tests
             Tap("Gönder");
             WaitFor("E-posta gönderiminiz başarıyla kaydedilmiştir.");
             WaitFor("Residents' meeting");
+            Assert.Equal(pending - 1, Pending());
             // Approving it here puts it in the approved tab; the rejected one is in neither.
             TapLast("Tamam");
             Tap("Onayla");

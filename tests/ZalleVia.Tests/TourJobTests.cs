@@ -155,13 +155,18 @@ namespace ZalleVia.Tests
             Assert.Contains($"\"{Route}\"", Screen);
             Assert.Contains("Tur Başlangıcı", Screen);
             Tap("NFC Okut");
+            var firstRead = System.Diagnostics.Stopwatch.StartNew();
             Do($"nfc {Tag}");
             WaitFor("[ControlPointReadPage]");
             Tap("Evet");
             Tap("Tura Devam Et");
             Assert.Matches($"\\d\\d:\\d\\d \\| {Point}", WaitFor("[TourRunningPage]"));
             // The other point's tag can't be read: it is recorded with one of the notes the tour offers.
+            // Its read stays open past the first read's time-out (58 s), which cancels only the first.
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(50) - firstRead.Elapsed);
             Tap("NFC Okut");
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(61) - firstRead.Elapsed);
+            Assert.DoesNotContain("[ControlPointUnreadPage]", Do("show"));
             Tap("İptal");
             WaitFor("[ControlPointUnreadPage]");
             Pick("Kontrol Noktası Seçiniz", Missed);

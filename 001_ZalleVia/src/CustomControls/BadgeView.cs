@@ -38,6 +38,7 @@ namespace ZalleVia.CustomControls
             propertyChanged: BorderColorChanged);
 
         private readonly SKCanvasView _canvasView;
+        private readonly MicroLabel _label;
 
         public string BadgeText
         {
@@ -71,7 +72,7 @@ namespace ZalleVia.CustomControls
             RowSpacing = 0;
             ColumnSpacing = 0;
 
-            var label = new MicroLabel
+            _label = new MicroLabel
             {
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
@@ -80,22 +81,22 @@ namespace ZalleVia.CustomControls
             };
 
             // Bindings use this view as source, so the label follows the badge's own properties
-            // whatever the BindingContext.
-            label.SetBinding(Label.FontSizeProperty, new Binding("FontSize", source: this));
-            label.SetBinding(Label.FontAttributesProperty, new Binding("FontAttribute", source: this));
-            label.SetBinding(Label.TextProperty, new Binding("BadgeText", source: this));
+            // whatever the BindingContext. Its text is the normalised BadgeText, set by BadgeTextChanged.
+            _label.SetBinding(Label.FontSizeProperty, new Binding("FontSize", source: this));
+            _label.SetBinding(Label.FontAttributesProperty, new Binding("FontAttribute", source: this));
 
             _canvasView = new SKCanvasView();
             _canvasView.PaintSurface += CardView_PaintSurface;
 
             // Added first so the circle is drawn behind the label in the same grid cell.
             Children.Add(_canvasView);
-            Children.Add(label);
+            Children.Add(_label);
         }
 
         /// <summary>
-        /// Normalises the text. Counts above 99 become "+99", counts from 1 to 99 stay as digits,
-        /// and empty, zero, negative or non-numeric text hides the badge.
+        /// Shows the normalised text on the label, leaving BadgeText (and its binding) as it is.
+        /// Counts above 99 show "+99", counts from 1 to 99 show as digits, and empty, zero,
+        /// negative or non-numeric text hides the badge.
         /// </summary>
         static void BadgeTextChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -104,11 +105,11 @@ namespace ZalleVia.CustomControls
                 return;
             }
 
-            // "+99" is shown as it is. This also ends the nested change raised when the count
-            // branch below sets BadgeText to "+99".
+            // "+99" is shown as it is.
             if (Equals(newValue, "+99"))
             {
                 badgeView.IsVisible = true;
+                badgeView._label.Text = "+99";
                 return;
             }
 
@@ -118,14 +119,13 @@ namespace ZalleVia.CustomControls
                 if (count > 99)
                 {
                     badgeView.IsVisible = true;
-                    badgeView.BadgeText = "+99";
+                    badgeView._label.Text = "+99";
                 }
                 else
                 {
                     badgeView.IsVisible = true;
-                    // Rewrites the text in plain digits, so "007" becomes "7". This re-enters the
-                    // handler once, and the second set is the same value, so it stops.
-                    badgeView.BadgeText = count.ToString();
+                    // Shows the count in plain digits, so "007" shows as "7".
+                    badgeView._label.Text = count.ToString();
                 }
             }
             else

@@ -19,6 +19,8 @@ namespace ZalleVia.Utility
         bool IsTagDiscoveredRunning;
         bool IsMessagePublishedRunning;
         bool IsMessageReceivedRunning;
+        // Counts the listening sessions; ClearInternalValues ends one, so a read's time-out sees whether its session is still open.
+        int ListeningSession;
 
         Action<object> OnRead;
         Action OnFail;
@@ -133,9 +135,10 @@ namespace ZalleVia.Utility
             if (OnRead != null)
             {
                 await BeginListening();
+                var session = ListeningSession;
                 Device.StartTimer(TimeSpan.FromSeconds(58), () =>
                 {
-                    if (IsEventsAlreadySubscribed)
+                    if (IsEventsAlreadySubscribed && session == ListeningSession)
                     {
                         var onFail = OnFail;
                         NfcCancelCommand.Execute(null);
@@ -435,6 +438,7 @@ namespace ZalleVia.Utility
             CurrentGuid = null;
             CurrentType = TagType.None;
             IsEventsAlreadySubscribed = false;
+            ListeningSession++;
         }
     }
 }

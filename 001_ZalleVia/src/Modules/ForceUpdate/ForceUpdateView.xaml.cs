@@ -30,7 +30,7 @@ namespace ZalleVia.Modules.ForceUpdate
                         Launcher.TryOpenAsync("https://itunes.apple.com/tr/app/velledor/idYOUR_APP_STORE_ID/");
                         break;
                     case Device.Android:
-                        Launcher.TryOpenAsync("https://play.google.com/store/apps/details?id=YOUR_ANDROID_PACKAGE_NAME");
+                        Launcher.TryOpenAsync("https://play.google.com/store/apps/details?id=" + AppInfo.PackageName);
                         break;
                 }
             });

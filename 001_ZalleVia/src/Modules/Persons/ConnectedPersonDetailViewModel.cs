@@ -1,6 +1,7 @@
 using ZalleVia.Authorization;
 using ZalleVia.Core.Base;
 using ZalleVia.Modules.Communication;
+using ZalleVia.Modules.CollectionEntry;
 using ZalleVia.Utility;
 using ZalleVia.Core.ViewModel;
 using ZalleVia.Core.Validation.Rules;
@@ -496,8 +497,9 @@ namespace ZalleVia.Modules.Persons
                 }
                 await CurrentPage.Navigation.PopAllPopupCustom();
             });
-            CollectCommand = new CustomCommand(() =>
+            CollectCommand = new CustomCommand(async () =>
             {
+                await NavigationManager.NavigateTo(new NewCollectionEntry());
             });
 
             CollectWithCreditCardCommand = new CustomCommand(async () =>
