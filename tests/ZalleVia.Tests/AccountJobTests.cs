@@ -99,6 +99,7 @@ namespace ZalleVia.Tests
                 AppSession.Type("Tekrar Şifre", "Renewed.2025");
                 AppSession.Tap("Kaydet");
                 AppSession.WaitFor("[Login]");
+                AppSession.Tap("Tamam");
                 AppSession.Type("E-posta veya Cep Telefonu", Manager);
                 AppSession.Type("Şifre", "Renewed.2025");
                 AppSession.Tap("Giriş Yap");

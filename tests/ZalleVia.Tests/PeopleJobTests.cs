@@ -264,6 +264,7 @@ namespace ZalleVia.Tests
             Tap("\"Sil\"");
             Do($"tap {Nth("\"Sil\"", 2)}"); // the confirmation's
             WaitFor("[VehiclesPage]");
+            Tap("Tamam");
             Type("Araç plaka ya da kişi ara", "06 DEF");
             WaitFor("Listelenecek kayıt bulunamadı.");
         }

@@ -278,6 +278,7 @@ namespace ZalleVia.Tests
             Tap("NFC");
             Do("nfc 04A1B2C3D4");
             WaitFor("Eşleşme Başarılı");
+            TapLast("Tappable Grid");
             Tap("Kaydet");
             WaitFor("Cihaz başarıyla güncellendi");
             Tap("Tamam");
