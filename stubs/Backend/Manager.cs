@@ -102,7 +102,7 @@ public static class Manager
             document = Statements.Route(data, site, $"{request.Scheme}://127.0.0.1:{ctx.Connection.LocalPort}", request.Method, path, query, body);
         }
         if (document is var (documentData, documentError)) { await Reply(ctx, documentData, documentError); return; }
-        lock (data.Lock) people = People.Route(site, request.Method, path, query, body);
+        lock (data.Lock) people = People.Route(site, user, request.Method, path, query, body);
         if (people is var (peopleData, peopleError, message))
         {
             await J.Send(ctx, 200, new JsonObject { ["Success"] = peopleError == null, ["Data"] = peopleData, ["Message"] = peopleError ?? message, ["Action"] = null });
@@ -148,6 +148,8 @@ public static class Manager
                 .Take(PageSize).Select(x => x.DeepClone()).ToArray()), null);
         // Campaign type 2 is "All": every type.
         if (path == "specialoffer/campaings" && query.GetValueOrDefault("type") == "2") query.Remove("type");
+        // An outgoing parcel holds its resident as the sender (QueryFields maps the person to the receiver, as an incoming one holds it).
+        if (path == "shipments/outgoings" && query.Remove("personExternalId", out var sender)) query["SenderExternalId"] = sender;
         var seg = path.Split('/');
         // The models of a vehicle brand: GET vehicles/models/{brandId}.
         if (method == "GET" && seg is ["vehicles", "models", var brand]) return Do(site, "list", "vehicles/models", null, new() { ["BrandExternalId"] = brand }, null);
@@ -159,6 +161,11 @@ public static class Manager
         if (method == "GET" && seg is ["meter", var unit] && !site.Has(path)) return Do(site, "list", "meter", null, new() { ["ApartmentExternalId"] = unit }, null);
         if (seg is ["audit", var audit, "form", var form] && method == "GET" || seg is ["audit", "auditformquestion", var _] && method == "POST") return AuditForm(site, seg, body);
         if (seg is ["reservation", "approve" or "reject" or "next" or "previous"]) return Reservation(site, seg[1], query, body);
+        // A visitor's status follows from its times as it is answered: left (3) once the exit has passed, else waiting (2) until the entry, else entered (1).
+        if (seg[0] == "visitors")
+            foreach (var visitor in site.Arr("visitors")?.OfType<JsonObject>() ?? [])
+                J.Set(visitor, "Status", DateTime.TryParse(J.Str(visitor, "ExitDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var exit) && exit <= DateTime.Now ? 3
+                    : DateTime.TryParse(J.Str(visitor, "EntranceDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var entry) && entry > DateTime.Now ? 2 : 1);
         // Sending a visitor the QR entry code: the record keeps the number it went to.
         if (method == "POST" && seg is ["visitors", var visitorId, "qr"])
             return Find(site.Arr("visitors"), "visitors", visitorId) is { } visitor ? (J.Str(visitor, "ExternalId"), Sent(visitor)) : (null, "The record was not found.");
@@ -374,7 +381,7 @@ public static class Manager
 
     /// <summary>
     /// What the server fills in on saving a carried-out maintenance: done now, with its device and checklist as the lists and
-    /// detail show them, by the user unless it was an order assigned to someone; it is applied to the device's open fault records.
+    /// detail show them, by the user unless it was an order assigned to someone; it is applied to the device's fault records, open or completed.
     /// </summary>
     static void DeriveMaintenance(Site site, JsonObject maintenance)
     {
@@ -393,7 +400,7 @@ public static class Manager
             J.Set(maintenance, "AssignedProfileExternalId", site.MyProfileId);
             J.Set(maintenance, "PersonalName", site.MyName);
         }
-        foreach (var fault in site.Arr("fault")?.OfType<JsonObject>().Where(f => J.Str(f, "DeviceExternalId") == J.Str(maintenance, "DeviceExternalId") && J.Str(f, "IsCompleted") != "true") ?? [])
+        foreach (var fault in site.Arr("fault")?.OfType<JsonObject>().Where(f => J.Str(f, "DeviceExternalId") == J.Str(maintenance, "DeviceExternalId")) ?? [])
         {
             if (fault["AppliedMaintenance"] is not JsonArray applied) J.Set(fault, "AppliedMaintenance", applied = new JsonArray());
             if (!applied.Any(a => J.Str(a, "ExternalId") == J.Str(maintenance, "ExternalId")))
@@ -557,7 +564,7 @@ public static class Manager
     }
 
     /// <summary>
-    /// An audit's form to fill (GET audit/{id}/form/{formId}): its questions as last saved, else the form's own;
+    /// An audit's form to fill (GET audit/{id}/form/{formId}), named by the audit's subject: its questions as last saved, else the form's own;
     /// POST audit/auditformquestion/{id} keeps the answers and the result on the audit record.
     /// </summary>
     static (JsonNode, string) AuditForm(Site site, string[] seg, JsonNode body)
@@ -574,7 +581,7 @@ public static class Manager
         if (form == null) return (null, "The record was not found.");
         return (new JsonObject
         {
-            ["ExternalId"] = J.Str(audit, "ExternalId"), ["Name"] = J.Str(form, "Name"), ["Date"] = audit["Date"]?.DeepClone(),
+            ["ExternalId"] = J.Str(audit, "ExternalId"), ["Name"] = J.Str(audit, "Subject") ?? J.Str(form, "Name"), ["Date"] = audit["Date"]?.DeepClone(),
             ["Result"] = audit["Result"]?.DeepClone() ?? 0, ["AuditFormQuestions"] = (audit["AuditFormQuestions"] ?? form["AuditFormQuestions"])?.DeepClone(),
         }, null);
     }

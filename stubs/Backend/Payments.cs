@@ -3,7 +3,8 @@
 // GET pos/{paymentId} is its page, and a card posted there ({cardNumber, cardDate, cardFullName}) pays it.
 // A well-formed card number (13 to 19 digits passing the Luhn check) is accepted, an empty or malformed
 // one refused; no bank is asked. Paying records the collection for the person, carrying the payment id,
-// over the units and categories owed (the ledger then takes it off what the person owes). The answer is what the page passes to the app:
+// over the units and categories owed (the ledger then takes it off what the person owes), issued by the user who
+// asked for the link, into the site's bank account marked CardPayments in the seed. The answer is what the page passes to the app:
 // {Result: "PaymentSuccess" or "PaymentFail", Message}.
 using System.Globalization;
 using System.Net;
@@ -20,12 +21,13 @@ public static class Payments
         public JsonArray Lines;
         public decimal Amount;
         public bool Paid;
+        public string Issuer;
     }
 
     static readonly Dictionary<string, Payment> payments = new();
 
-    /// <summary>A new payment of the person's open debt (called under the data lock, the figures settled); the address of its page.</summary>
-    public static string Open(Site site, JsonObject person)
+    /// <summary>A new payment of the person's open debt, asked for by the user named (called under the data lock, the figures settled); the address of its page.</summary>
+    public static string Open(Site site, JsonObject person, string issuer)
     {
         var id = Guid.NewGuid().ToString();
         // What the person owes, per unit and category (as the ledger lists it): the lines the payment pays.
@@ -34,7 +36,7 @@ public static class Payments
         foreach (var unit in lines.OfType<JsonObject>())
             foreach (var category in (unit["Categories"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Where(c => Ledger.Num(c, "Value") <= 0).ToList())
                 ((JsonArray)unit["Categories"]).Remove(category);
-        payments[id] = new Payment { Site = site, Person = person, Lines = lines, Amount = Ledger.Lines(new JsonObject { ["ApartmentAmounts"] = lines.DeepClone() }).Sum(l => Ledger.Num(l.Category, "Value")) };
+        payments[id] = new Payment { Site = site, Person = person, Lines = lines, Issuer = issuer, Amount = Ledger.Lines(new JsonObject { ["ApartmentAmounts"] = lines.DeepClone() }).Sum(l => Ledger.Num(l.Category, "Value")) };
         return $"https://pay.velledor.example/pos/{id}";
     }
 
@@ -63,10 +65,12 @@ public static class Payments
             if (refused == null)
             {
                 payment.Paid = true;
-                // The collection pays the lines owed when the link was made; the ledger then lowers what the person owes.
+                // The collection pays the lines owed when the link was made, issued by who asked for the link, into the site's
+                // account for card payments; the ledger then lowers what the person owes and raises that account's balance.
+                var account = (payment.Site["banktransaction/overview"]?["Overview"] as JsonArray ?? new JsonArray()).Select(a => a?["BankDetail"]).FirstOrDefault(a => J.Str(a, "CardPayments") is "true" or "True");
                 Manager.Do(payment.Site, "create", "detaliedcollection", null, new(), new JsonObject
                 {
-                    ["ProfileExternalId"] = J.Str(payment.Person, "ProfileExternalId"), ["PayExternalId"] = id,
+                    ["ProfileExternalId"] = J.Str(payment.Person, "ProfileExternalId"), ["PayExternalId"] = id, ["SavedBy"] = payment.Issuer, ["CashEntryExternalId"] = J.Str(account, "CashExternalId"),
                     ["CollectionDate"] = DateTime.Now.ToString("s"), ["Currency"] = currency, ["ApartmentAmounts"] = payment.Lines.DeepClone(), ["Description"] = "Card payment",
                 });
             }

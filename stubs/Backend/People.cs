@@ -9,17 +9,17 @@ namespace ZalleVia.Backend;
 public static class People
 {
     /// <summary>The answer (data, error, message) of a person or communication route, or null to let the generic store go on.</summary>
-    public static (JsonNode, string, string)? Route(Site site, string method, string path, Dictionary<string, string> query, JsonNode body)
+    public static (JsonNode, string, string)? Route(Site site, JsonObject user, string method, string path, Dictionary<string, string> query, JsonNode body)
     {
         var persons = site.Arr("person");
         JsonObject Person(string id) => persons?.OfType<JsonObject>().FirstOrDefault(p => !string.IsNullOrEmpty(id) &&
             (string.Equals(J.Str(p, "ProfileExternalId"), id, StringComparison.OrdinalIgnoreCase) || string.Equals(J.Str(p, "ExternalId"), id, StringComparison.OrdinalIgnoreCase)));
         if (method == "GET" && path == "person/paymentlink")
         {
-            // The payment page is the payment provider's, for the person's debt (the statement is in Statements).
+            // The payment page is the payment provider's, for the person's debt, asked for by the user (the statement is in Statements).
             var person = Person(query.GetValueOrDefault("profileExternalId"));
             if (person == null) return (null, "The record was not found.", null);
-            return (Payments.Open(site, person), null, null);
+            return (Payments.Open(site, person, J.Str(user["User"], "Fullname")), null, null);
         }
         // A person's units, as a unit picker offers them once the person is chosen (an employee, sent as an empty id, may pick any).
         if (method == "GET" && path == "ticket/apartments" && Person(query.GetValueOrDefault("externalId")) is { } resident)
@@ -76,8 +76,8 @@ public static class People
             }
             case "person/pending":
             {
-                // Type 1 approves the request: onto an existing person (who becomes connected; the request goes) or as a
-                // new person with the chosen unit and user type. Type 0 rejects a request, or removes a connected user.
+                // Type 1 approves the request: onto an existing person (the request goes) or as a new person with the chosen
+                // unit and user type; either way the request's user becomes the connected user. Type 0 rejects a request, or removes a connected user.
                 var request = Person(J.Str(body, "CurrentProfileExternalId"));
                 if (request == null) return (null, "The record was not found.", null);
                 var target = Person(J.Str(body, "TargetProfileExternalId"));
@@ -88,11 +88,8 @@ public static class People
                     return (J.Str(request, "ExternalId"), null, null);
                 }
                 if (target == null) return (null, "The record was not found.", null);
-                if (target != request)
-                {
-                    J.Set(target, "ConnectedUser", new JsonObject { ["Fullname"] = J.Str(request, "FullName"), ["UserName"] = J.Str(request, "Email"), ["EmailAddress"] = J.Str(request, "Email"), ["PhoneNumber"] = J.Str(request, "Phone") });
-                    persons.Remove(request);
-                }
+                J.Set(target, "ConnectedUser", new JsonObject { ["Fullname"] = J.Str(request, "FullName"), ["UserName"] = J.Str(request, "Email"), ["EmailAddress"] = J.Str(request, "Email"), ["PhoneNumber"] = J.Str(request, "Phone") });
+                if (target != request) persons.Remove(request);
                 else if (site.Arr("site/apartments")?.OfType<JsonObject>().FirstOrDefault(a => J.Str(a, "ExternalId") == J.Str(body, "TargetApartmentExternalId")) is { } unit)
                 {
                     J.Set(target, "ApartmentsText", J.Str(unit, "ApartmentName"));

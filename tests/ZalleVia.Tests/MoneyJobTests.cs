@@ -241,6 +241,7 @@ namespace ZalleVia.Tests
                 var receipt = Printed(printer);
                 Assert.Contains("Mehmet Demir", receipt);
                 Assert.Contains("640,00 TL", receipt);
+                Assert.Contains("Deniz Aydin", receipt); // the issuer, who asked for the link (the printer writes ı as i)
                 Do("back");
                 WaitFor("\"0,00 TL (B)\"");
                 Do("back");

@@ -75,6 +75,7 @@ namespace ZalleVia.Tests
             Pick("of [Suitable", "Not suitable");
             Tap("Kaydet");
             Assert.Contains("Not suitable", WaitFor("Denetim başarıyla kaydedildi."));
+            Assert.Contains("\"Weekly pool check\"", Screen); // the subject, not the form's name
             Tap("Tamam");
             WaitFor("Weekly pool check");
             Assert.Contains("Uygun Değil", Screen);
