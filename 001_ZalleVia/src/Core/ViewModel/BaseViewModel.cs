@@ -414,7 +414,7 @@ namespace ZalleVia.Core.ViewModel
             await CurrentPage.Navigation.PushPopupAsync(PopupPage);
         }
         /// <summary>
-        /// ButtonCommand is not set here, so the button runs any command an earlier information
+        /// ButtonCommand is cleared here, so the button runs no command an earlier information
         /// popup assigned.
         /// </summary>
         public async Task ShowErrorInformationPopup(string message, string ButtonText = null)
@@ -428,6 +428,7 @@ namespace ZalleVia.Core.ViewModel
             PopupPage.SvgName = "InformationIcon.svg";
             PopupPage.ButtonText = string.IsNullOrEmpty(ButtonText) ? AppResources.ImageGallery_Tamam : ButtonText;
             PopupPage.Message = message;
+            PopupPage.ButtonCommand = null;
             await CurrentPage.Navigation.PushPopupAsync(PopupPage);
         }
 
