@@ -306,7 +306,7 @@ namespace ZalleVia.CustomControls.AccordionControl
             // Added straight after its header, so _layout alternates header and content.
             _layout.Children.Add(contentView);
 
-            return new Tuple<View, IList>(contentView, innerList);
+            return new Tuple<View, IList>(contentView, innerList ?? innerPropertyValue?.Cast<object>().ToArray() ?? new object[0]);
         }
 
         private void CreateFooterTemplate(Grid contentLayout, IList innerList)
@@ -432,27 +432,33 @@ namespace ZalleVia.CustomControls.AccordionControl
             if (oldValue == newValue || newValue == null)
                 return;
 
-            // Shared across all instances; collection events rebuild whichever control was bound
-            // most recently.
-            Accordion = (CustomAccordionView)bindable;
-            // The bound collection's runtime type must be generic; only ObservableCollection and
-            // ObservableRangeCollection get change notifications.
-            var type = newValue.GetType().GetGenericTypeDefinition();
+            // Shared across all instances; collection events rebuild the control bound to that
+            // collection.
+            var accordion = (CustomAccordionView)bindable;
+            Accordion = accordion;
+            // Only ObservableCollection and ObservableRangeCollection get change notifications.
+            var type = newValue.GetType().IsGenericType ? newValue.GetType().GetGenericTypeDefinition() : null;
             if (type == typeof(ObservableCollection<>) || type == typeof(ObservableRangeCollection<>))
             {
-                ((INotifyCollectionChanged)Accordion.ItemsSource).CollectionChanged += CollectionChanged;
+                ((INotifyCollectionChanged)accordion.ItemsSource).CollectionChanged += (s, e) =>
+                {
+                    Accordion = accordion;
+                    CollectionChanged(s, e);
+                };
             }
-            Accordion.PopulateList();
+            accordion.PopulateList();
 
 
         }
 
         private static void CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Add rebuilds every group, and all groups close again; Reset clears the layout; other
-            // actions change nothing.
+            // Add, Remove and Replace rebuild every group, and all groups close again; Reset clears
+            // the layout; other actions change nothing.
             switch (e.Action)
             {
+                case NotifyCollectionChangedAction.Remove:
+                case NotifyCollectionChangedAction.Replace:
                 case NotifyCollectionChangedAction.Add:
                     var sw = new Stopwatch();
                     sw.Start();
