@@ -68,9 +68,8 @@ namespace ZalleVia.CustomControls
             if (bindable is CustomSelectionControl customSelectionControl)
             {
                 // A null IsLeft leaves the highlight unchanged. Because ChangeState toggles, an
-                // incoming value repaints only when it differs from the current value, since
-                // Xamarin.Forms skips propertyChanged for equal values.
-                if (newValue is bool value)
+                // incoming value repaints only when its side is not already highlighted.
+                if (newValue is bool value && (value ? !customSelectionControl.LeftIsActive : !customSelectionControl.RightIsActive))
                 {
                     customSelectionControl.ChangeState(value);
                 }
