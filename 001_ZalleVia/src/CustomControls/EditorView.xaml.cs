@@ -302,7 +302,7 @@ BindableProperty.Create("IsDisabled", typeof(bool), typeof(EditorView), false, p
             {
                 obj.rectangle.FillColor = Color.White;
                 obj.IsEnabled = true;
-                obj.BorderColor = obj.BorderErrorColor;
+                obj.BorderColor = obj.IsValid ? obj.DefaultBorderColor : obj.BorderErrorColor;
             }
         }
 
