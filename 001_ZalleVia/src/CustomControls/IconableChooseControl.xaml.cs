@@ -142,11 +142,11 @@ namespace ZalleVia.CustomControls
             }
             else
             {
-                // Re-enabling always sets the fill to white and the border to the error color,
-                // whatever FillColor and IsValid hold.
+                // Re-enabling always sets the fill to white, whatever FillColor holds, and the
+                // border from IsValid.
                 control.rectangle.FillColor = Color.White;
                 control.IsEnabled = true;
-                control.BorderColor = control.BorderErrorColor;
+                control.BorderColor = control.IsValid ? control.DefaultBorderColor : control.BorderErrorColor;
             }
         }
 
