@@ -314,7 +314,7 @@ namespace ZalleVia.CustomControls
             {
                 view.rectangle.FillColor = Color.White;
                 view.IsEnabled = true;
-                view.BorderColor = view.BorderErrorColor;
+                view.BorderColor = view.IsValid ? (view.isFocused ? view.FocusedBorderColor : view.DefaultBorderColor) : view.BorderErrorColor;
             }
         }
 
