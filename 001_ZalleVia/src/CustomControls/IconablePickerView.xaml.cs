@@ -317,7 +317,9 @@ namespace ZalleVia.CustomControls
             {
                 entry.rectangle.FillColor = Color.White;
                 entry.IsEnabled = true;
-                entry.BorderColor = entry.BorderErrorColor;
+                entry.BorderColor = entry.IsValid
+                    ? (entry.isFocused ? entry.FocusedBorderColor : entry.DefaultBorderColor)
+                    : entry.BorderErrorColor;
             }
         }
 
