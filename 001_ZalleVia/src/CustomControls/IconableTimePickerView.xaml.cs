@@ -325,7 +325,9 @@ namespace ZalleVia.CustomControls
             {
                 control.rectangle.FillColor = Color.White;
                 control.IsEnabled = true;
-                control.BorderColor = control.BorderErrorColor;
+                if (!control.IsValid) control.BorderColor = control.BorderErrorColor;
+                else if (control.isFocused) control.BorderColor = control.FocusedBorderColor;
+                else control.BorderColor = control.DefaultBorderColor;
             }
         }
     }
