@@ -57,6 +57,8 @@ namespace ZalleVia.CustomControls
                 Content.ScaleTo(1, 250, Easing.CubicInOut);
                 Content.TranslateTo(0, 0, 250, Easing.CubicInOut);
                 currentScale = 1;
+                xOffset = 0;
+                yOffset = 0;
             }
             else
             {
@@ -163,8 +165,8 @@ namespace ZalleVia.CustomControls
                     break;
             }
 
-            // Keeps currentScale in step with the content so the pan guard sees the latest scale.
-            currentScale = Content.Scale;
+            // Keeps currentScale in step with the scale the content settles at, so the pan guard sees it.
+            currentScale = Clamp(Content.Scale, MIN_SCALE, MAX_SCALE);
         }
     }
 }
