@@ -114,18 +114,23 @@ namespace ZalleVia.CustomControls
                 return;
             }
 
+            if (ItemTemplate == null)
+                return;
+
             var invalidate = false;
 
-            // Removes one view at OldStartingIndex, whatever the number of old items.
+            // Removes one view at OldStartingIndex for each old item.
             if (e.OldItems != null)
             {
-                (Content as StackLayout)?.Children.RemoveAt(e.OldStartingIndex);
+                for (var i = 0; i < e.OldItems.Count; i++)
+                    (Content as StackLayout)?.Children.RemoveAt(e.OldStartingIndex);
                 invalidate = true;
             }
 
             if (e.NewItems != null)
             {
-                // New views are appended at the end, not inserted at NewStartingIndex.
+                // New views are inserted at NewStartingIndex, or appended when no index is given.
+                var index = e.NewStartingIndex;
                 foreach (var item in e.NewItems)
                 {
                     var view = ItemTemplate.CreateContent();
@@ -137,7 +142,10 @@ namespace ZalleVia.CustomControls
                     var content = (view is View) ? (view as View) : ((ViewCell)view).View;
                     content.BindingContext = item;
                     content.GestureRecognizers.Add(TapGesture);
-                    (Content as StackLayout)?.Children.Add(content);
+                    if (index >= 0)
+                        (Content as StackLayout)?.Children.Insert(index++, content);
+                    else
+                        (Content as StackLayout)?.Children.Add(content);
                 }
 
                 invalidate = true;
@@ -156,9 +164,6 @@ namespace ZalleVia.CustomControls
             // Content is cleared first, so a missing source or template leaves the list empty.
             repeaterView.Content = null;
 
-            if (repeaterView.ItemsSource == null || repeaterView.ItemTemplate == null)
-                return;
-
             // Detaching from the previous collection keeps its changes from editing this view's
             // children.
             var oldValueObservable = oldValue as INotifyCollectionChanged;
@@ -168,6 +173,9 @@ namespace ZalleVia.CustomControls
             var newValueObservable = newValue as INotifyCollectionChanged;
             if (newValueObservable != null)
                 newValueObservable.CollectionChanged += repeaterView.OnItemsSourceCollectionChanged;
+
+            if (repeaterView.ItemsSource == null || repeaterView.ItemTemplate == null)
+                return;
 
             StackLayout stackLayout = new StackLayout { Orientation = repeaterView.ItemOrientation, Spacing = 0, Margin = 0, Padding = 0 };
             double width = 0;
