@@ -162,9 +162,9 @@ namespace ZalleVia.CustomControls
             get => _innerContent;
             set
             {
-                // Setting null removes the current content from the grid. A new non-null value is
-                // added after the canvas.
-                if (value == null && _innerContent != null)
+                // Setting another value, null included, removes the current content from the grid.
+                // A new non-null value is added after the canvas.
+                if (_innerContent != value && _innerContent != null)
                 {
                     if (_root.Children.Contains(_innerContent))
                         _root.Children.Remove(_innerContent);
