@@ -72,7 +72,10 @@ namespace ZalleVia.CustomControls
 
             if (BindingContext != null)
             {
-                _originalFormat = Format;
+                if (Format != PlaceHolder)
+                {
+                    _originalFormat = Format;
+                }
                 UpdateDate();
             }
         }
@@ -100,6 +103,10 @@ namespace ZalleVia.CustomControls
                     {
                         UpdateDate();
                     }
+                }
+                else
+                {
+                    UpdateDate();
                 }
             }
         }
