@@ -97,7 +97,7 @@ namespace ZalleVia.Entities
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Url?.GetHashCode() ?? 0;
         }
     }
 }
