@@ -37,7 +37,7 @@ namespace ZalleVia.Entities
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked(Id * 397 ^ (Value != null ? Value.GetHashCode() : 0));
         }
     }
 }
