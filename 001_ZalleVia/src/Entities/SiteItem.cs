@@ -64,7 +64,16 @@ namespace ZalleVia.Entities
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + SiteId;
+                hash = hash * 31 + (SiteName?.GetHashCode() ?? 0);
+                hash = hash * 31 + ProfileId;
+                hash = hash * 31 + (ProfileExternalId?.GetHashCode() ?? 0);
+                hash = hash * 31 + (ProfileName?.GetHashCode() ?? 0);
+                return hash;
+            }
         }
     }
 }
