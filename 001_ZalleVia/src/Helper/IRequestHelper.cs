@@ -152,7 +152,18 @@ namespace ZalleVia.Helper
                     {
                         for (int i = 0; i < list.Count; i++)
                         {
-                            ConvertToMultipartData(ref storage, list[i], item.Name, i.ToString());
+                            var element = list[i];
+                            // Plain values are sent as Name[i]; the bytes of a byte array add no fields.
+                            if (element is not null && list is not byte[] && (!element.GetType().IsClass || element is string))
+                            {
+                                var elementValue = element is DateTime elementTime
+                                    ? elementTime.ToString(new System.Globalization.CultureInfo("tr-TR", false))
+                                    : element.ToString();
+                                storage.Add(new StringContent(elementValue, Encoding.UTF8, "application/json"), $"{item.Name}[{i}]");
+                                continue;
+                            }
+
+                            ConvertToMultipartData(ref storage, element, item.Name, i.ToString());
                         }
                     }
                 }
