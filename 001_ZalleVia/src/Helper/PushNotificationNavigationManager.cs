@@ -63,7 +63,7 @@ namespace ZalleVia.Helper
                         // Arguments keep the order of the notification; Activator chooses the
                         // constructor by their runtime types.
                         var constructorParameter = JsonConvert.DeserializeObject(constructorObject.JsonObject, myType);
-                        pageConstructorObjects.Add(Convert.ChangeType(constructorParameter, typeof(object)));
+                        pageConstructorObjects.Add(constructorParameter);
                     }
 
                     if (!parametersAccepted)
@@ -74,7 +74,14 @@ namespace ZalleVia.Helper
                     {
                         Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                         {
-                            pageObj = (Page)Activator.CreateInstance(pageType, pageConstructorObjects.ToArray());
+                            try
+                            {
+                                pageObj = (Page)Activator.CreateInstance(pageType, pageConstructorObjects.ToArray());
+                            }
+                            catch (Exception ex)
+                            {
+                                System.Console.WriteLine(ex);
+                            }
                         });
                     }
                     else
@@ -86,9 +93,9 @@ namespace ZalleVia.Helper
                     }
 
                     if (notificationObject.IsTabNavigation)
-                        Device.BeginInvokeOnMainThread(async () => await NavigationManager.NavigateTo(pageObj, true));
+                        Device.BeginInvokeOnMainThread(async () => { if (pageObj != null) await NavigationManager.NavigateTo(pageObj, true); });
                     else
-                        Device.BeginInvokeOnMainThread(async () => await NavigationManager.NavigateTo(pageObj, true));
+                        Device.BeginInvokeOnMainThread(async () => { if (pageObj != null) await NavigationManager.NavigateTo(pageObj, true); });
                 }
             }
             catch (Exception ex)
