@@ -68,7 +68,11 @@ namespace ZalleVia.Helper
             {
                 // Serialises refreshes. A request that waited re-checks expiry and does not
                 // refresh again once another request has.
+                var tokenBeforeWait = LoginProvider.GetAccessToken();
                 await _lock.WaitAsync();
+
+                if (isForceRefresh && tokenBeforeWait != LoginProvider.GetAccessToken())
+                    return;
 
                 if (isForceRefresh || LoginProvider.IsTokenExpired())
                 {
