@@ -97,7 +97,7 @@ namespace ZalleVia.Helper
                 // the empty result. Success is forced false either way.
                 try
                 {
-                    serviceResult = JsonConvert.DeserializeObject<ServiceResult<TReturnType>>(HttpResult);
+                    serviceResult = JsonConvert.DeserializeObject<ServiceResult<TReturnType>>(HttpResult) ?? new ServiceResult<TReturnType>();
                 }
                 catch (Exception e)
                 {
