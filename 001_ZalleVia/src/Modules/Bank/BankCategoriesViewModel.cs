@@ -285,6 +285,7 @@ namespace ZalleVia.Modules.Bank
 				if (result.Data == null || !result.Data.Apartments.Any())
 				{
 					ShowSuccessToast(AppResources.BankCategoriesViewModel_SecilenProfilinIliskiliBir, TimeSpan.FromSeconds(3));
+					UserBankDetail = result.Data;
 					ApproveButtonIsDisabled = false;
 					return;
 				}
