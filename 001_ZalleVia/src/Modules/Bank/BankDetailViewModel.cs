@@ -90,6 +90,8 @@ namespace ZalleVia.Modules.Bank
                 {
                     CurrentTransaction.BankTransactions.Remove(row);
                     CurrentTransaction.TransactionCountChanged();
+                    SetRemoveAllButtonStatus();
+                    UpdateNavigationProperties();
                     ShowSuccessToast(AppResources.BankDetailViewModel_HareketOnaylandi, TimeSpan.FromSeconds(3));
                 }
             });
@@ -99,6 +101,8 @@ namespace ZalleVia.Modules.Bank
                 {
                     CurrentTransaction.BankTransactions.Remove(row);
                     CurrentTransaction.TransactionCountChanged();
+                    SetRemoveAllButtonStatus();
+                    UpdateNavigationProperties();
                     ShowSuccessToast(AppResources.BankDetailViewModel_HareketSilindi, TimeSpan.FromSeconds(3));
                 }
             });
@@ -221,10 +225,10 @@ namespace ZalleVia.Modules.Bank
 
         private void UpdateNavigationProperties()
         {
-            ItemsCount = BankOverview.Overview.Count(c => c.BankTransactions.Any());
+            ItemsCount = BankOverview.Overview?.Count(c => c.BankTransactions.Any()) ?? 0;
             // FindIndex compares by reference, so the result is -1 when the current account has no
             // open transactions left and is no longer in the filtered list.
-            CurrentItemIndex = BankOverview.Overview.Where(c => c.BankTransactions.Any()).ToList().FindIndex(c => c == CurrentTransaction);
+            CurrentItemIndex = BankOverview.Overview?.Where(c => c.BankTransactions.Any()).ToList().FindIndex(c => c == CurrentTransaction) ?? -1;
             DisabledPreviousBankButton = CurrentItemIndex < 1;
             // With 3 accounts that have open transactions, index 0 disables only Previous and
             // index 2 disables only Next. Index -1 disables Previous, and disables Next only when
@@ -266,6 +270,7 @@ namespace ZalleVia.Modules.Bank
                         var silinenler = CurrentTransaction.BankTransactions?.Where(c => serviceResult.Data.Contains(c.BankTransactionExternalId)).ToList();
                         CurrentTransaction.BankTransactions?.RemoveRange(silinenler);
                         SetRemoveAllButtonStatus();
+                        UpdateNavigationProperties();
                         CurrentTransaction.TransactionCountChanged();
                     }
                     catch { }
