@@ -16,7 +16,19 @@ namespace ZalleVia.Modules.CollectionEntry
         [JsonProperty("VoucherCategoryExternalId")]
         public string ExternalId { get; set; }
         public string Name { get; set; }
-        public decimal Value { get; set; }
+        private decimal _value;
+        private LessThanRule<decimal> _lessThanRule;
+        private OverThanRule<decimal> _overThanRule;
+        public decimal Value
+        {
+            get => _value;
+            set
+            {
+                _value = value;
+                _lessThanRule.CompareValue = value;
+                _overThanRule.CompareValue = value;
+            }
+        }
         public string Currency { get; set; }
 
         [JsonIgnore]
@@ -32,19 +44,20 @@ namespace ZalleVia.Modules.CollectionEntry
 
         private void AddValidations()
         {
-            // CompareValue is copied from Value while the constructor runs, before an object
-            // initializer can set Value, so both rules compare against the default Value, not the
-            // one assigned later.
-            InternalValueForPost.Validations.Add(new LessThanRule<decimal>
+            // CompareValue starts from the default Value here and is kept in step by the Value
+            // setter, so both rules compare against the Value assigned later.
+            _lessThanRule = new LessThanRule<decimal>
             {
                 CompareValue = Value,
                 ValidationMessage = AppResources.BankCategoriesViewModel_EksikTutar
-            });
-            InternalValueForPost.Validations.Add(new OverThanRule<decimal>
+            };
+            InternalValueForPost.Validations.Add(_lessThanRule);
+            _overThanRule = new OverThanRule<decimal>
             {
                 CompareValue = Value,
                 ValidationMessage = AppResources.BankCategoriesViewModel_FazlaTutar
-            });
+            };
+            InternalValueForPost.Validations.Add(_overThanRule);
 
             // Inside the constructor Value still holds its default of zero, so this immediate
             // validation is skipped.
