@@ -267,6 +267,8 @@ namespace ZalleVia.Modules.CollectionEntry
                 if (result.Data?.Apartments == null || !result.Data.Apartments.Any())
                 {
                     ShowSuccessToast(AppResources.BankCategoriesViewModel_SecilenProfilinIliskiliBir, TimeSpan.FromSeconds(3));
+                    Apartments.Clear();
+                    IsAccordionInitialized = true;
                     return;
                 }
                 // Bu noktada Entry değişiklikleri Accordion' a işlenir
