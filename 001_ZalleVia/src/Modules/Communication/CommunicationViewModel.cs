@@ -77,6 +77,10 @@ namespace ZalleVia.Modules.Communication
                     // fields Send and Preview require.
                     IsSpecialMessage = _selectedTemplate?.ExternalId == "aaf8dc63-f3ad-4e43-aa14-e82259a15fac";
                 }
+                else
+                {
+                    NewCommunication.InternalTemplateId.Value = null;
+                }
                 OnPropertyChanged(nameof(SelectedTemplate));
             }
         }
