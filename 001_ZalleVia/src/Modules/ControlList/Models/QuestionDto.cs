@@ -150,13 +150,15 @@ namespace ZalleVia.Modules.ControlList.Models
 
             if (!isAnswersValid)
             {
+                isAnswersValid = Answers.Any();
                 foreach (var item in Answers)
                 {
-                    // Each pass overwrites the flag, so only the last answer's result decides;
+                    // Every answer must be valid;
                     // with no answers a non-Selection question fails.
-                    isAnswersValid = item.IsValid();
+                    bool isItemValid = item.IsValid();
+                    isAnswersValid &= isItemValid;
 
-                    if (isAnswersValid)
+                    if (isItemValid)
                     {
                         item.FillValidates();
                     }
