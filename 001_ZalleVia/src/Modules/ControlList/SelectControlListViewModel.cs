@@ -73,9 +73,9 @@ namespace ZalleVia.Modules.ControlList
 
             CompleteCommand = new CustomCommand(async (e) =>
             {
-                // First throws when nothing is selected, so every load must leave one entry with
-                // IsSelected set.
-                var selectedControlListPost = ControlLists.First(x => x.IsSelected);
+                // Nothing is selected when the preselected list is not among the loaded ones; the
+                // caller then ignores the null and the point keeps its list.
+                var selectedControlListPost = ControlLists.FirstOrDefault(x => x.IsSelected);
                 // The callback runs before the modal closes, so the caller gets the choice while
                 // this page is still on the stack.
                 OnSelect?.Invoke(ControlPointId, selectedControlListPost);
