@@ -163,12 +163,12 @@ namespace ZalleVia.Modules.CurrentAccount
         }
         public async Task GetStatementPdf()
         {
+            StatementPdf = null;
             var result = await CurrentService.GetStatementPdf(InternalStartDate.Value, InternalEndDate.Value, CurrentAccount.ExternalId);
             await ControlServiceResult(result);
             if (result.Success)
             {
-                // StatementPdf changes only on success; a failed call leaves the earlier value in
-                // place.
+                // StatementPdf is set only on success; a failed call leaves it empty.
                 StatementPdf = result.Data;
             }
         }
