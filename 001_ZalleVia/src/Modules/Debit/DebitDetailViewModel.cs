@@ -385,8 +385,8 @@ namespace ZalleVia.Modules.Debit
                 await CurrentPage.Navigation.PushPopupAsync(AddExpensePopup);
             });
 
-            // Lines are matched by ExternalId and only the first match is removed. The same
-            // expense can be added more than once, so each removal drops one line.
+            // The tapped line itself is removed. The same expense can be added more than once,
+            // so each removal drops one line.
             RemoveExpenseCommand = new CustomCommand(e =>
             {
                 if (ExpenseUserSelectedList.IsNullOrEmpty())
@@ -395,7 +395,7 @@ namespace ZalleVia.Modules.Debit
                 if (e is ExpenseItemDto expenseWillRemove)
                 {
                     var find = ExpenseUserSelectedList
-                        .FirstOrDefault(c => c.ExternalId == expenseWillRemove.ExternalId);
+                        .FirstOrDefault(c => ReferenceEquals(c, expenseWillRemove));
                     if (find != null)
                     {
                         ExpenseUserSelectedList.Remove(find);
@@ -790,6 +790,8 @@ namespace ZalleVia.Modules.Debit
         {
             ServiceResult<List<KeyValueDto>> apartmentsResult = await this.DebitService.GetApartments(SelectedUser.ExternalId);
             ApartmentList.Clear();
+            if (NewDebitDetail != null)
+                SelectedApartment = null;
             if (apartmentsResult.Success && !apartmentsResult.Data.IsNullOrEmpty())
             {
                 this.ApartmentList.AddRange(apartmentsResult.Data);
