@@ -69,6 +69,12 @@ namespace ZalleVia.Modules.Debit
 
         KeyValueDto _selectedCategory;
 
+        DateTime? _appliedFilterDate;
+
+        PersonListDto _appliedProfile;
+
+        KeyValueDto _appliedCategory;
+
         readonly IDebitService Service;
 
         private bool IsFiltered { get; set; }
@@ -267,6 +273,14 @@ namespace ZalleVia.Modules.Debit
                         BindingContext = this
                     };
                 }
+                else
+                {
+                    FilterDate.Value = _appliedFilterDate;
+
+                    SelectedProfile = _appliedProfile;
+
+                    SelectedCategory = _appliedCategory;
+                }
 
                 await CurrentPage.Navigation.PopAllPopupCustom();
             });
@@ -278,6 +292,12 @@ namespace ZalleVia.Modules.Debit
                 IsFilterRunning = true;
 
                 IsFiltered = true;
+
+                _appliedFilterDate = FilterDate.Value;
+
+                _appliedProfile = SelectedProfile;
+
+                _appliedCategory = SelectedCategory;
 
                 ResetPagination();
 
@@ -336,7 +356,8 @@ namespace ZalleVia.Modules.Debit
                 IsCategoryExists = result.Data != null && result.Data.Any();
 
                 CategoryList.Clear();
-                CategoryList.AddRange(result.Data);
+                if (result.Data != null)
+                    CategoryList.AddRange(result.Data);
             }
         }
     }
