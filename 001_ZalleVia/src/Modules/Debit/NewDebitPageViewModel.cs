@@ -315,9 +315,9 @@ namespace ZalleVia.Modules.Debit
                 var expenseWillRemove = e as ExpenseItemDto;
                 if (expenseWillRemove != null)
                 {
-                    // Lines are matched by ExternalId, and the same expense can be added more than
-                    // once. The first line with that id is the one removed.
-                    ExpenseItemDto copiedExpense = ExpenseUserSelectedList.FirstOrDefault(c => c.ExternalId == expenseWillRemove.ExternalId);
+                    // The same expense can be added more than once, so the tapped line itself is
+                    // the one removed.
+                    ExpenseItemDto copiedExpense = ExpenseUserSelectedList.FirstOrDefault(c => ReferenceEquals(c, expenseWillRemove));
                     if (copiedExpense != null)
                     {
                         ExpenseUserSelectedList.Remove(copiedExpense);
@@ -367,16 +367,16 @@ namespace ZalleVia.Modules.Debit
                         await ShowInformationPopup("InformationIcon.svg", AppResources.DebitDetailViewModel_GiderKalemiSecmelisiniz);
                         return;
                     }
-                    // When compensation applies and its start date is earlier than the due date,
-                    // the user is asked to confirm. ConfirmCommand then saves directly.
-                    if (NewDebit.InternalDebitDueDate.Value > CompensationPostDto.StartDate && CurrentCompensationInfo.Apply)
-                    {
-                        await ShowActionPopup(AppResources.DebitDetailViewModel_SonOdemeTarihiTazminat, AppResources.BaseViewModel_Evet, AppResources.NfcManager_Iptal, "InformationIcon.svg", ConfirmCommand, CancelPopupCommand);
-                        return;
-                    }
                     if (!ApartmentList.Any())
                     {
                         ShowSuccessToast(AppResources.BankCategoriesViewModel_SecilenProfilinIliskiliBir, TimeSpan.FromSeconds(3));
+                        return;
+                    }
+                    // When compensation applies and its start date is earlier than the due date,
+                    // the user is asked to confirm. ConfirmCommand then saves directly.
+                    if (NewDebit.InternalDebitDueDate.Value > CompensationPostDto.StartDate && CurrentCompensationInfo?.Apply == true)
+                    {
+                        await ShowActionPopup(AppResources.DebitDetailViewModel_SonOdemeTarihiTazminat, AppResources.BaseViewModel_Evet, AppResources.NfcManager_Iptal, "InformationIcon.svg", ConfirmCommand, CancelPopupCommand);
                         return;
                     }
                     await LoadData(true, false, SaveDebit);
@@ -489,11 +489,13 @@ namespace ZalleVia.Modules.Debit
         /// </summary>
         public async Task GetUserApartments()
         {
+            ApartmentList.Clear();
+            SelectedApartment = null;
             ServiceResult<List<KeyValueDto>> response = await DebitService.GetApartments(SelectedUser?.ExternalId);
+            await ControlServiceResult(response);
             if (response.Success && response.Data != null)
             {
-                // The list is replaced only on a successful response with data.
-                ApartmentList.Clear();
+                // The list is filled only on a successful response with data.
                 ApartmentList.AddRange(response.Data);
             }
         }
