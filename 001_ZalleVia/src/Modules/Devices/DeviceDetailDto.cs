@@ -62,9 +62,9 @@ namespace ZalleVia.Modules.Devices
         {
             get { return _status; }
             set { SetProperty(ref _status, value); 
-                // Unlike the group and personnel setters this dereferences without a null check,
-                // so assigning a null status throws here.
-                InternalStatusId.Value = _status.Id;
+                // Like the group and personnel setters, clearing the status sets the validated
+                // value to 0, which then fails validation.
+                InternalStatusId.Value = _status?.Id ?? 0;
             }
         }
 
