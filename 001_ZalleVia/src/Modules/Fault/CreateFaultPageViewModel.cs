@@ -189,6 +189,8 @@ namespace ZalleVia.Modules.Fault
                 // Fault.Status and Fault.Priority to preselect, and the selection setters write
                 // into Fault, which is still null in edit mode until this call succeeds.
                 await LoadData(false, true, GetFaultDetail);
+                if (Fault == null)
+                    return;
                 await LoadData(false, true, GetFaultTypes, GetPriorities, GetPermission);
 
                 // This is checked only after the second batch, which includes GetPermission.
