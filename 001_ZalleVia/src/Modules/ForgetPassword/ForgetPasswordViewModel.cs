@@ -79,7 +79,7 @@ namespace ZalleVia.Modules.ForgetPassword
             if (response.Success)
             {
                 // The credential for the renewal page is the first value of this response header.
-                var credantial = response.ResponseHeaders.FirstOrDefault(c => c.Key == "password-reset-verification-needed").Value.FirstOrDefault();
+                var credantial = response.ResponseHeaders.FirstOrDefault(c => c.Key == "password-reset-verification-needed").Value?.FirstOrDefault();
                 // Seconds of code validity passed to the renewal page; 120 unless the server sends
                 // an expiration header.
                 var timeOut = 120;
