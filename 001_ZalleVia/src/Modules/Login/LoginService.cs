@@ -114,7 +114,7 @@ namespace ZalleVia.Modules.Login
         public Task<ServiceResult<object>> SendVerificationCodeForResetPassword(RequestResetPasswordDto request,
             string reCaptchaResponse)
         {
-            return Task.Run(() =>
+            return Task.Run(async () =>
             {
                 // The reCAPTCHA header is added only when a response is given.
                 if (!string.IsNullOrEmpty(reCaptchaResponse))
@@ -122,7 +122,7 @@ namespace ZalleVia.Modules.Login
                     ((HttpClient) CustomHttpClient.Instance).TryAddHeader("g-recaptcha-response", reCaptchaResponse);
                 }
 
-                var apiResult = new ApiCallerBuilder<object>("user/me/password/reset", new AccountRequestHelper<object>())
+                var apiResult = await new ApiCallerBuilder<object>("user/me/password/reset", new AccountRequestHelper<object>())
                     .UseFallBackPolicy()
                     .UseRetryPolicy()
                     .DisableAuthorization()
