@@ -203,11 +203,11 @@ namespace ZalleVia.Modules.Login
                         CounterDuration = TimeSpan.FromSeconds(0);
                         return false;
                     }
-                    // The display is recomputed from the clock only when it lags more than a
-                    // second behind. Otherwise it steps down by one. With 120 s, after 5.2 s the
+                    // The display is recomputed from the clock only when it is off by more than a
+                    // second. Otherwise it steps down by one. With 120 s, after 5.2 s the
                     // display of 115 gives 120-5.2-115 = -0.2, so it becomes 114. Convert.ToInt16
                     // rounds to whole seconds.
-                    CounterDuration = ((VerificationCodeTimeSpan - passed.TotalSeconds - CounterDuration.TotalSeconds) > 1)
+                    CounterDuration = (Math.Abs(VerificationCodeTimeSpan - passed.TotalSeconds - CounterDuration.TotalSeconds) > 1)
                         ? TimeSpan.FromSeconds(Convert.ToInt16(VerificationCodeTimeSpan - passed.TotalSeconds)) : TimeSpan.FromSeconds(CounterDuration.TotalSeconds - 1);
 
                     // Returning false ends Device.StartTimer's loop.
