@@ -98,10 +98,10 @@ namespace ZalleVia.Modules.Login
             // ticks to reach zero.
             CounterDuration = TimeSpan.FromSeconds(120);
             // Returning false from the callback stops the Xamarin.Forms timer, and returning true
-            // schedules the next tick. The timer stops when the value equals exactly zero.
+            // schedules the next tick. The value goes no lower than zero, where the timer stops.
             Device.StartTimer(TimeSpan.FromSeconds(1), () =>
             {
-                CounterDuration = TimeSpan.FromSeconds(CounterDuration.TotalSeconds - 1);
+                CounterDuration = TimeSpan.FromSeconds(Math.Max(CounterDuration.TotalSeconds - 1, 0));
                 if (CounterDuration.TotalSeconds.Equals(0))
                 {
                     return false;
