@@ -148,10 +148,10 @@ namespace ZalleVia.Modules.Login
                     return false;
                 }
 
-                // The remaining time follows the wall clock when it is more than one second below
+                // The remaining time follows the wall clock when it is more than one second off
                 // the shown value, otherwise it steps down by one. Example with 120 seconds: at
                 // diff 5 and 118 shown, 115 is shown; at diff 3 and 118 shown, 117 is shown.
-                CounterDuration = VerificationCodeExpirationSeconds - diff - CounterDuration.TotalSeconds > 1 ? TimeSpan.FromSeconds(VerificationCodeExpirationSeconds - diff) : TimeSpan.FromSeconds(CounterDuration.TotalSeconds - 1);
+                CounterDuration = Math.Abs(VerificationCodeExpirationSeconds - diff - CounterDuration.TotalSeconds) > 1 ? TimeSpan.FromSeconds(VerificationCodeExpirationSeconds - diff) : TimeSpan.FromSeconds(CounterDuration.TotalSeconds - 1);
                 // Returning false stops the timer once zero is reached.
                 return CounterDuration.TotalSeconds > 0;
             });
