@@ -73,7 +73,7 @@ namespace ZalleVia.Modules.Maintenance
 
         bool Validate()
         {
-            return maintenanceDetail.ValidateCheckList();
+            return maintenanceDetail != null && maintenanceDetail.ValidateCheckList();
         }
 
         /// <summary>
