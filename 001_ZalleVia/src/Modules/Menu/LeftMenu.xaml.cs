@@ -58,7 +58,7 @@ namespace ZalleVia.Modules.Menu
                 Animation animation = new Animation();
 
                 var heightAnimation = new Animation(v => headerLayout.HeightRequest = v, oldHeight, isMenuOpen ? 53 : itemHeight, isMenuOpen ? Easing.SpringIn : Easing.SpringOut);
-                var contentOpacityAnimation = new Animation(c => contentLayout.Opacity = c, isMenuOpen ? 1 : 0, isMenuOpen ? 0 : 1);
+                var contentOpacityAnimation = new Animation(c => { if (contentLayout != null) contentLayout.Opacity = c; }, isMenuOpen ? 1 : 0, isMenuOpen ? 0 : 1);
                 animation.Add(0, 1, heightAnimation);
                 animation.Add(0, 1, contentOpacityAnimation);
                 if (arrowAnim != null)
