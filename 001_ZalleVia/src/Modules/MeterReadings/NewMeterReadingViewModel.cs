@@ -148,6 +148,7 @@ namespace ZalleVia.Modules.MeterReadings
         // Defaults to the first meter of the new apartment, or null when it has none, which then
         // fails meter validation on save.
         SelectedMeter = Meters?.FirstOrDefault();
+        MeterReading.InternalMeterExternalId.Value = SelectedMeter?.ExternalId;
       });
 
       // Edit mode needs both the flag and an id; otherwise the page starts a fresh reading with a
@@ -285,8 +286,11 @@ namespace ZalleVia.Modules.MeterReadings
 
     public async Task UpdateMeterReading()
     {
-      MeterReading.MeterName = SelectedMeter.Value;
-      MeterReading.MeterExternalId = SelectedMeter.ExternalId;
+      if (SelectedMeter != null)
+      {
+        MeterReading.MeterName = SelectedMeter.Value;
+        MeterReading.MeterExternalId = SelectedMeter.ExternalId;
+      }
 
       var result = await Service.UpdateMeterReading(MeterReading);
 
