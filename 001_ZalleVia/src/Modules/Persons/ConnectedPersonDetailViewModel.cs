@@ -268,6 +268,10 @@ namespace ZalleVia.Modules.Persons
             });
             SendInvitationsCommand = new CustomCommand(async () =>
             {
+                if (PersonDetail == null)
+                {
+                    return;
+                }
                 // Both fields are validated, but only the one for the selected channel can block
                 // sending.
                 PhoneForInvitation.Validations.Add(new IsNotNullOrEmptyRule<string>() { ValidationMessage = AppResources.ConnectedPersonDetailViewModel_TelefonNumaranizBosOlamaz });
