@@ -202,7 +202,7 @@ namespace ZalleVia.Modules.PoolValues
                 Facilities = result.Data;
             }
             // Runs even when the call fails, keeping whatever facility list was loaded before.
-            SelectedFacility = Facilities?.FirstOrDefault(x => x.ExternalId == PoolValue.FacilityExternalId);
+            SelectedFacility = Facilities?.FirstOrDefault(x => x.ExternalId == PoolValue?.FacilityExternalId);
         }
 
         public async System.Threading.Tasks.Task GetMeasurements()
