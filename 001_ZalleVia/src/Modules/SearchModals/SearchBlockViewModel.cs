@@ -21,6 +21,7 @@ namespace ZalleVia.Modules.SearchModals
         private readonly ITicketService Service;
         private Action<object> OnSelect { get; set; }
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         public ICommand TabbedCommand { get; set; }
         public ICommand PopupModalCommand { get; set; }
@@ -67,13 +68,15 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // Marks the next load as a fresh search so the current list is cleared before
                     // the results are added.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = searchText;
 
                     // Pagination is reset so the new search text starts again from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
             base.InitCommands();
