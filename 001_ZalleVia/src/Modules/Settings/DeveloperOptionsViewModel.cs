@@ -261,7 +261,7 @@ namespace ZalleVia.Modules.Settings
             ShowChangeEnvironmentPopupCommand =
                 new Command(async e =>
                 {
-                    if (e is EnvironmentDto envDto)
+                    if (e is EnvironmentDto envDto && Channels != null)
                     {
                         // The popup model and the popup are created once and reused; the model
                         // keeps the Channels list it got on first use, so the first environment
