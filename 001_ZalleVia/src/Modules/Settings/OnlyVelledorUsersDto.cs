@@ -33,10 +33,10 @@ namespace ZalleVia.Modules.Settings
             // Any BaseUrlType without its own arm falls back to the Release entry.
             SelectedConfiguration = baseUrlType switch
             {
-                BaseUrlType.Alpha => new () { Id = 1, Value = "Alpha"},
-                BaseUrlType.Beta => new() { Id = 2, Value = "Beta" },
-                BaseUrlType.Release => new() { Id = 3, Value = "Release" },
-                _ => new() { Id = 3, Value = "Release"},
+                BaseUrlType.Alpha => new () { Id = 0, Value = "Alpha"},
+                BaseUrlType.Beta => new() { Id = 1, Value = "Beta" },
+                BaseUrlType.Release => new() { Id = 2, Value = "Release" },
+                _ => new() { Id = 2, Value = "Release"},
             };        
         }
 
