@@ -181,19 +181,19 @@ namespace ZalleVia.Modules.SpecialOffers
 
                 IsVideoPreparing = true;
 
-                var youtube = new YoutubeClient();
-                var video = await youtube.Videos.GetAsync(CurrentCampaign.VideoUrl);
-
-                var videoPlayer = new VideoPlayer();
-
-                var videoPage = new ContentPage
-                {
-                    Content = videoPlayer,
-                    BackgroundColor = Color.Black
-                };
-
                 try
                 {
+                    var youtube = new YoutubeClient();
+                    var video = await youtube.Videos.GetAsync(CurrentCampaign.VideoUrl);
+
+                    var videoPlayer = new VideoPlayer();
+
+                    var videoPage = new ContentPage
+                    {
+                        Content = videoPlayer,
+                        BackgroundColor = Color.Black
+                    };
+
                     var manifest = await youtube.Videos.Streams.GetManifestAsync(video.Id);
                     // Muxed streams carry audio and video together; 360p is preferred, else the
                     // first one, else null and nothing opens.
@@ -215,6 +215,7 @@ namespace ZalleVia.Modules.SpecialOffers
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex);
+                    IsVideoPreparing = false;
                     // Logged, then rethrown to the command.
                     throw;
                 }
