@@ -113,6 +113,15 @@ namespace ZalleVia.Modules.Tasks
             TaskExternalId = taskExternalId;
             Title = Globalization.AppResources.TaskPageViewModel_YapilacakIsDetayi;
 
+            if (string.IsNullOrEmpty(taskExternalId) || taskExternalId == Guid.Empty.ToString())
+                TaskDetail = new Models.TaskDetailDto
+                {
+                    InternalBeginDate = { Value = DateTime.Now.Date },
+                    InternalBeginTime = { Value = DateTime.Now.TimeOfDay },
+                    InternalEndDate = { Value = DateTime.Now.Date },
+                    InternalEndTime = { Value = DateTime.Now.TimeOfDay }
+                };
+
             _ = Init();
         }
 
@@ -166,7 +175,7 @@ namespace ZalleVia.Modules.Tasks
 
             // An existing task is loaded only when its id is non-empty and not the all-zero Guid
             // string. Otherwise the screen is treated as a new record, with the date and time set
-            // in the first constructor.
+            // in the constructor.
             if (!string.IsNullOrEmpty(TaskExternalId) && TaskExternalId != Guid.Empty.ToString())
             {
                 await LoadData(true, true, GetTaskDetail);
@@ -347,7 +356,7 @@ namespace ZalleVia.Modules.Tasks
 
             SaveCommand = new Core.Base.CustomCommand(async (e) =>
             {
-                if (!TaskDetail.ValidateFields())
+                if (TaskDetail is null || !TaskDetail.ValidateFields())
                     return;
 
                 // An interval with Id greater than 0 counts as an active e-mail reminder, and an
