@@ -119,6 +119,11 @@ namespace ZalleVia.Modules.Ticket
                     _editedNote = editedNote;
                     Note = _editedNote.Text;
                 }
+                else
+                {
+                    _editedNote = null;
+                    Note = null;
+                }
 
                 // The popup is built once and reused. It is bound to this view model, so its entry
                 // writes Note and its buttons run these commands.
