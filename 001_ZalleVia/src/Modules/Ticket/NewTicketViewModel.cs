@@ -350,6 +350,11 @@ namespace ZalleVia.Modules.Ticket
                     _editedNote = ticketNoteDto;
                     Note = _editedNote.Text;
                 }
+                else
+                {
+                    _editedNote = null;
+                    Note = null;
+                }
 
                 // One popup instance is reused and bound to this view model. Open popups are
                 // closed first so it is never stacked.
