@@ -360,7 +360,7 @@ namespace ZalleVia.Modules.Ticket
             });
             UpdateCommand = new Core.Base.CustomCommand(async () =>
             {
-                if (Ticket.ValidateFields())
+                if (Ticket == null || Ticket.ValidateFields())
                 {
                     await LoadData(usePartialLoading: true, usePageLoading: false, tasks: new Func<Task>[] { UpdateTicket });
                 }
@@ -372,16 +372,20 @@ namespace ZalleVia.Modules.Ticket
             {
                 if (e is TicketNoteDto editingNote)
                 {
-                    _editedNote = editingNote;
-
-                    if (!_editedNote.IsNew)
+                    if (!editingNote.IsNew)
                     {
                         return;
                     }
                     else
                     {
+                        _editedNote = editingNote;
                         Note = _editedNote.Text;
                     }
+                }
+                else
+                {
+                    _editedNote = null;
+                    Note = null;
                 }
 
                 if (AddNotePopup == null)
@@ -408,13 +412,13 @@ namespace ZalleVia.Modules.Ticket
                 {
                     if (string.IsNullOrEmpty(Note))
                     {
-                        Ticket.Notes.Remove(Ticket.Notes.SingleOrDefault(x => x.NoteExternalId == _editedNote.NoteExternalId));
+                        Ticket.Notes.Remove(Ticket.Notes.SingleOrDefault(x => ReferenceEquals(x, _editedNote)));
                     }
                     else
                     {
                         if (!Ticket.Notes.IsNullOrEmpty())
                         {
-                            Ticket.Notes.SingleOrDefault(x => x.NoteExternalId == _editedNote.NoteExternalId).Text = Note;
+                            Ticket.Notes.SingleOrDefault(x => ReferenceEquals(x, _editedNote)).Text = Note;
                         }
                     }
                     _editedNote = null;
