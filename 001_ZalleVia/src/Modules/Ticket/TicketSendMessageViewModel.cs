@@ -52,7 +52,7 @@ namespace ZalleVia.Modules.Ticket
         {
             InitCommands();
             // The thread is loaded once at construction. Later sends update the list locally
-            // rather than fetching it again.
+            // rather than fetching it again, unless that first load did not succeed.
             await LoadData(false, true, GetMessages);
         }
 
@@ -89,10 +89,13 @@ namespace ZalleVia.Modules.Ticket
                 await ControlServiceResult(result);
                 if (result.Success)
                 {
-                    // Only runs after the server accepts the send. It needs TicketMessages to have
-                    // been loaded by GetMessages first, and it stamps the entry with the device's
-                    // local time.
-                    TicketMessages.Messages.Add(new TicketMessageDto { ExternalId = _ticketExternalId, Message = Message, Date = DateTime.Now, IsMine = true });
+                    // Only runs after the server accepts the send. If TicketMessages was not loaded
+                    // yet, the thread is fetched again; otherwise the entry is added locally and
+                    // stamped with the device's local time.
+                    if (TicketMessages == null)
+                        await GetMessages();
+                    else
+                        TicketMessages.Messages.Add(new TicketMessageDto { ExternalId = _ticketExternalId, Message = Message, Date = DateTime.Now, IsMine = true });
                     // Cleared only after the local entry has copied Message, so the sent text is
                     // kept in the list.
                     Message = null;
