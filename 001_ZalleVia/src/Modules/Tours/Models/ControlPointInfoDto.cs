@@ -33,7 +33,17 @@ namespace ZalleVia.Modules.Tours.Models
 
         public string Name { get; set; }
 
-        public ControlPointStatus Status { get; set; }
+        private ControlPointStatus _status;
+
+        public ControlPointStatus Status
+        {
+            get => _status;
+            set
+            {
+                SetProperty(ref _status, value);
+                UpdateUI();
+            }
+        }
 
         public string Description { get; set; }
 
