@@ -209,7 +209,8 @@ namespace ZalleVia.Modules.Tours
 
                 // Photos are sent only for checkpoints with image bytes, one upload per
                 // checkpoint, all started together and awaited as a group.
-                var uploadImageResults = TourInfo.ControlPoints.Where(x => x.ImageBytes?.Any() == true)
+                var uploadImageResults = (TourInfo.ControlPoints ?? Enumerable.Empty<ControlPointInfoDto>())
+                    .Where(x => x.ImageBytes?.Any() == true)
                     .Select(controlPointInfo =>
                         Service.UploadControlPointImages(TourInfo.ExternalId,
                             new ControlPointImageDto
