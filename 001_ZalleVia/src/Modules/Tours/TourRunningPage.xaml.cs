@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using ZalleVia.CustomControls;
 using ZalleVia.Modules.Tours.Models;
@@ -12,6 +13,10 @@ namespace ZalleVia.Modules.Tours
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TourRunningPage : TourRunningPageBase
     {
+        // Only the cycle whose number matches the latest one restarts itself.
+        private int _animationRun;
+        private bool? _animationFast;
+
         public TourRunningPage() : this(null)
         {
         }
@@ -26,6 +31,21 @@ namespace ZalleVia.Modules.Tours
             {
                 StartTourRunningAnimation(value);
             });
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            if (_animationFast.HasValue)
+            {
+                StartTourRunningAnimation(_animationFast.Value);
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            Interlocked.Increment(ref _animationRun);
+            base.OnDisappearing();
         }
 
         /// <summary>
@@ -114,6 +134,8 @@ namespace ZalleVia.Modules.Tours
         {
             try
             {
+                _animationFast = fast;
+                var run = Interlocked.Increment(ref _animationRun);
                 StopTourRunningAnimation();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
@@ -129,7 +151,10 @@ namespace ZalleVia.Modules.Tours
                     // startFromBegin stays false after the first cycle.
                     _ = Task.Delay(TimeSpan.FromMilliseconds(100)).ContinueWith((p) =>
                     {
-                        StartTourRunningAnimation(fast);
+                        if (run == Volatile.Read(ref _animationRun))
+                        {
+                            StartTourRunningAnimation(fast);
+                        }
                     });
                 });
             }
