@@ -31,6 +31,7 @@ namespace ZalleVia.Modules.Tours
         private readonly string TourId;
         private ZXingScannerPage ScanPage;
         private bool IsQrPageSubscribed;
+        private int QrScanSession;
         private NfcRematchPopup NfcRematchPopup;
         private TourInfoDto _tourInfo;
         private TimeSpan _counterDuration;
@@ -217,17 +218,19 @@ namespace ZalleVia.Modules.Tours
                                         await LoadData(true, false, () => CheckControlPoint(QrData));
                                 });
                             };
+                            ScanPage.Disappearing += (sender, args) => IsQrPageSubscribed = false;
                         }
-                        // Set before pushing the scanner; it stays true only until a result clears
-                        // it.
+                        // Set before pushing the scanner; it stays true only until a result or
+                        // closing the scanner clears it.
                         IsQrPageSubscribed = true;
+                        var session = ++QrScanSession;
                         await NavigationManager.PushModalAsync(ScanPage, false);
                         // If nothing is scanned within 30 seconds, the scanner is closed and the
                         // manual arrival page opens instead. Returning false makes this a one-shot
                         // timer.
                         Device.StartTimer(TimeSpan.FromSeconds(30), () =>
                         {
-                            if (IsQrPageSubscribed)
+                            if (IsQrPageSubscribed && session == QrScanSession)
                             {
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
