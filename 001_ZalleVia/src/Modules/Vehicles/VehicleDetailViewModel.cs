@@ -373,8 +373,12 @@ namespace ZalleVia.Modules.Vehicles
                 if (!string.IsNullOrEmpty(Vehicle.ModelYear))
                 {
                     // If the saved year is not in the generated list, FirstOrDefault gives null
-                    // and the setter then throws on null.
-                    SelectedVehicleModelYear = VehicleModelYears.FirstOrDefault(x => x.Value == Vehicle.ModelYear);
+                    // and the selection is left unset.
+                    var modelYear = VehicleModelYears.FirstOrDefault(x => x.Value == Vehicle.ModelYear);
+                    if (modelYear != null)
+                    {
+                        SelectedVehicleModelYear = modelYear;
+                    }
                 }
             }
                         
