@@ -154,7 +154,7 @@ namespace ZalleVia.Modules.Visitors.Models
             EntranceDate = InternalEntranceDate.Value.Date + InternalEntranceTime.Value;
             // Exit is optional; adding a null InternalExitTime gives null, which clears ExitDate.
             if (InternalExitDate?.Value != null)
-                ExitDate = InternalExitDate.Value.Value + InternalExitTime.Value;
+                ExitDate = InternalExitDate.Value.Value.Date + InternalExitTime.Value;
         }
         #endregion
     }
