@@ -294,8 +294,8 @@ namespace ZalleVia.Modules.Visitors
                 if (!Visitor.IsValid())
                     return;
 
-                // Any argument that is not a bool counts as true. Only an explicit false, as
-                // SendQr passes, saves without navigating away.
+                // Any argument that is not a bool counts as true. Only an explicit false saves
+                // without navigating away.
                 bool shouldGoBack = !(e is bool) || (e is bool goBackStatus && goBackStatus);
 
                 await LoadData(true, false, () => UpdateVehicle(shouldGoBack));
@@ -314,12 +314,12 @@ namespace ZalleVia.Modules.Visitors
                     return;
                 }
 
-                // An edited phone number is saved first so the QR goes to the new number. Execute
-                // does not await the update, so the save and the send are started without waiting
-                // for each other to finish.
+                // An edited phone number is saved first so the QR goes to the new number. The save
+                // is awaited before the send starts.
                 if (Visitor.PhoneNumber != InitialPhoneNumber)
                 {
-                    UpdateCommand.Execute(false);
+                    if (Visitor.IsValid())
+                        await LoadData(true, false, () => UpdateVehicle(false));
                 }
 
                 await LoadData(true, false, VisitorSendQr);
