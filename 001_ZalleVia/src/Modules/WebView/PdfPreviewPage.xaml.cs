@@ -39,7 +39,6 @@ namespace ZalleVia.Modules.WebView
                 {
                     Console.WriteLine(ex);
                 }
-                gridMain.Children.Add(webView);
             }
         }
 
