@@ -18,7 +18,6 @@ namespace ZalleVia.Templates.FilterPopup {
         /// in the background, and runs the caller's command without waiting for the close.
         /// </summary>
         public FilterPopup() {
-            CurrentPopup = this;
             CloseWhenBackgroundIsClicked = true;
             InitializeComponent();
             LocalItemTapped = new CustomCommand((e) => {
@@ -31,12 +30,6 @@ namespace ZalleVia.Templates.FilterPopup {
                 };
             });
         }
-
-        /// <summary>
-        /// Set by each constructor. SourceChanged binds every row's tap command to the popup held
-        /// here.
-        /// </summary>
-        private static FilterPopup CurrentPopup { get; set; }
 
         private static void SourceChanged(BindableObject bindable, object oldValue, object newValue) {
             // A null or empty list leaves the current rows in place. Only a non-empty
@@ -53,7 +46,7 @@ namespace ZalleVia.Templates.FilterPopup {
                         filterPopupItems.SetBinding(FilterPopupItem.ValueProperty, new Binding(nameof(FilterPopupItemDto.Value), source: item));
                         filterPopupItems.SetBinding(FilterPopupItem.DisplayTextProperty, new Binding(nameof(FilterPopupItemDto.DisplayText), source: item));
                         filterPopupItems.SetBinding(FilterPopupItem.KeyProperty, new Binding(nameof(FilterPopupItemDto.Key), source: item));
-                        filterPopupItems.SetBinding(FilterPopupItem.ItemTappedCommandProperty, new Binding(nameof(LocalItemTapped), source: CurrentPopup));
+                        filterPopupItems.SetBinding(FilterPopupItem.ItemTappedCommandProperty, new Binding(nameof(LocalItemTapped), source: filterPopup));
                         filterPopup.FilterLayout.Children.Add(filterPopupItems);
                     }
                 }
@@ -67,6 +60,8 @@ namespace ZalleVia.Templates.FilterPopup {
 
         public ICommand LocalItemTapped { get; set; }
 
+        private volatile bool isClosing;
+
 
         public void ShowAllItem() {
             foreach (var item in this.FilterLayout.Children.Cast<FilterPopupItem>()) {
@@ -75,6 +70,7 @@ namespace ZalleVia.Templates.FilterPopup {
         }
 
         public async Task HideAllItem() {
+            isClosing = true;
             // Rows hide from last to first. The animations are not awaited, so closing starts
             // right after they begin.
             foreach (var item in this.FilterLayout.Children.Reverse().Cast<FilterPopupItem>()) {
@@ -88,9 +84,11 @@ namespace ZalleVia.Templates.FilterPopup {
         }
 
         protected override void OnDisappearing() {
-            _ = Task.Run(async () => {
-                await HideAllItem();
-            });
+            if (!isClosing) {
+                _ = Task.Run(async () => {
+                    await HideAllItem();
+                });
+            }
 
             base.OnDisappearing();
         }
@@ -112,6 +110,7 @@ namespace ZalleVia.Templates.FilterPopup {
         /// appearing.
         /// </summary>
         protected override async void OnAppearingAnimationEnd() {
+            isClosing = false;
             Device.BeginInvokeOnMainThread(() => {
                 FilterLayout.IsEnabled = false;
                 IsEnabled = false;
