@@ -19,6 +19,7 @@ namespace ZalleVia.Utility
         private ZXingScannerPage ScanPage;
         private bool IsQrPageSubscribed;
         private System.Action<string> CurrentOnRead;
+        private int ScanId;
         public async Task ReadQr(System.Action<string> onRead, System.Action onFail, TimeSpan? timeout = null)
         {
             await NavigationManager.GetCurrentPage().Navigation.PopAllPopupCustom();
@@ -77,6 +78,7 @@ namespace ZalleVia.Utility
                     // Marks a scan as in progress. The timeout checks this flag to decide whether
                     // the scanner is still open and needs closing.
                     IsQrPageSubscribed = true;
+                    var scanId = ++ScanId;
 
                     await NavigationManager.PushModalAsync(ScanPage, false);
 
@@ -87,7 +89,7 @@ namespace ZalleVia.Utility
                         // way.
                         Device.StartTimer((TimeSpan) timeout, () =>
                         {
-                            if (IsQrPageSubscribed)
+                            if (IsQrPageSubscribed && scanId == ScanId)
                             {
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
