@@ -24,12 +24,22 @@ namespace ZalleVia.Droid.DS
             try
             {
                 var mainActivity = Platform.CurrentActivity as MainActivity;
-                // The token is requested for the custom action "submit" and arrives only through
-                // the success listener.
-                mainActivity?.ReCaptchaClient?.ExecuteTask(RecaptchaAction.Custom("submit")).AddOnSuccessListener(new OnSuccessListener(result =>
+                // The token is requested for the custom action "submit" and arrives through
+                // the success listener; a failure completes the task with the error.
+                var recaptchaTask = mainActivity?.ReCaptchaClient?.ExecuteTask(RecaptchaAction.Custom("submit"));
+                if (recaptchaTask == null)
+                {
+                    _tcsWebView.TrySetException(new System.InvalidOperationException("ReCaptcha client is not available."));
+                    return _tcsWebView.Task;
+                }
+                recaptchaTask.AddOnSuccessListener(new OnSuccessListener(result =>
                 {
                     System.Console.WriteLine(result);
                     _tcsWebView.SetResult(result.ToString());
+                })).AddOnFailureListener(new OnFailureListener(error =>
+                {
+                    System.Console.WriteLine(error);
+                    _tcsWebView.TrySetException(error);
                 }));
                 return _tcsWebView.Task;
             }
@@ -39,6 +49,21 @@ namespace ZalleVia.Droid.DS
                 return null;
             }
 
+        }
+
+        private class OnFailureListener : Java.Lang.Object, IOnFailureListener
+        {
+            private readonly System.Action<Java.Lang.Exception> _onFailure;
+
+            public OnFailureListener(System.Action<Java.Lang.Exception> onFailure)
+            {
+                _onFailure = onFailure;
+            }
+
+            public void OnFailure(Java.Lang.Exception e)
+            {
+                _onFailure?.Invoke(e);
+            }
         }
 
     }
