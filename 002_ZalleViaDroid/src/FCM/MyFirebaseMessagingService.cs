@@ -49,13 +49,12 @@ namespace ZalleVia.Droid.FCM
                 intent.PutExtra("siteId", siteId);
                 intent.PutExtra("trackingId", trackingId);
                 intent.AddFlags(ActivityFlags.ClearTop);
-                // Request code 0 is reused for every alert, so with OneShot a newer PendingIntent
-                // can match an earlier one, and the tap opens SplashActivity with the extras as
-                // param, siteId and trackingId.
-                var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
                 // A random id keeps each alert as a separate notification; rare collisions replace
                 // an earlier one.
                 var id = new System.Random().Next();
+                // The id also serves as the request code, so the tap opens SplashActivity with
+                // this alert's param, siteId and trackingId.
+                var pendingIntent = PendingIntent.GetActivity(this, id, intent, PendingIntentFlags.OneShot);
                 var notificationBuilder = new Notification.Builder(this)
                     .SetSmallIcon(Resource.Drawable.icnotification)
                     .SetContentTitle(title)
@@ -76,8 +75,8 @@ namespace ZalleVia.Droid.FCM
                 intent.PutExtra("siteId", siteId);
                 intent.PutExtra("trackingId", trackingId);
                 intent.AddFlags(ActivityFlags.ClearTop);
-                var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
                 var id = new System.Random().Next();
+                var pendingIntent = PendingIntent.GetActivity(this, id, intent, PendingIntentFlags.OneShot);
                 using (var notificationBuilder = new Notification.Builder(this)
                             .SetSmallIcon(Resource.Drawable.nicon)
                             .SetContentTitle(title)
