@@ -50,7 +50,7 @@ namespace ZalleVia.Droid.PayImplementations
         private static (string, int) GetTag(string hexString, int position)
         {
             string str1 = ESCUtil.JavaSubString(hexString, position, position + 2);
-            string str2 = ESCUtil.JavaSubString(hexString, position + 2, position + 4);
+            string str2 = position + 4 <= hexString.Length ? ESCUtil.JavaSubString(hexString, position + 2, position + 4) : "00";
             int n1 = Convert.ToInt32(str1, 16);
             int n2 = Convert.ToInt32(str2, 16);
             // For example, in "9F02" 0x9F has its low five bits set and 0x02 lacks bit 8, so the
