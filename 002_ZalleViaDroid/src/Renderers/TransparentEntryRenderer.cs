@@ -43,11 +43,15 @@ namespace ZalleVia.Droid.Renderers
 
 					Control.Gravity = GravityFlags.CenterVertical;
 
-					// Only End alignment gets explicit end gravity; other alignments keep the
+					// End and Center alignments get explicit horizontal gravity; other alignments keep the
 					// vertical centring set above.
 					if (Element.HorizontalTextAlignment == Xamarin.Forms.TextAlignment.End)
 					{
 						Control.Gravity = GravityFlags.End | GravityFlags.CenterVertical;
+					}
+					else if (Element.HorizontalTextAlignment == Xamarin.Forms.TextAlignment.Center)
+					{
+						Control.Gravity = GravityFlags.CenterHorizontal | GravityFlags.CenterVertical;
 					}
 				}
 			}
