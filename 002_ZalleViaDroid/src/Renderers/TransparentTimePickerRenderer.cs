@@ -85,8 +85,8 @@ namespace ZalleVia.Droid.Renderers
                     Control.TextChanged += (sender, arg) =>
                     {
                         var text = arg?.Text?.ToString();
-                        if (text == ele?.PlaceHolder)
-                            Control.Text = DateTime.Now.ToString("dd.MM.yyyy");
+                        if (ele != null && text == ele.PlaceHolder && ele.NullableTime.HasValue)
+                            Control.Text = GetTimeString();
                     };
                 }
                 catch (Exception exx)
