@@ -782,11 +782,12 @@ namespace ZalleVia.CustomControls
 				iconableEntryView.rectangle.FillColor = iconableEntryView.DefaultBorderColor;
 				return;
 			}
-			// Re-enabling sets the fill to white and the border to BorderErrorColor, whatever the
-			// current IsValid value.
+			// Re-enabling sets the fill to white and the border from IsValid and focus.
 			iconableEntryView.rectangle.FillColor = Color.White;
 			iconableEntryView.IsEnabled = true;
-			iconableEntryView.BorderColor = iconableEntryView.BorderErrorColor;
+			iconableEntryView.BorderColor = iconableEntryView.IsValid
+				? (iconableEntryView.isFocused ? iconableEntryView.FocusedBorderColor : iconableEntryView.DefaultBorderColor)
+				: iconableEntryView.BorderErrorColor;
 		}
 
 		/// <summary>
