@@ -529,8 +529,7 @@ namespace ZalleVia.Modules.Persons
         public async Task ShowStatementPreview()
         {
             await LoadData(true, false, new Func<Task>(() => GetStatementPdf()));
-            // StatementPdf is assigned only on a successful fetch; otherwise the value checked
-            // here is the earlier one.
+            // StatementPdf is cleared before each fetch and set only on success.
             if (StatementPdf != null && !string.IsNullOrEmpty(StatementPdf.Url))
             {
                 PdfPreviewPage pdfPreviewPage = new PdfPreviewPage(StatementPdf.Url, AppResources.ConnectedPersonDetail_HesapEkstresi);
@@ -659,6 +658,7 @@ namespace ZalleVia.Modules.Persons
         }
         public async Task GetStatementPdf()
         {
+            StatementPdf = null;
             var result = await Service.GetStatementPdf(InternalStartDate.Value,InternalEndDate.Value, ProfileExternalId);
             await ControlServiceResult(result);
             if (result.Success)
