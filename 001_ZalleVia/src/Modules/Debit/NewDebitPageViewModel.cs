@@ -580,7 +580,7 @@ namespace ZalleVia.Modules.Debit
         {
             ServiceResult<List<KeyValueDto>> result = await DebitService.GetCategories();
             await ControlServiceResult(result);
-            if (result.Success)
+            if (result.Success && result.Data != null)
             {
                 // Lists are appended to without clearing, so each loader is expected to run once,
                 // from Init.
