@@ -176,7 +176,7 @@ namespace ZalleVia.Modules.Tours.Models
         
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ExternalId?.GetHashCode() ?? 0;
         }
     }
 }
