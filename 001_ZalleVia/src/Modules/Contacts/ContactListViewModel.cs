@@ -55,6 +55,7 @@ namespace ZalleVia.Modules.Contacts
         public ICommand TabbedCommand { get; set; }
 
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         private readonly IContactService Service;
         private readonly IMenuService MenuService;
@@ -88,6 +89,7 @@ namespace ZalleVia.Modules.Contacts
                 {
                     // LoadListItems passes IsSearchRunning to AddRange, so it must be set before
                     // the load and cleared only after it.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = searchText;
 
@@ -95,7 +97,8 @@ namespace ZalleVia.Modules.Contacts
                     // previous query's page number.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
             TabbedCommand = new CustomCommand(async (e) =>

@@ -15,6 +15,7 @@ namespace ZalleVia.Modules.ControlList
         private readonly IControlListService Service;
         private ObservableRangeCollection<ControlListDto> _controlLists;
         private string SearchText { get; set; }
+        private int _pendingSearches;
         public ObservableRangeCollection<ControlListDto> ControlLists
         {
             get => _controlLists; set
@@ -69,11 +70,13 @@ namespace ZalleVia.Modules.ControlList
                 // search state untouched.
                 if (e is string searchText)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = searchText;
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
         }

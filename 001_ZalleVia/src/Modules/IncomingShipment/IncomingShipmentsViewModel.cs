@@ -28,6 +28,7 @@ namespace ZalleVia.Modules.IncomingShipment
 
         #region Proporties
         string SearchText { get; set; }
+        private int _pendingSearches;
 
         ShipmentFilterDto Filter { get; set; }
 
@@ -105,11 +106,13 @@ namespace ZalleVia.Modules.IncomingShipment
                 // paging stays within the same search.
                 if (e is string filter)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = filter;
                     ResetPagination();
                     await LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
 
             });

@@ -25,6 +25,7 @@ namespace ZalleVia.Modules.OutgoingShipment
         private ObservableRangeCollection<ShipmentDto> _outgoingShipments;
         public ObservableRangeCollection<ShipmentDto> OutgoingShipments { get => _outgoingShipments; set { _outgoingShipments = value; OnPropertyChanged(); } }
         private string SearchText { get; set; }
+        private int _pendingSearches;
         private ShipmentFilterDto Filter { get; set; }
 
         public ICommand SearchCommand { get; set; }
@@ -89,6 +90,7 @@ namespace ZalleVia.Modules.OutgoingShipment
                 // unchanged.
                 if (e is string searchText)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
 
                     SearchText = searchText;
@@ -96,7 +98,8 @@ namespace ZalleVia.Modules.OutgoingShipment
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
 
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

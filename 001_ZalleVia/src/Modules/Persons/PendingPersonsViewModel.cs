@@ -25,6 +25,7 @@ namespace ZalleVia.Modules.Persons
         private ObservableRangeCollection<PersonListDto> persons;
 
         private string SearchText { get; set; }
+        private int _pendingSearches;
         private PersonListDto CurrentPerson { get; set; }
 
         // Public property to access the Persons list
@@ -81,13 +82,15 @@ namespace ZalleVia.Modules.Persons
                 {
                     // While this flag is set, LoadListItems replaces the list instead of appending
                     // the next page.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     // Pagination is reset before loading so a new search starts from the first
                     // page.
                     ResetPagination();
                     SearchText = searchText;
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

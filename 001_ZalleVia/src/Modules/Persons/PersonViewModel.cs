@@ -22,6 +22,7 @@ namespace ZalleVia.Modules.Persons
         ObservableRangeCollection<Utility.Grouping<string, PersonListDto>> persons;
 
         private string SearchText { get; set; }
+        private int _pendingSearches;
         private readonly IPersonService Service;
         private readonly IMenuService MenuService;
         public SecurityGroupDto Permission
@@ -76,13 +77,15 @@ namespace ZalleVia.Modules.Persons
             {
                 if (e is string item)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     ResetPagination();
                     // LoadListItems reads SearchText and PageNumber, so both must be set before
                     // LoadData runs.
                     SearchText = item;
                    await LoadData(usePartialLoading: false, tasks: LoadListItems);
-                    IsSearchRunning =false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
             base.InitCommands();

@@ -20,6 +20,7 @@ namespace ZalleVia.Modules.SearchModals
 
         private readonly IDeviceService Service;
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         public ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> DeviceTypes
         {
@@ -75,6 +76,7 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // Stays set while the filtered load runs and is passed to AddRange in
                     // LoadListItems.
+                    _pendingSearches++;
                     IsSearchRunning = true;
 
                     // Short pause before the filter is applied; the text is taken only after the
@@ -88,7 +90,8 @@ namespace ZalleVia.Modules.SearchModals
 
                     await LoadData(usePartialLoading: false, usePageLoading: false, tasks: LoadListItems);
 
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

@@ -23,6 +23,7 @@ namespace ZalleVia.Modules.SearchModals
         private ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> _unauthorizedPersonnels;
         private readonly IPersonnelService Service;
         private string SearchText { get; set; }
+        private int _pendingSearches;
         private Action<object> OnSelect { get; set; }
         public bool IsFromTourPage { get; set; }
 
@@ -89,12 +90,14 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // IsSearchRunning stays true for the whole load, and LoadListItems passes it
                     // to AddRange.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = value;
                     // A new search term restarts paging so results start from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
             base.InitCommands();

@@ -33,6 +33,7 @@ namespace ZalleVia.Modules.SearchModals
 
     #region Değişkenler
     private string SearchText { get; set; }
+    private int _pendingSearches;
     public bool ShowNewUserButton { get; set; }
     private bool OnlyHasApartmentProfile { get; set; }
     private bool OnlyNotConnected { get; set; }
@@ -127,11 +128,13 @@ namespace ZalleVia.Modules.SearchModals
         var text = e as string;
         if (text != null)
         {
+          _pendingSearches++;
           IsSearchRunning = true;
           SearchText = text;
           ResetPagination();
           await LoadData(false, false, LoadListItems);
-          IsSearchRunning = false;
+          _pendingSearches--;
+          IsSearchRunning = _pendingSearches > 0;
         }
       });
       base.InitCommands();

@@ -34,6 +34,7 @@ namespace ZalleVia.Modules.Tasks
         private bool IsFiltered { get; set; }
         private bool IsFilterRunning { get; set; }
         private string SearchText { get; set; }
+        private int _pendingSearches;
         private readonly ITaskService Service;
 
         public ValidatableProperty<DateTime?> StartDate { get; set; }
@@ -122,11 +123,13 @@ namespace ZalleVia.Modules.Tasks
             {
                 if (e is string text)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = text;
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

@@ -47,6 +47,7 @@ namespace ZalleVia.Modules.TourRoutes
         }
 
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         #endregion
 
@@ -91,13 +92,15 @@ namespace ZalleVia.Modules.TourRoutes
                 {
                     // The flag stays set while the first search page loads, so LoadListItems
                     // clears the old results before adding new ones.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = searchText;
                     // A new search term starts again from the first page; otherwise the next page
                     // of the old query would be appended.
                     ResetPagination();
                     await LoadData(false, usePageLoading: false, LoadListItems);
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

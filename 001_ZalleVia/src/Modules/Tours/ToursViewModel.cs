@@ -35,6 +35,7 @@ namespace ZalleVia.Modules.Tours
         #region Private Properties
 
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         private TourFilterDto Filter { get; set; }
 
@@ -120,13 +121,15 @@ namespace ZalleVia.Modules.Tours
             {
                 if (!(e is string item)) return;
 
+                _pendingSearches++;
                 IsSearchRunning = true;
 
                 SearchText = item;
 
                 ResetPagination();
                 await LoadData(false, false, LoadListItems);
-                IsSearchRunning = false;
+                _pendingSearches--;
+                IsSearchRunning = _pendingSearches > 0;
             });
 
             TourDetailCommand = new CustomCommand(async e =>

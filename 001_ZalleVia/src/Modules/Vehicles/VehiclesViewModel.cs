@@ -25,6 +25,7 @@ namespace ZalleVia.Modules.Vehicles
 
         private readonly IVehicleService Service;
         string SearchText { get; set; }
+        private int _pendingSearches;
         public MvvmHelpers.ObservableRangeCollection<VehicleDto> Vehicles
         {
             get
@@ -66,6 +67,7 @@ namespace ZalleVia.Modules.Vehicles
                 // A non-string parameter is ignored, so no search or reset happens.
                 if (e is string searchText)
                 {
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     SearchText = searchText;
                     // Paging restarts so the new search text is fetched from the first page.
@@ -73,7 +75,8 @@ namespace ZalleVia.Modules.Vehicles
                     await LoadData(false, false, LoadListItems);
                     // The flag stays true during the load so LoadListItems clears the old results
                     // before adding the new ones.
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 

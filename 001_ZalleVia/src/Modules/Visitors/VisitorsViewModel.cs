@@ -36,6 +36,7 @@ namespace ZalleVia.Modules.Visitors
         /// Stays null until the first search, so the first load passes a null searchText.
         /// </summary>
         private string SearchText { get; set; }
+        private int _pendingSearches;
 
         #endregion
         #region Services
@@ -81,6 +82,7 @@ namespace ZalleVia.Modules.Visitors
                 {
                     // The flag makes LoadListItems clear the list rather than append, so results
                     // from earlier pages or queries are not kept.
+                    _pendingSearches++;
                     IsSearchRunning = true;
                     this.SearchText = searchText;
                     // Paging restarts for each new query, so the first page of results is fetched.
@@ -88,7 +90,8 @@ namespace ZalleVia.Modules.Visitors
                     await this.LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
                     // This reset is skipped if the load throws, which leaves later page loads
                     // clearing the list.
-                    IsSearchRunning = false;
+                    _pendingSearches--;
+                    IsSearchRunning = _pendingSearches > 0;
                 }
             });
 
