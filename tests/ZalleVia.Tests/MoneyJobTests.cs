@@ -187,7 +187,7 @@ namespace ZalleVia.Tests
             });
         }
 
-        static void CreateDebit(string amount, string person = "Ayşe Kaya", string unit = "A Block 1")
+        static void CreateDebit(string amount, string person = "Ayşe Kaya", string unit = "A Block 1", string removed = null)
         {
             OpenMenu("Borçlandırmalar");
             Tap("Toolbar \"Yeni\"");
@@ -200,15 +200,28 @@ namespace ZalleVia.Tests
             Do($"type {Find("Number")} {amount}");
             TapAfter("Tappable \"İptal\"");
             WaitFor("Tappable \"Monthly dues\"");
+            if (removed != null)
+            {
+                // The same expense a second time, with another amount, taken off again.
+                Tap("Ekle");
+                Pick("of [Monthly dues", "Monthly dues");
+                Do($"type {Find("Number")} {removed}");
+                TapAfter("Tappable \"İptal\"");
+                var line = $"\"{removed},00 TL\"";
+                WaitFor(line);
+                Do($"tap {After(line)}");   // its remove icon
+            }
             Tap("Kaydet");
         }
 
         [Fact]
         public void ADebitChargedToAResidentIsListed()   // jobs 41, 42
         {
-            CreateDebit("750");
+            CreateDebit("750", removed: "200");
             WaitFor("[DebitListView]");
-            Assert.Contains("Ayşe Kaya", WaitFor("750,00 TL"));
+            var screen = WaitFor("750,00 TL");
+            Assert.Contains("Ayşe Kaya", screen);
+            Assert.DoesNotContain("200,00 TL", screen);
         }
 
         [Fact]
@@ -263,6 +276,20 @@ namespace ZalleVia.Tests
             Assert.Contains("Closing balance: -1.500,00 TL", WaitFor("Closing balance"));
             Tap("Toolbar \"Gönder\"");
             WaitFor("Cari Hesap Ekstresi info@asansorbakim.example e-posta adresine gönderilmiştir.");
+            // Offline, another range's statement cannot be had: the earlier one does not open again.
+            TapLast("Tamam");
+            Do("back");
+            Tap("Cari Ekstresi");
+            Pick("Date =", "2025-01-01");
+            try
+            {
+                Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.None;
+                Tap("Göster");
+                var screen = WaitFor("Hesap ekstresi bulunamadı.");
+                Assert.Contains("Lütfen internet bağlantınızı kontrol ediniz.", screen);
+                Assert.DoesNotContain("[PdfPreviewPage]", screen);
+            }
+            finally { Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet; }
         }
     }
 }

@@ -25,6 +25,14 @@ namespace ZalleVia.Tests
             TapAfter("\"Daire\"");
             TapRow("A Block 1");
             Assert.Contains("of [Water meter | Heat meter]", WaitFor("Heat meter"));
+            // A unit with no meters leaves none picked: the save asks for one.
+            TapAfter("\"Daire\"");
+            TapRow("B Block 1");
+            Type("Number", "12");
+            Assert.Contains("\"Sayaç seçiniz.\"", Tap("Kaydet"));
+            TapAfter("\"Daire\"");
+            TapRow("A Block 1");
+            WaitFor("Heat meter");
             Type("Number", "123.5");
             Tap("Kaydet");
             WaitFor("Sayaç değeri başarıyla oluşturuldu.");

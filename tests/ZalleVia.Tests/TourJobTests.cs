@@ -161,9 +161,15 @@ namespace ZalleVia.Tests
             Tap("Evet");
             Tap("Tura Devam Et");
             Assert.Matches($"\\d\\d:\\d\\d \\| {Point}", WaitFor("[TourRunningPage]"));
+            // A QR scan closed by hand leaves the tour open past the scan's time-out (30 s).
+            Tap("QR Kod Tara");
+            WaitFor("[ZXingScannerPage]");
+            Do("back");
+            WaitFor("[TourRunningPage]");
             // The other point's tag can't be read: it is recorded with one of the notes the tour offers.
             // Its read stays open past the first read's time-out (58 s), which cancels only the first.
             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(50) - firstRead.Elapsed);
+            Assert.Contains("[TourRunningPage]", Do("show"));
             Tap("NFC Okut");
             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(61) - firstRead.Elapsed);
             Assert.DoesNotContain("[ControlPointUnreadPage]", Do("show"));

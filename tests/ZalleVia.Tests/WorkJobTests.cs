@@ -67,6 +67,20 @@ namespace ZalleVia.Tests
             Assert.Contains("[TicketListLayout]", NewTicket("Leaking pipe"));
             TapRow("Leaking pipe");
             WaitFor("[TicketDetail]");
+            // Two new notes: the first is opened and closed unsaved before the second is added, then edited.
+            Tap("Not Ekle");
+            Type("Editor", "Washer worn");
+            TapLast("Not Ekle");
+            TapRow("Washer worn");
+            Do("back");
+            Tap("\"Notlar\"");
+            Type("Editor", "Valve loose");
+            TapLast("Not Ekle");
+            TapRow("Washer worn");
+            Type("Editor", "Washer replaced");
+            TapLast("Not Ekle");
+            Assert.Contains("Valve loose", WaitFor("Washer replaced"));
+            Assert.DoesNotContain("Washer worn", Screen);
             Pick("of [Technical", "Technical");
             Pick("of [Electrical", "Plumbing");
             Pick("of [Leak", "Leak");
@@ -104,12 +118,19 @@ namespace ZalleVia.Tests
             Tap("Not Ekle");
             Type("Editor", "Bulbs replaced");
             TapLast("Not Ekle");
+            // A new note opened and closed unsaved leaves the next note a new one.
+            TapRow("Bulbs replaced");
+            Do("back");
+            Tap("\"Notlar\"");
+            Type("Editor", "Switch fixed");
+            TapLast("Not Ekle");
             Tap("Kaydet");
             WaitFor("Not başarıyla kaydedilmiştir");
             WaitFor("[TicketListLayout]");
             TapRow("Dark stairwell");
             WaitFor("[CompletedTicketDetail]");
             Assert.Contains("[CompletedTicketDetail]", WaitFor("Bulbs replaced"));
+            Assert.Contains("Switch fixed", Screen);
         }
 
         [Fact]
