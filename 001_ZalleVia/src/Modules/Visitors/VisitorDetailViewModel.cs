@@ -175,7 +175,7 @@ namespace ZalleVia.Modules.Visitors
                                     {
                                         // Each Id is the reminder delay in minutes: 60 shows as "1
                                         // hour" and 1440 as "1 day". Id 0 is the entry with no
-                                        // limit, and it is also what UpdateVehicle sends when
+                                        // limit, and it is also what UpdateVisitor sends when
                                         // nothing is selected.
                                         Id = 0,
                                         Value = AppResources.VisitorDetailViewModel_Suresiz
@@ -298,7 +298,7 @@ namespace ZalleVia.Modules.Visitors
                 // without navigating away.
                 bool shouldGoBack = !(e is bool) || (e is bool goBackStatus && goBackStatus);
 
-                await LoadData(true, false, () => UpdateVehicle(shouldGoBack));
+                await LoadData(true, false, () => UpdateVisitor(shouldGoBack));
             });
 
             DeleteCommand = new CustomCommand(async () =>
@@ -319,7 +319,7 @@ namespace ZalleVia.Modules.Visitors
                 if (Visitor.PhoneNumber != InitialPhoneNumber)
                 {
                     if (Visitor.IsValid())
-                        await LoadData(true, false, () => UpdateVehicle(false));
+                        await LoadData(true, false, () => UpdateVisitor(false));
                 }
 
                 await LoadData(true, false, VisitorSendQr);
@@ -434,7 +434,7 @@ namespace ZalleVia.Modules.Visitors
         /// Builds the update from the current selections. Empty selections are sent as Guid.Empty
         /// instead of null, and an empty exit warning is sent as 0.
         /// </summary>
-        public async Task UpdateVehicle(bool shouldGoBack = true)
+        public async Task UpdateVisitor(bool shouldGoBack = true)
         {
             VisitorUpdateDto update = new VisitorUpdateDto
             {
