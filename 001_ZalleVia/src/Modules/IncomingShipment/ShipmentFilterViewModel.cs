@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using OutgoingShipmentService = ZalleVia.Modules.OutgoingShipment.IOutgoingShipmentService;
+using IOutgoingShipmentService = ZalleVia.Modules.OutgoingShipment.IOutgoingShipmentService;
 
 namespace ZalleVia.Modules.IncomingShipment
 {
@@ -32,7 +32,7 @@ namespace ZalleVia.Modules.IncomingShipment
         private PersonListDto _selectedPerson;
         private readonly IIncomingShipmentService Service;
         private bool IsOutgoingShipment { get; set; }
-        private readonly OutgoingShipmentService OutgoingShipmentService;
+        private readonly IOutgoingShipmentService OutgoingShipmentService;
         private string _pageTitle;
 
         public ValidatableProperty<DateTime?> StartDate { get; set; }
@@ -86,7 +86,7 @@ namespace ZalleVia.Modules.IncomingShipment
         /// isOutgoingShipment chooses the page title and which service loads the status list; the
         /// other service is never called.
         /// </summary>
-        public ShipmentFilterViewModel(Page currentPage, ShipmentFilterDto filter, Action<object> onFiltered, bool isOutgoingShipment, IIncomingShipmentService service, OutgoingShipmentService outgoingShipmentService) : base(currentPage)
+        public ShipmentFilterViewModel(Page currentPage, ShipmentFilterDto filter, Action<object> onFiltered, bool isOutgoingShipment, IIncomingShipmentService service, IOutgoingShipmentService outgoingShipmentService) : base(currentPage)
         {
             Service = service;
             OutgoingShipmentService = outgoingShipmentService;
@@ -151,14 +151,14 @@ namespace ZalleVia.Modules.IncomingShipment
 
             SearchPersonCommand = new CustomCommand(async () =>
             {
-                // The person picker reports back through OnPersonnelSelect.
-                await NavigationManager.PushModalAsync(new SearchUser(OnPersonnelSelect, false, false, false, false, false, true, null), false);
+                // The person picker reports back through OnPersonSelect.
+                await NavigationManager.PushModalAsync(new SearchUser(OnPersonSelect, false, false, false, false, false, true, null), false);
             });
 
             base.InitCommands();
         }
 
-        public void OnPersonnelSelect(object e)
+        public void OnPersonSelect(object e)
         {
             // Selections that are not a PersonListDto are ignored.
             if (e is PersonListDto person)
