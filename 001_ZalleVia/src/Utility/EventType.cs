@@ -30,12 +30,7 @@ namespace ZalleVia.Utility
         public const string ConnectedPersonDetailApprove = "ConnectedPersonDetailApprove";
 
         public const string DashboardRefresh = "DashboardRefresh";
-        /// <summary>
-        /// The constant name says Connect while its value says Connected; subscribers match on the
-        /// value, so renaming the field alone is harmless but changing the string breaks existing
-        /// listeners.
-        /// </summary>
-        public const string ConnectPersonDetailRefresh = "ConnectedPersonDetailRefresh";
+        public const string ConnectedPersonDetailRefresh = "ConnectedPersonDetailRefresh";
         public const string CreditCardPaymentComplete = "CreditCardPaymentComplete";
         public const string NewDeviceTypeSelect = "NewDeviceTypeSelect";
         public const string NewDeviceBrandSelect = "NewDeviceBrandSelect";
