@@ -274,10 +274,10 @@ namespace ZalleVia.Modules.Ticket
             await ControlServiceResult(result);
             // The status with Id 4 is left out of the filter choices. When it is absent, the list
             // is used unchanged.
-            var StatusReportedEmergency = result.Data.FirstOrDefault(x => x.Id == 4);
-            if (StatusReportedEmergency != null)
+            var completedStatus = result.Data.FirstOrDefault(x => x.Id == 4);
+            if (completedStatus != null)
             {
-                result.Data.Remove(StatusReportedEmergency);
+                result.Data.Remove(completedStatus);
             }
             TicketStatus = result.Data;
         }
