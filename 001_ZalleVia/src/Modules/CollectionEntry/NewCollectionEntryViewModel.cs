@@ -226,8 +226,8 @@ namespace ZalleVia.Modules.CollectionEntry
                     await ShowErrorInformationPopup(AppResources.CollectionEntryViewModel_YazdirilacakEvrakBulunamadi,null);
                     return;
                 }
-                var pdfGenerator = new PrintableCollectionDocument();
-                var document = pdfGenerator.GenerateDocument(PrintData);
+                var generator = new PrintableCollectionDocument();
+                var document = generator.GenerateDocument(PrintData);
                 PrinterService.PrintViaBluetooth(document);
                 // The popups are closed after the document is sent to the printer.
                 await CurrentPage.Navigation.PopAllPopupCustom();

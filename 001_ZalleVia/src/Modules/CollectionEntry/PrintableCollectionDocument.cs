@@ -24,7 +24,7 @@ namespace ZalleVia.Modules.CollectionEntry
 
             try
             {
-                var plateCenterModel = string.IsNullOrEmpty(dto.SiteName) ? PrintExtension.ToByte("-") : PrintExtension.ToByte(dto.SiteName);
+                var siteNameModel = string.IsNullOrEmpty(dto.SiteName) ? PrintExtension.ToByte("-") : PrintExtension.ToByte(dto.SiteName);
 
                 var debitReceiptModel = PrintExtension.ToByte(AppResources.PrintManager_BorcEvraki);
 
@@ -33,9 +33,9 @@ namespace ZalleVia.Modules.CollectionEntry
 
                 var fiscalQuarterModel = string.IsNullOrEmpty(dto.FiscalQuarter) ? "-" : dto.FiscalQuarter;
 
-                var plateModel = string.IsNullOrEmpty(dto.ProfileName) ? "-" : dto.ProfileName;
+                var debtorNameModel = string.IsNullOrEmpty(dto.ProfileName) ? "-" : dto.ProfileName;
                 // The label and the debtor name share one printed line as "label: name".
-                var debitReceiverTitleModel = PrintExtension.ToByte(AppResources.PrintManager_Borclu + ": " + plateModel);
+                var debitReceiverTitleModel = PrintExtension.ToByte(AppResources.PrintManager_Borclu + ": " + debtorNameModel);
 
                 var apartmentModel = string.IsNullOrEmpty(dto.ApartmentName) ? "-" : dto.ApartmentName;
 
@@ -65,7 +65,7 @@ namespace ZalleVia.Modules.CollectionEntry
                         new byte[]{0x1D,0x21,0x00,0x04}, //Boyutu ayarlar
 
                         ESCUtil.alignCenter(),
-                        plateCenterModel,
+                        siteNameModel,
                         empty,
 
                         new byte[]{0x1D,0x21,0x01,0x00}, //Boyutu ayarlar
@@ -256,7 +256,7 @@ namespace ZalleVia.Modules.CollectionEntry
             {
                 // The line break is added only to a real site name, and no separate empty element
                 // follows it in the layout, so the "-" fallback runs straight into the next line.
-                var plateCenterModel = string.IsNullOrEmpty(dto.SiteName) ? PrintExtension.ToByte("-") : PrintExtension.ToByte(dto.SiteName + Environment.NewLine);
+                var siteNameModel = string.IsNullOrEmpty(dto.SiteName) ? PrintExtension.ToByte("-") : PrintExtension.ToByte(dto.SiteName + Environment.NewLine);
 
                 var collectionReceiptModel = string.IsNullOrEmpty(dto.DocumentType) ? PrintExtension.ToByte("-") : PrintExtension.ToByte(dto.DocumentType);
 
@@ -265,10 +265,10 @@ namespace ZalleVia.Modules.CollectionEntry
 
                 var collectionNoModel = string.IsNullOrEmpty(dto.DocumentNumber) ? "-" : dto.DocumentNumber;
 
-                var plateModel = string.IsNullOrEmpty(dto.UserName) ? "-" : dto.UserName;
+                var debtorNameModel = string.IsNullOrEmpty(dto.UserName) ? "-" : dto.UserName;
                 // The trailing line break is part of this text because no empty element follows it
                 // in the layout.
-                var collectionReceiverTitleModel = PrintExtension.ToByte(AppResources.PrintManager_Borclu + ": " + plateModel + Environment.NewLine);
+                var collectionReceiverTitleModel = PrintExtension.ToByte(AppResources.PrintManager_Borclu + ": " + debtorNameModel + Environment.NewLine);
 
                 var empty = PrintExtension.ToByte(Environment.NewLine);
 
@@ -290,7 +290,7 @@ namespace ZalleVia.Modules.CollectionEntry
                         new byte[]{0x1D,0x21,0x00,0x04}, //Boyutu ayarlar
 
                         ESCUtil.alignCenter(),
-                        plateCenterModel,
+                        siteNameModel,
 
                         new byte[]{0x1D,0x21,0x01,0x00}, //Boyutu ayarlar
                         new byte[]{0x1D,0x21,0x10,0x04}, //Boyutu ayarlar
