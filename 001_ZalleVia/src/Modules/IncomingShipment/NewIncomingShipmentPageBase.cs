@@ -1,6 +1,6 @@
 using ZalleVia.Core.View;
 using ZalleVia.Modules.Menu;
-using D = Autofac;
+using Autofac;
 
 namespace ZalleVia.Modules.IncomingShipment
 {
@@ -24,7 +24,7 @@ namespace ZalleVia.Modules.IncomingShipment
         public override bool UseAuthorityControlTemplate => true;
         #endregion
 
-        public NewIncomingShipmentPageBase(params D.TypedParameter[] parameters)
+        public NewIncomingShipmentPageBase(params TypedParameter[] parameters)
         {
             InitViewModel<NewIncomingShipmentViewModel>(parameters);
         }

@@ -16,7 +16,6 @@ using ZalleVia.Helper;
 using ZalleVia.Utility;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
-using X = Xamarin.Forms;
 
 namespace ZalleVia.Modules.Login
 {
@@ -151,7 +150,7 @@ namespace ZalleVia.Modules.Login
 
             LoginPageNavigateCommand = new CustomCommand(() =>
             {
-                X.Device.BeginInvokeOnMainThread(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
                 {
                     await Task.Delay(100);
                     // The login page becomes the main page before the remaining popups are
@@ -193,7 +192,7 @@ namespace ZalleVia.Modules.Login
         {
             CounterDuration = TimeSpan.FromSeconds(VerificationCodeTimeSpan);
             CounterStartedTime = DateTime.Now;
-            X.Device.StartTimer(TimeSpan.FromSeconds(1),
+            Device.StartTimer(TimeSpan.FromSeconds(1),
                 () =>
                 {
                     var passed = DateTime.Now - CounterStartedTime;
@@ -238,7 +237,7 @@ namespace ZalleVia.Modules.Login
             // A non-null Message counts as failure even when Success is true.
             if (response.Success && response.Message == null)
             {
-                X.Device.BeginInvokeOnMainThread(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
                 {
                     await Task.Delay(100);
                     NavigationManager.SetToMainPage(new Login());
