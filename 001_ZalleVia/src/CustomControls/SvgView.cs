@@ -358,24 +358,24 @@ namespace ZalleVia.CustomControls
             if (this.FitType == FitType.HorizontalFill)
             {
                 SKRect cullRect = this.SvgImage.Picture.CullRect;
-                float num = cullRect.Height / cullRect.Width;
-                double num2 = App.DeviceWidth - this.HorizontalMargin;
-                double num3 = num2 * (double)num;
-                float num4 = (float)(num2 * App.DeviceDensity / cullRect.Width);
-                this.SvgMatrix = SKMatrix.CreateScale(num4, num4);
-                this.CalculatedHeight = (double)(cullRect.Height * num4);
-                this.CalculatedWidth = (double)(cullRect.Width * num4);
-                this.CanvasView.WidthRequest = num2;
-                this.CanvasView.HeightRequest = num3;
+                float aspectRatio = cullRect.Height / cullRect.Width;
+                double canvasWidth = App.DeviceWidth - this.HorizontalMargin;
+                double canvasHeight = canvasWidth * aspectRatio;
+                float scale = (float)(canvasWidth * App.DeviceDensity / cullRect.Width);
+                this.SvgMatrix = SKMatrix.CreateScale(scale, scale);
+                this.CalculatedHeight = cullRect.Height * scale;
+                this.CalculatedWidth = cullRect.Width * scale;
+                this.CanvasView.WidthRequest = canvasWidth;
+                this.CanvasView.HeightRequest = canvasHeight;
             }
             else if (this.FitType == FitType.CustomSize)
             {
-                SKRect cullRect2 = this.SvgImage.Picture.CullRect;
-                double num5 = this.SvgWidth.IntDpToPixel() / cullRect2.Width;
-                double num6 = this.SvgHeight.IntDpToPixel() / cullRect2.Height;
-                this.SvgMatrix = SKMatrix.CreateScale((float)num5, (float)num6);
-                this.CalculatedHeight = (double)(cullRect2.Height * num6);
-                this.CalculatedWidth = (double)(cullRect2.Width * num5);
+                SKRect cullRect = this.SvgImage.Picture.CullRect;
+                double scaleX = this.SvgWidth.IntDpToPixel() / cullRect.Width;
+                double scaleY = this.SvgHeight.IntDpToPixel() / cullRect.Height;
+                this.SvgMatrix = SKMatrix.CreateScale((float)scaleX, (float)scaleY);
+                this.CalculatedHeight = cullRect.Height * scaleY;
+                this.CalculatedWidth = cullRect.Width * scaleX;
                 this.CanvasView.HeightRequest = this.CalculatedHeight / App.DeviceDensity;
                 this.CanvasView.WidthRequest = this.CalculatedWidth / App.DeviceDensity;
             }
@@ -385,13 +385,12 @@ namespace ZalleVia.CustomControls
                 // side onto the picture's height (Vertical) or width (Horizontal). Example: 96 and
                 // 48 px against a 24-high picture give a scale of 2. The other side follows the
                 // aspect ratio and can exceed the request.
-                SKRect cullRect3 = this.SvgImage.Picture.CullRect;
-                double num7 = 0.0;
-                num7 = this.FitType == FitType.Vertical ? (double)cullRect3.Height : (double)cullRect3.Width;
-                float num8 = (float)(Math.Min(this.SvgWidth.IntDpToPixel(), this.SvgHeight.IntDpToPixel()) / num7);
-                this.SvgMatrix = SKMatrix.CreateScale(num8, num8);
-                this.CalculatedHeight = (double)(cullRect3.Height * num8);
-                this.CalculatedWidth = (double)(cullRect3.Width * num8);
+                SKRect cullRect = this.SvgImage.Picture.CullRect;
+                double fitSide = this.FitType == FitType.Vertical ? cullRect.Height : cullRect.Width;
+                float scale = (float)(Math.Min(this.SvgWidth.IntDpToPixel(), this.SvgHeight.IntDpToPixel()) / fitSide);
+                this.SvgMatrix = SKMatrix.CreateScale(scale, scale);
+                this.CalculatedHeight = cullRect.Height * scale;
+                this.CalculatedWidth = cullRect.Width * scale;
                 this.CanvasView.HeightRequest = this.CalculatedHeight / App.DeviceDensity;
                 this.CanvasView.WidthRequest = this.CalculatedWidth / App.DeviceDensity;
             }
