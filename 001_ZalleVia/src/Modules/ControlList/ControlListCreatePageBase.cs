@@ -7,14 +7,9 @@ namespace ZalleVia.Modules.ControlList
 {
     public class ControlListCreatePageBase : BaseViewPage
     {
-        /// <summary>
-        /// The cast needs every argument to actually be a ConstantParameter. TypedParameter derives
-        /// from it, and any other runtime type throws InvalidCastException.
-        /// </summary>
         public ControlListCreatePageBase(params TypedParameter[] parameters)
         {
-            var tParameters = (ConstantParameter[])parameters;
-            InitViewModel<ControlListCreateViewModel>(tParameters);
+            InitViewModel<ControlListCreateViewModel>(parameters);
         }
 
         /// <summary>

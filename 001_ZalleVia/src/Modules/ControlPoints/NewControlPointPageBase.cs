@@ -18,8 +18,7 @@ namespace ZalleVia.Modules.ControlPoints
         /// </summary>
         public NewControlPointPageBase(params TypedParameter[] parameters)
         {
-            var pms = parameters;
-            this.InitViewModel<NewControlPointViewModel>(pms);
+            this.InitViewModel<NewControlPointViewModel>(parameters);
         }
     }
 }

@@ -7,10 +7,7 @@ namespace ZalleVia.Modules.Devices
     {
         public DeviceListPageBase(params TypedParameter[] parameters)
         {
-            // TypedParameter derives from ConstantParameter, so the array is passed on as its base
-            // type.
-            ConstantParameter[] parameters1 = parameters;
-            InitViewModel<DeviceListViewModel>(parameters1);
+            InitViewModel<DeviceListViewModel>(parameters);
         }
 
         /// <summary>

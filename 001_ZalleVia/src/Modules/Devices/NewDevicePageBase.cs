@@ -7,8 +7,7 @@ namespace ZalleVia.Modules.Devices
     {
         public NewDevicePageBase(params TypedParameter[] parameters)
         {
-            ConstantParameter[] parameters1 = parameters;
-            InitViewModel<NewDeviceViewModel>(parameters1);
+            InitViewModel<NewDeviceViewModel>(parameters);
         }
 
         /// <summary>

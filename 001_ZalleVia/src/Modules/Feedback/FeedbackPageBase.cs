@@ -8,10 +8,8 @@ namespace ZalleVia.Modules.Feedback
     {
         public FeedbackPageBase(params TypedParameter[] parameters) {
 
-            var dependenciesModel = parameters;
-
             // Constructor arguments are passed unchanged to the FeedbackPageViewModel setup.
-            InitViewModel<FeedbackPageViewModel>(dependenciesModel);
+            InitViewModel<FeedbackPageViewModel>(parameters);
         }
         /// <summary>
         /// This page declares no navigation restrictions, no authority code and no authority

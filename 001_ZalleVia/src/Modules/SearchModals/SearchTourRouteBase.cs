@@ -15,8 +15,7 @@ namespace ZalleVia.Modules.SearchModals
         public SearchTourRouteBase(params NamedParameter[] param)
 
         {
-            var parameters = param;
-            InitViewModel<SearchTourRouteViewModel>(parameters);
+            InitViewModel<SearchTourRouteViewModel>(param);
 
         }
         public override MenuAuthority[] UnauthorizedTypesForNavigation => null;

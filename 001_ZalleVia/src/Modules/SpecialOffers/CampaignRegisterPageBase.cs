@@ -7,9 +7,7 @@ namespace ZalleVia.Modules.SpecialOffers
     {
         public CampaignRegisterPageBase(params TypedParameter[] parameters) : base()
         {
-            // Array covariance makes this cast non-null, since TypedParameter derives from
-            // ConstantParameter.
-            InitViewModel<CampaignRegisterPageViewModel>(parameters as Autofac.Core.ConstantParameter[]);
+            InitViewModel<CampaignRegisterPageViewModel>(parameters);
         }
 
         public override Menu.MenuAuthority[] UnauthorizedTypesForNavigation

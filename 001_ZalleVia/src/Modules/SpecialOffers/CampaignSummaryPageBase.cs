@@ -9,10 +9,9 @@ namespace ZalleVia.Modules.SpecialOffers
     {
         public CampaignSummaryPageBase(params TypedParameter[] parameters)
         {
-            var _parameters = parameters;
             // The Autofac parameters are handed on unchanged when the summary view model is
             // resolved.
-            this.InitViewModel<CampaignSummaryPageViewModel>(_parameters);
+            this.InitViewModel<CampaignSummaryPageViewModel>(parameters);
         }
 
         public override MenuAuthority[] UnauthorizedTypesForNavigation

@@ -19,9 +19,7 @@ namespace ZalleVia.Modules.Ticket
         public TicketListLayoutBase(params TypedParameter[] parameters)
         {
             IsTopMarginEnabled = false;
-            // An array reference conversion, so the same array is passed on without copying.
-            ConstantParameter[] vs = parameters;
-            InitViewModel<TicketListLayoutViewModel>(vs);
+            InitViewModel<TicketListLayoutViewModel>(parameters);
         }
 
         public override Menu.MenuAuthority[] UnauthorizedTypesForNavigation

@@ -9,9 +9,7 @@ namespace ZalleVia.Modules.Tours
     {
         public TourRunningPageBase(params TypedParameter[] param)
         {
-            // TypedParameter derives from ConstantParameter, so array covariance makes this cast
-            // succeed for any non-null array.
-            this.InitViewModel<TourRunningViewModel>(param as ConstantParameter[]);
+            this.InitViewModel<TourRunningViewModel>(param);
         }
 
         public override MenuAuthority[] UnauthorizedTypesForNavigation => null;
