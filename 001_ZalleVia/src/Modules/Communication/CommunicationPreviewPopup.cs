@@ -42,12 +42,12 @@ namespace ZalleVia.Modules.Communication
         private static void OnMessageChanged(BindableObject bindable, Object oldvalue, object newvalue)
         {
             var popup = bindable as CommunicationPreviewPopup;
-            if ((object)popup != null)
+            if (popup != null)
             {
                 var message = newvalue as String;
                 // A null or empty message leaves the previous page in the web view rather than
                 // clearing it, so setting Message back to empty keeps showing the last preview.
-                if ((object)message != null && !String.IsNullOrEmpty(message))
+                if (message != null && !String.IsNullOrEmpty(message))
                 {
                     // The popup's XAML names this web view wv_message; the message is loaded as
                     // raw HTML, not shown as text.

@@ -18,7 +18,7 @@ namespace ZalleVia.Modules.CurrentAccount
 		/// position, so each type must appear once.
 		/// </summary>
 		public CurrentAccountDetail(CurrentAccountDto dto, SecurityGroupDto permission)
-			: base(new TypedParameter(typeof(CurrentAccountDto), (object)dto), new TypedParameter(typeof(SecurityGroupDto), (object)permission))
+			: base(new TypedParameter(typeof(CurrentAccountDto), dto), new TypedParameter(typeof(SecurityGroupDto), permission))
 		{
 			InitializeComponent();
 		}

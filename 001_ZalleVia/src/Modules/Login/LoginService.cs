@@ -30,7 +30,7 @@ namespace ZalleVia.Modules.Login
                     OperatingSystem = DeviceInfo.Platform.ToString(),
                     LastActivity = DateTime.Now
                 };
-                ((HttpClient) CustomHttpClient.Instance).TryAddHeader("Cookie", $"velledor.session.client=" +
+                CustomHttpClient.Instance.TryAddHeader("Cookie", $"velledor.session.client=" +
                                                                                 $"{System.Web.HttpUtility.UrlEncode(JsonConvert.SerializeObject(sessionClient))}");
 
                 if (!string.IsNullOrEmpty(twoFactorValue))
@@ -119,7 +119,7 @@ namespace ZalleVia.Modules.Login
                 // The reCAPTCHA header is added only when a response is given.
                 if (!string.IsNullOrEmpty(reCaptchaResponse))
                 {
-                    ((HttpClient) CustomHttpClient.Instance).TryAddHeader("g-recaptcha-response", reCaptchaResponse);
+                    CustomHttpClient.Instance.TryAddHeader("g-recaptcha-response", reCaptchaResponse);
                 }
 
                 var apiResult = await new ApiCallerBuilder<object>("user/me/password/reset", new AccountRequestHelper<object>())
