@@ -52,19 +52,19 @@ namespace ZalleVia.CustomControls
             SetDefaultSize();
             // Double-tap toggles between fully zoomed out and the 5x maximum, animating over 250
             // ms.
-            if (Content.Scale > 1)
+            if (Content.Scale > MIN_SCALE)
             {
-                Content.ScaleTo(1, 250, Easing.CubicInOut);
+                Content.ScaleTo(MIN_SCALE, 250, Easing.CubicInOut);
                 Content.TranslateTo(0, 0, 250, Easing.CubicInOut);
-                currentScale = 1;
+                currentScale = MIN_SCALE;
                 xOffset = 0;
                 yOffset = 0;
             }
             else
             {
                 this.AnchorY = this.AnchorX = 0.5;
-                Content.ScaleTo(5, 250, Easing.CubicInOut);
-                currentScale = 5;
+                Content.ScaleTo(MAX_SCALE, 250, Easing.CubicInOut);
+                currentScale = MAX_SCALE;
             }
         }
 
@@ -78,7 +78,7 @@ namespace ZalleVia.CustomControls
                 return;
 
             // Panning is only possible once zoomed; an exact scale of 1 means nothing to pan.
-            if (currentScale == 1)
+            if (currentScale == MIN_SCALE)
                 return;
 
             switch (e.StatusType)

@@ -41,10 +41,9 @@ namespace ZalleVia.Modules.Communication
                 _selectedCommunicationType = value;
                 if (_selectedCommunicationType != null)
                 {
-                    // Channel Id 2 marks e-mail and Id 1 marks SMS; any other Id clears both
-                    // flags.
-                    HasEmail = _selectedCommunicationType.Id == 2;
-                    HasSms = _selectedCommunicationType.Id == 1;
+                    // Any other channel Id clears both flags.
+                    HasEmail = _selectedCommunicationType.Id == (int)CommunicationType.Email;
+                    HasSms = _selectedCommunicationType.Id == (int)CommunicationType.Sms;
                     // A new channel reloads the template list, so the special-message state of the
                     // old template no longer holds.
                     IsSpecialMessage = false;

@@ -105,9 +105,8 @@ namespace ZalleVia.Modules.IncomingShipment
                 if (value != null)
                 {
                     IncomingShipment.InternalStatusId.Value = value.Id;
-                    // Only a status id of 4 counts as delivered, and that flag drives
-                    // HasDelivered.
-                    HasDelivered = IncomingShipment.InternalStatusId.Value == 4;
+                    // Only the delivered status sets HasDelivered.
+                    HasDelivered = IncomingShipment.InternalStatusId.Value == (int)ShipmentStatus.Delivered;
                 }
             }
         }

@@ -45,8 +45,8 @@ namespace ZalleVia.Modules.Settings
                 {
                     SelectedChannel = Channels.FirstOrDefault(x => x.Id == 0);
                 }
-                // IsRelease is true only when the environment Id is 3.
-                IsRelease = SelectedEnvironmentType.Id == 3;
+                // IsRelease is true only for Production.
+                IsRelease = SelectedEnvironmentType.Id == (int)EnvironmentType.Production;
             }
         }
         public EnvironmentDto SelectedApiType

@@ -220,9 +220,9 @@ namespace ZalleVia.Modules.IncomingShipment.Models
             // Joins the separate date and time pickers into one value. Example: 2024-03-05 + 14:30
             // gives 2024-03-05 14:30.
             IncomingDate = InternalIncomingDate.Value.Date + InternalIncomingTime.Value;
-            // The delivery date is kept only for status id 4; any other status posts a null
-            // DeliveryDate.
-            if (InternalStatusId.Value == 4)
+            // The delivery date is kept only for the delivered status; any other status posts a
+            // null DeliveryDate.
+            if (InternalStatusId.Value == (int)ShipmentStatus.Delivered)
             {
                 // Setting DeliveryDate writes back into the Internal properties through its
                 // setter.
