@@ -20,8 +20,8 @@ namespace ZalleVia.Helper
         /// </summary>
         public static void AddHeaders(this HttpClient client)
         {
-            client.TryAddHeader("ApplicationName", "ZalleVia");
-            client.TryAddHeader("ApplicationVersion", "800");
+            client.TryAddHeader("ApplicationName", EnvironmentManager.ApplicationName);
+            client.TryAddHeader("ApplicationVersion", EnvironmentManager.ApplicationVersion);
             client.TryAddHeader("Platform", Device.RuntimePlatform);
             client.AddTokenToHeader();
             client.AddSiteIdToHeader();

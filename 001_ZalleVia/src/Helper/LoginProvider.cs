@@ -143,10 +143,10 @@ namespace ZalleVia.Helper
 
         public static async Task<string> GetDeviceId()
         {
-            // A device id stored under "DeviceId" wins. Otherwise the platform service is asked on
+            // A device id stored under CacheKeys.DeviceId wins. Otherwise the platform service is asked on
             // every call and its answer is not stored. If no ISystemService is registered, the
             // result is null.
-            var deviceId = await CacheHelper.GetAsync<string>("DeviceId", string.Empty);
+            var deviceId = await CacheHelper.GetAsync<string>(CacheKeys.DeviceId, string.Empty);
             if (string.IsNullOrEmpty(deviceId))
             {
                 var systemService = DependencyService.Get<ISystemService>();

@@ -39,7 +39,7 @@ namespace ZalleVia.Helper
             // Requests built without the client defaults still carry the application name.
             if (!request.Headers.Contains("ApplicationName"))
             {
-                request.Headers.TryAddWithoutValidation("ApplicationName", "ZalleVia");
+                request.Headers.TryAddWithoutValidation("ApplicationName", EnvironmentManager.ApplicationName);
             }
 
             await CheckAccessToken();

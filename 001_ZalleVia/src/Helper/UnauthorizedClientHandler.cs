@@ -25,7 +25,7 @@ namespace ZalleVia.Helper
 
             if (!request.Headers.Contains("ApplicationName"))
             {
-                request.Headers.TryAddWithoutValidation("ApplicationName", "ZalleVia");
+                request.Headers.TryAddWithoutValidation("ApplicationName", EnvironmentManager.ApplicationName);
             }
 
             var response = await base.SendAsync(request, cancellationToken);

@@ -172,7 +172,7 @@ namespace ZalleVia.Modules.Settings
         {
             Service = service;
             LoginService = loginService;
-            ApplicationVersion = "800";
+            ApplicationVersion = Helper.EnvironmentManager.ApplicationVersion;
             SiteId = LoginProvider.GetCurrentSiteId();
             InitCommands();
             // The constructor blocks on this task until it finishes, so the local-network check
