@@ -1,4 +1,4 @@
-// Stand-in for the Android head's dependency services (002_ZalleViaDroid/src/DS): the host side of
+// Stand-in for the Android head's dependency services (ZalleVia.Droid/src/DS): the host side of
 // the app's platform interfaces, and the feed that hands a person's input to the device stand-ins.
 using System;
 using System.IO;
