@@ -47,7 +47,7 @@ namespace ZalleVia.Tests
             return AppSession.Do($"pick {AppSession.Find("Picker")} {site}");
         }
 
-        [Fact] // job 1
+        [Fact]
         public void AStoredLogInResumesAtTheMainPageWhenTheAppOpensAgain()
         {
             Assert.Contains("[Login]", AppSession.Start());
@@ -61,7 +61,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Oak Court", main);
         }
 
-        [Fact] // job 3
+        [Fact]
         public void AUserWithTwoStepLogInEntersTheCodeSentByTextMessage()
         {
             AppSession.Start();
@@ -74,7 +74,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Ece Demir", AppSession.WaitFor("[MainPage]"));
         }
 
-        [Fact] // job 4
+        [Fact]
         public void AForgottenPasswordSendsACodeAndOpensTheRenewPage()
         {
             AppSession.Start();
@@ -84,7 +84,7 @@ namespace ZalleVia.Tests
             Assert.Contains($"\"{Manager}\"", AppSession.WaitFor("[RenewPasswordPage]"));
         }
 
-        [Fact] // job 5
+        [Fact]
         public void TheResetCodeSetsANewPasswordThatLogsIn()
         {
             try
@@ -108,7 +108,7 @@ namespace ZalleVia.Tests
             finally { ManagerUser["Password"] = Password; }
         }
 
-        [Fact] // job 6
+        [Fact]
         public void WithoutAnAccountTheWebSiteOpensInTheBrowser()
         {
             AppSession.Start();
@@ -117,7 +117,7 @@ namespace ZalleVia.Tests
             Assert.Contains("[open] https://www.propertysite.example/", AppSession.Tap("Web Sitesine Git"));
         }
 
-        [Fact] // job 7
+        [Fact]
         public void APendingSiteShowsTheDebtNoticeAndAnotherSiteCanBeChosen()
         {
             SwitchSite("Elm Gardens");
@@ -126,7 +126,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Oak Court", AppSession.WaitFor("[MainPage]"));
         }
 
-        [Fact] // job 8
+        [Fact]
         public void TheMenuSitePickerSwitchesTheActiveSite()
         {
             SwitchSite("Pine Yard");
@@ -135,7 +135,7 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Size Özel", main);
         }
 
-        [Fact] // job 9
+        [Fact]
         public void MaintenanceShowsTheUnavailablePageUntilTheServiceIsBack()
         {
             AppSession.Start();
@@ -163,7 +163,7 @@ namespace ZalleVia.Tests
             AppSession.WaitFor("[MainPage]");
         }
 
-        [Fact] // job 10
+        [Fact]
         public void AnOutdatedAppMustUpdateFromTheStore()
         {
             AppSession.Start();
@@ -177,7 +177,7 @@ namespace ZalleVia.Tests
             Assert.Contains("[open] https://play.google.com/store/apps/details?id=com.zallevia.droid", AppSession.Tap("Güncelle"));
         }
 
-        [Fact] // job 30
+        [Fact]
         public void AMenuEntryOpensItsModule()
         {
             AppSession.LogIn();
@@ -188,7 +188,7 @@ namespace ZalleVia.Tests
             AppSession.WaitFor("[VisitorsPage]");
         }
 
-        [Fact] // job 31
+        [Fact]
         public void TurningOffTheSmsSwitchIsSavedOnTheAccount()
         {
             var settings = ManagerUser["Settings"]!.AsObject();
@@ -203,7 +203,7 @@ namespace ZalleVia.Tests
             finally { settings["SmsSubscription"] = 3; }
         }
 
-        [Fact] // job 32
+        [Fact]
         public void ChoosingEnglishRestartsTheAppInEnglish()
         {
             try
@@ -222,7 +222,7 @@ namespace ZalleVia.Tests
             }
         }
 
-        [Fact] // job 33
+        [Fact]
         public void ChangingThePasswordLogsOutAndTheNewPasswordHolds()
         {
             try
@@ -243,7 +243,7 @@ namespace ZalleVia.Tests
             finally { ManagerUser["Password"] = Password; }
         }
 
-        [Fact] // job 34
+        [Fact]
         public void TheUserAgreementOpensInTheWebView()
         {
             OpenSettings();
@@ -251,7 +251,7 @@ namespace ZalleVia.Tests
             Assert.Contains("WebView https://www.company.example/yonetici-kullanici-sozlesmesi", AppSession.WaitFor("[WebViewPage]"));
         }
 
-        [Fact] // job 35
+        [Fact]
         public void FeedbackIsSentToTheSite()
         {
             OpenSettings();
@@ -264,7 +264,7 @@ namespace ZalleVia.Tests
             Assert.Contains(site.Arr("feedback")!.OfType<JsonObject>(), f => f.ToJsonString().Contains("slow in the morning"));
         }
 
-        [Fact] // job 36
+        [Fact]
         public void LoggingOutEndsTheSession()
         {
             OpenSettings();
@@ -274,7 +274,7 @@ namespace ZalleVia.Tests
             AppSession.WaitFor("[Login]");
         }
 
-        [Fact] // job 37
+        [Fact]
         public void TenTapsOpenTheDeveloperOptions()
         {
             OpenSettings();

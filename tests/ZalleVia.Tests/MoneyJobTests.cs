@@ -38,7 +38,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void BankTabShowsTheAccountsAndTheBalanceGap()   // job 23
+        public void BankTabShowsTheAccountsAndTheBalanceGap()
         {
             LogIn();
             WaitFor("[MainPage]");
@@ -51,7 +51,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void DeletingAllMovementsEmptiesTheAccount()   // job 24
+        public void DeletingAllMovementsEmptiesTheAccount()
         {
             OpenBankAccount("Deposit account");
             Tap("Tümünü Sil");
@@ -61,7 +61,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ApprovingAMovementMatchedToItsResidentTakesItOffTheListIntoTheCashBalance()   // job 25
+        public void ApprovingAMovementMatchedToItsResidentTakesItOffTheListIntoTheCashBalance()
         {
             var balance = OpenBankAccount("Bank account");
             TapRow("AYSE KAYA AIDAT MAYIS");
@@ -76,7 +76,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void AnInsuranceOffersItsPageInTheWebView()   // job 26
+        public void AnInsuranceOffersItsPageInTheWebView()
         {
             LogIn();
             WaitFor("[MainPage]");
@@ -87,7 +87,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void AllCampaignsAreListedByCategory()   // job 27
+        public void AllCampaignsAreListedByCategory()
         {
             LogIn();
             WaitFor("[MainPage]");
@@ -100,7 +100,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void JoiningTheCampaignOfTheMonthGivesItsPromoCode()   // jobs 28, 29
+        public void JoiningTheCampaignOfTheMonthGivesItsPromoCode()
         {
             LogIn();
             WaitFor("[MainPage]");
@@ -138,7 +138,7 @@ namespace ZalleVia.Tests
         static string Printed(string printer) => System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(printer));
 
         [Fact]
-        public void ACollectionRecordedFromAResidentIsPrintedCorrectedAndCountedInTheBalances()   // jobs 38-40
+        public void ACollectionRecordedFromAResidentIsPrintedCorrectedAndCountedInTheBalances()
         {
             OnTerminal(printer =>
             {
@@ -215,7 +215,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ADebitChargedToAResidentIsListed()   // jobs 41, 42
+        public void ADebitChargedToAResidentIsListed()
         {
             CreateDebit("750", removed: "200");
             WaitFor("[DebitListView]");
@@ -225,7 +225,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ACancelledDebitLeavesTheList()   // job 43
+        public void ACancelledDebitLeavesTheList()
         {
             CreateDebit("480");
             WaitFor("480,00 TL");
@@ -237,7 +237,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void ADebtIsPaidByCardOnTheTerminalAndItsReceiptPrinted()   // job 22
+        public void ADebtIsPaidByCardOnTheTerminalAndItsReceiptPrinted()
         {
             CreateDebit("640", "Mehmet Demir", "A Block 2");
             WaitFor("640,00 TL");
@@ -265,7 +265,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void CurrentAccountsAreListedAndAStatementIsSentToTheStoredAddress()   // jobs 44, 45
+        public void CurrentAccountsAreListedAndAStatementIsSentToTheStoredAddress()
         {
             OpenMenu("Cari İzleme");
             Assert.Contains("Temiz Eller Temizlik", WaitFor("Asansör Bakım Ltd."));

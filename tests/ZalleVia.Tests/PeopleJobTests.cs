@@ -11,7 +11,7 @@ namespace ZalleVia.Tests
     /// </summary>
     public class PeopleJobTests
     {
-        [Fact] // job 11
+        [Fact]
         public void DashboardShowsTheUserAndTheFiguresCountedFromTheSitesRecords()
         {
             LogIn();
@@ -20,7 +20,7 @@ namespace ZalleVia.Tests
             Assert.Matches("Tappable \"Ödenmemiş Faturalar\"\\s+\"2\"", screen);
         }
 
-        [Fact] // job 12
+        [Fact]
         public void BellListsNotificationsAndATapOpensTheLinkedScreen()
         {
             LogIn();
@@ -36,7 +36,7 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Size Özel", WaitFor("Tappable \"Pine Yard\""));
         }
 
-        [Fact] // job 13
+        [Fact]
         public void SiteFinanceShowsTheSafesAndThePeriodFilterOfTheCharts()
         {
             LogIn();
@@ -52,7 +52,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Tappable \"6 Aylık\"", WaitFor("PieSeries \"Dues\" = 24000"));
         }
 
-        [Fact] // job 14
+        [Fact]
         public void UnpaidInvoicesListAndFilterByDateRange()
         {
             LogIn();
@@ -70,7 +70,7 @@ namespace ZalleVia.Tests
             Assert.Matches("\"Toplam Ödenecek Tutar\"\\s+\"620,00 TL\"", screen);
         }
 
-        [Fact] // job 15
+        [Fact]
         public void PersonsTabSearchesResidentsByName()
         {
             LogIn();
@@ -83,7 +83,7 @@ namespace ZalleVia.Tests
             Assert.Contains("B Block 1", screen);
         }
 
-        [Fact] // job 16
+        [Fact]
         public void PersonDetailShowsContactAndUnit()
         {
             OpenPerson("Elif Şahin");
@@ -93,7 +93,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Tappable \"SMS Gönder\"", screen);
         }
 
-        [Fact] // job 86
+        [Fact]
         public void EmailFromAPersonIsPreviewedFromItsTemplateAndSent()
         {
             OpenPerson("Elif Şahin");
@@ -107,7 +107,7 @@ namespace ZalleVia.Tests
             Do($"tap {Nth("\"Gönder\"", 2)}"); // the popup's
             WaitFor("E-mail sent to elif.sahin@mail.example.");
         }
-        [Fact] // job 17
+        [Fact]
         public void InvitationToANewNumberCanSaveTheNumberAndIsSent()
         {
             OpenPerson("Selin Öztürk");
@@ -119,7 +119,7 @@ namespace ZalleVia.Tests
             Assert.Contains("\"5550000099\"", screen);
         }
 
-        [Fact] // job 18
+        [Fact]
         public void StatementShowsTheYearsCollectionAndIsEmailedToThePerson()
         {
             OpenMenu("Tahsilatlar");
@@ -144,7 +144,7 @@ namespace ZalleVia.Tests
             WaitFor("Hesap ekstresi elif.sahin@mail.example e-posta adresine gönderilmiştir.");
         }
 
-        [Fact] // job 19
+        [Fact]
         public void RemovingTheConnectedUserLeavesThePersonNotConnected()
         {
             OpenPerson("Elif Şahin");
@@ -160,7 +160,7 @@ namespace ZalleVia.Tests
             Assert.Contains("Davetiye Gönder", WaitFor("Bağlı Olmayan Kullanıcı"));
         }
 
-        [Fact] // jobs 20 and 21
+        [Fact]
         public void PendingRequestApprovedAsANewPersonJoinsThePersonsWithTheChosenUnit()
         {
             LogIn();
@@ -186,7 +186,7 @@ namespace ZalleVia.Tests
             Assert.Contains("A Block 3", WaitFor("Can Yıldız"));
         }
 
-        [Fact] // job 21
+        [Fact]
         public void RejectingAPendingRequestAfterConfirmationRemovesIt()
         {
             LogIn();
@@ -199,7 +199,7 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Burak Çelik", screen);
         }
 
-        [Fact] // job 87
+        [Fact]
         public void StaffSearchOpensDetailWithCallAndEmail()
         {
             OpenMenu("\"Personel\"");
@@ -214,7 +214,7 @@ namespace ZalleVia.Tests
 
         static void OpenSiteInformation(string item) => OpenMenu("\"Site Bilgileri\"", $"\"{item}\"");
 
-        [Fact] // job 88
+        [Fact]
         public void SiteDetailsShowTheSitesRecord()
         {
             OpenSiteInformation("Site Detayları");
@@ -223,7 +223,7 @@ namespace ZalleVia.Tests
             Assert.Matches("\"Vergi Dairesi\"\\s+\"Kadıköy\"", screen);
         }
 
-        [Fact] // job 89
+        [Fact]
         public void PhoneBookSearchOpensAContactToEmail()
         {
             OpenSiteInformation("Telefon Rehberi");
@@ -236,7 +236,7 @@ namespace ZalleVia.Tests
             Assert.Contains("[open] mailto:service@cityelevators.example", Do($"tap {Find("E-posta Adresi") + 1}"));
         }
 
-        [Fact] // jobs 90 and 91
+        [Fact]
         public void NewVehicleIsListedWithOwnerAndModelAndFoundByPlate()
         {
             NewVehicle("34 ABC 123");
@@ -247,7 +247,7 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("34 ABC 123", WaitFor("Listelenecek kayıt bulunamadı."));
         }
 
-        [Fact] // job 92
+        [Fact]
         public void VehicleIsDeactivatedThenDeleted()
         {
             NewVehicle("06 DEF 456");

@@ -6,7 +6,7 @@ using static ZalleVia.Tests.AppSession;
 namespace ZalleVia.Tests
 {
     /// <summary>
-    /// Security tours (jobs 72–78): control lists, control points paired with an NFC tag, tour
+    /// Security tours: control lists, control points paired with an NFC tag, tour
     /// routes, the tour list, starting a tour, reading its points and finishing it. The back end
     /// lives for the whole run, so each test names its records (and its tag) uniquely.
     /// </summary>
@@ -92,7 +92,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job72_AControlListIsSavedWithItsQuestion()
+        public void AControlListIsSavedWithItsQuestion()
         {
             OpenMenu("Tur Kontrol Sistemi");
             CreateList();
@@ -103,7 +103,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job73_AControlPointIsSavedAndPairedWithAnNfcTag()
+        public void AControlPointIsSavedAndPairedWithAnNfcTag()
         {
             OpenMenu("Tur Kontrol Sistemi");
             CreatePoint(true);
@@ -112,7 +112,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job74_ATourRouteKeepsItsPointWithTheChosenControlList()
+        public void ATourRouteKeepsItsPointWithTheChosenControlList()
         {
             OpenMenu("Tur Kontrol Sistemi");
             CreateList();
@@ -126,7 +126,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job75_ToursAreFilteredByPersonnelAndStatusAndAVisitShowsItsAnswersAndNote()
+        public void ToursAreFilteredByPersonnelAndStatusAndAVisitShowsItsAnswersAndNote()
         {
             OpenMenu("Tur Kontrol Sistemi");
             TapRow("\"Tur Listesi\"");
@@ -149,7 +149,7 @@ namespace ZalleVia.Tests
         }
 
         [Fact]
-        public void Job76_77_78_TheStartedToursPointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
+        public void TheStartedToursPointIsReadByItsTagAnsweredAndTheFinishedTourIsListed()
         {
             StartTour();
             Assert.Contains($"\"{Route}\"", Screen);

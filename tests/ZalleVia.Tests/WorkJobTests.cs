@@ -8,7 +8,7 @@ namespace ZalleVia.Tests
     /// <summary>The work jobs: tickets, tasks, maintenance, faults and devices.</summary>
     public class WorkJobTests
     {
-        /// <summary>Opens a ticket through the app (job 47), from a fresh start unless open is false, and
+        /// <summary>Opens a ticket through the app, from a fresh start unless open is false, and
         /// returns the ticket list on the tab that holds it.</summary>
         static string NewTicket(string subject, string status = "Pending", string personnel = null, bool open = true)
         {
@@ -150,7 +150,7 @@ namespace ZalleVia.Tests
             Assert.DoesNotContain("Switch = on", WaitFor("Time = 23:00"));
         }
 
-        /// <summary>Registers a device through the app (job 61), paired with a QR code when one is given, and returns the device list.</summary>
+        /// <summary>Registers a device through the app, paired with a QR code when one is given, and returns the device list.</summary>
         static string NewDevice(string serial, string name, string qr = null)
         {
             OpenMenu("Bakım Onarım", "Cihaz Listesi");
@@ -173,7 +173,7 @@ namespace ZalleVia.Tests
             return WaitFor($"\"{name}\"");
         }
 
-        /// <summary>Reports a fault on a device chosen from the lists (job 58), answering "Hayır" to the maintenance offer.</summary>
+        /// <summary>Reports a fault on a device chosen from the lists, answering "Hayır" to the maintenance offer.</summary>
         static string NewFault(string device, string subject)
         {
             NewDevice("SN-" + device, device);
@@ -188,7 +188,7 @@ namespace ZalleVia.Tests
             return WaitFor("Arıza kaydı başarıyla oluşturuldu");
         }
 
-        /// <summary>Fills in and saves the fault form of the chosen device (job 58), up to the offer to maintain it.</summary>
+        /// <summary>Fills in and saves the fault form of the chosen device, up to the offer to maintain it.</summary>
         static void FillFault(string subject)
         {
             WaitFor("[CreateFaultPage]");
@@ -201,7 +201,7 @@ namespace ZalleVia.Tests
         }
 
         /// <summary>
-        /// Carries out the maintenance whose instructions are shown (jobs 54 and 56): approves them and the materials,
+        /// Carries out the maintenance whose instructions are shown: approves them and the materials,
         /// checks the form shows the device's serial number, ticks the required check, adds a photo and completes it.
         /// </summary>
         static void CompleteMaintenance(string serial)
