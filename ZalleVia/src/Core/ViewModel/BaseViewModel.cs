@@ -99,6 +99,24 @@ namespace ZalleVia.Core.ViewModel
             }
         }
 
+        private int pendingSearches;
+
+        /// <summary>
+        /// Searches may overlap: IsSearchRunning stays set until the last one started has ended,
+        /// so a search that ends first does not leave the later one's results appended.
+        /// </summary>
+        protected void StartSearch()
+        {
+            pendingSearches++;
+            IsSearchRunning = true;
+        }
+
+        protected void EndSearch()
+        {
+            pendingSearches--;
+            IsSearchRunning = pendingSearches > 0;
+        }
+
         public string AuthorizationText
         {
             get { return authorizationText; }

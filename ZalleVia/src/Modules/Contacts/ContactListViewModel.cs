@@ -55,7 +55,6 @@ namespace ZalleVia.Modules.Contacts
         public ICommand TabbedCommand { get; set; }
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         private readonly IContactService Service;
         private readonly IMenuService MenuService;
@@ -89,16 +88,14 @@ namespace ZalleVia.Modules.Contacts
                 {
                     // LoadListItems passes IsSearchRunning to AddRange, so it must be set before
                     // the load and cleared only after it.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
 
                     // Paging state is reset so the new search text is not requested at the
                     // previous query's page number.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
             TabbedCommand = new CustomCommand(async (e) =>

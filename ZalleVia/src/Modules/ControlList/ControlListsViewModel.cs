@@ -15,7 +15,6 @@ namespace ZalleVia.Modules.ControlList
         private readonly IControlListService Service;
         private ObservableRangeCollection<ControlListDto> _controlLists;
         private string SearchText { get; set; }
-        private int _pendingSearches;
         public ObservableRangeCollection<ControlListDto> ControlLists
         {
             get => _controlLists; set
@@ -70,13 +69,11 @@ namespace ZalleVia.Modules.ControlList
                 // search state untouched.
                 if (e is string searchText)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
         }

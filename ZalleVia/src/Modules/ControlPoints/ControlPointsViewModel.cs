@@ -20,7 +20,6 @@ namespace ZalleVia.Modules.ControlPoints
         #region "Properties"
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         ObservableRangeCollection<ControlPointDto> _controlPoints;
         public ObservableRangeCollection<ControlPointDto> ControlPoints
@@ -67,14 +66,12 @@ namespace ZalleVia.Modules.ControlPoints
                 {
                     // IsSearchRunning must be set before LoadData, because LoadListItems checks it
                     // to clear the old results instead of appending to them.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = e as string;
                     // Pagination is reset so a new search starts again from the first page.
                     this.ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -28,7 +28,6 @@ namespace ZalleVia.Modules.IncomingShipment
 
         #region Proporties
         string SearchText { get; set; }
-        private int _pendingSearches;
 
         ShipmentFilterDto Filter { get; set; }
 
@@ -106,13 +105,11 @@ namespace ZalleVia.Modules.IncomingShipment
                 // paging stays within the same search.
                 if (e is string filter)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = filter;
                     ResetPagination();
                     await LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
 
             });

@@ -26,8 +26,6 @@ namespace ZalleVia.Modules.MeterReadings
             set;
         }
 
-        private int _pendingSearches;
-
         ObservableRangeCollection<MeterReadingDto> _meterReadings;
         public ObservableRangeCollection<MeterReadingDto> MeterReadings
         {
@@ -70,15 +68,13 @@ namespace ZalleVia.Modules.MeterReadings
                     {
                         // Set before loading so LoadListItems clears the old rows instead of
                         // appending to them.
-                        _pendingSearches++;
-                        IsSearchRunning = true;
+                        StartSearch();
                         SearchText = text;
                         // Needed before loading so the search results start at the first page
                         // rather than the page last reached.
                         ResetPagination();
                         await LoadData(false, false, LoadListItems);
-                        _pendingSearches--;
-                        IsSearchRunning = _pendingSearches > 0;
+                        EndSearch();
                     }
                 });
 

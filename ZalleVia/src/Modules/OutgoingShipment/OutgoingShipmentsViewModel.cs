@@ -25,7 +25,6 @@ namespace ZalleVia.Modules.OutgoingShipment
         private ObservableRangeCollection<ShipmentDto> _outgoingShipments;
         public ObservableRangeCollection<ShipmentDto> OutgoingShipments { get => _outgoingShipments; set { _outgoingShipments = value; OnPropertyChanged(); } }
         private string SearchText { get; set; }
-        private int _pendingSearches;
         private ShipmentFilterDto Filter { get; set; }
 
         public ICommand SearchCommand { get; set; }
@@ -90,16 +89,14 @@ namespace ZalleVia.Modules.OutgoingShipment
                 // unchanged.
                 if (e is string searchText)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
 
                     SearchText = searchText;
 
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
 
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -54,7 +54,6 @@ namespace ZalleVia.Modules.Personnel
         private readonly IPersonnelService Service;
         private readonly IMenuService MenuService;
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         public async void Init()
         {
@@ -71,15 +70,13 @@ namespace ZalleVia.Modules.Personnel
                 {
                     // LoadListItems passes this flag to AddRange, so rows loaded for a search are
                     // added differently from rows loaded while paging.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = text;
                     // Paging is reset so the new search text is not requested with the previous
                     // page number.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -25,7 +25,6 @@ namespace ZalleVia.Modules.Persons
         private ObservableRangeCollection<PersonListDto> persons;
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
         private PersonListDto CurrentPerson { get; set; }
 
         // Public property to access the Persons list
@@ -82,15 +81,13 @@ namespace ZalleVia.Modules.Persons
                 {
                     // While this flag is set, LoadListItems replaces the list instead of appending
                     // the next page.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     // Pagination is reset before loading so a new search starts from the first
                     // page.
                     ResetPagination();
                     SearchText = searchText;
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -22,7 +22,6 @@ namespace ZalleVia.Modules.Persons
         ObservableRangeCollection<Utility.Grouping<string, PersonListDto>> persons;
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
         private readonly IPersonService Service;
         private readonly IMenuService MenuService;
         public SecurityGroupDto Permission
@@ -77,15 +76,13 @@ namespace ZalleVia.Modules.Persons
             {
                 if (e is string item)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     ResetPagination();
                     // LoadListItems reads SearchText and PageNumber, so both must be set before
                     // LoadData runs.
                     SearchText = item;
                    await LoadData(usePartialLoading: false, tasks: LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
             base.InitCommands();

@@ -21,7 +21,6 @@ namespace ZalleVia.Modules.SearchModals
         private readonly ITicketService Service;
         private Action<object> OnSelect { get; set; }
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         public ICommand TabbedCommand { get; set; }
         public ICommand PopupModalCommand { get; set; }
@@ -68,15 +67,13 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // Marks the next load as a fresh search so the current list is cleared before
                     // the results are added.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
 
                     // Pagination is reset so the new search text starts again from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
             base.InitCommands();

@@ -24,8 +24,6 @@ namespace ZalleVia.Modules.SearchModals
 
         private string SearchText { get; set; }
 
-        private int _pendingSearches;
-
         private ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> _deviceBrands;
         public ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> DeviceBrands
         {
@@ -70,8 +68,7 @@ namespace ZalleVia.Modules.SearchModals
             {
                 if (e is string newTextValue)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     // Waits half a second before taking the new text, so a burst of keystrokes is
                     // not sent to the service one by one.
                     await Task.Delay(500);
@@ -82,8 +79,7 @@ namespace ZalleVia.Modules.SearchModals
                     await LoadData(false, false, LoadListItems);
                     // Cleared only after loading, so AddRange still sees a running search while
                     // the results are merged.
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -20,7 +20,6 @@ namespace ZalleVia.Modules.SearchModals
 
         private readonly IDeviceService Service;
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         public ObservableRangeCollection<Utility.Grouping<string, KeyValueDto>> DeviceTypes
         {
@@ -76,8 +75,7 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // Stays set while the filtered load runs and is passed to AddRange in
                     // LoadListItems.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
 
                     // Short pause before the filter is applied; the text is taken only after the
                     // wait, so a search issued during the delay runs with its own text.
@@ -90,8 +88,7 @@ namespace ZalleVia.Modules.SearchModals
 
                     await LoadData(usePartialLoading: false, usePageLoading: false, tasks: LoadListItems);
 
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -23,7 +23,6 @@ namespace ZalleVia.Modules.SearchModals
         private ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> _unauthorizedPersonnels;
         private readonly IPersonnelService Service;
         private string SearchText { get; set; }
-        private int _pendingSearches;
         private Action<object> OnSelect { get; set; }
         public bool IsFromTourPage { get; set; }
 
@@ -90,14 +89,12 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // IsSearchRunning stays true for the whole load, and LoadListItems passes it
                     // to AddRange.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = value;
                     // A new search term restarts paging so results start from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
             base.InitCommands();

@@ -25,7 +25,6 @@ namespace ZalleVia.Modules.SearchModals
         private Action<object> OnSelect { get; set; }
         private bool IsFromTourPage { get; set; }
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         public ObservableRangeCollection<Utility.Grouping<string, PersonnelDto>> Personnels
         {
@@ -87,14 +86,12 @@ namespace ZalleVia.Modules.SearchModals
             {
                 if (e is string value)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = value;
                     // A new search term restarts paging so results start from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
             base.InitCommands();

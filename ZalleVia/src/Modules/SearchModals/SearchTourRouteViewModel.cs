@@ -49,7 +49,6 @@ namespace ZalleVia.Modules.SearchModals
         public System.Windows.Input.ICommand PopupModalCommand { get; set; }
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         private readonly ITourRoutesService Service;
 
@@ -89,15 +88,13 @@ namespace ZalleVia.Modules.SearchModals
                 {
                     // IsSearchRunning must be set before loading so LoadListItems clears old
                     // results instead of appending to them.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchedValue;
                     // A new search restarts paging so the first page of the new filter is
                     // requested.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

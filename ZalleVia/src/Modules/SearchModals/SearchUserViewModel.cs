@@ -33,7 +33,6 @@ namespace ZalleVia.Modules.SearchModals
 
     #region Değişkenler
     private string SearchText { get; set; }
-    private int _pendingSearches;
     public bool ShowNewUserButton { get; set; }
     private bool OnlyHasApartmentProfile { get; set; }
     private bool OnlyNotConnected { get; set; }
@@ -128,13 +127,11 @@ namespace ZalleVia.Modules.SearchModals
         var text = e as string;
         if (text != null)
         {
-          _pendingSearches++;
-          IsSearchRunning = true;
+          StartSearch();
           SearchText = text;
           ResetPagination();
           await LoadData(false, false, LoadListItems);
-          _pendingSearches--;
-          IsSearchRunning = _pendingSearches > 0;
+          EndSearch();
         }
       });
       base.InitCommands();

@@ -34,7 +34,6 @@ namespace ZalleVia.Modules.Tasks
         private bool IsFiltered { get; set; }
         private bool IsFilterRunning { get; set; }
         private string SearchText { get; set; }
-        private int _pendingSearches;
         private readonly ITaskService Service;
 
         public ValidatableProperty<DateTime?> StartDate { get; set; }
@@ -123,13 +122,11 @@ namespace ZalleVia.Modules.Tasks
             {
                 if (e is string text)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = text;
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -47,7 +47,6 @@ namespace ZalleVia.Modules.TourRoutes
         }
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         #endregion
 
@@ -92,15 +91,13 @@ namespace ZalleVia.Modules.TourRoutes
                 {
                     // The flag stays set while the first search page loads, so LoadListItems
                     // clears the old results before adding new ones.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
                     // A new search term starts again from the first page; otherwise the next page
                     // of the old query would be appended.
                     ResetPagination();
                     await LoadData(false, usePageLoading: false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

@@ -36,7 +36,6 @@ namespace ZalleVia.Modules.TourRoutes
         #region Public Properties
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         public ObservableRangeCollection<ControlPointDto> TourRoutes
         {
@@ -90,14 +89,12 @@ namespace ZalleVia.Modules.TourRoutes
                 if (e is string searchText)
                 {
                     // While set, the next loaded page replaces the list instead of extending it.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
                     // Paging restarts so results for the new term begin at the first page.
                     ResetPagination();
                     await LoadData(false, usePageLoading: false, LoadListItems);
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

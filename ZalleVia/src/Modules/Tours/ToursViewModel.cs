@@ -35,7 +35,6 @@ namespace ZalleVia.Modules.Tours
         #region Private Properties
 
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         private TourFilterDto Filter { get; set; }
 
@@ -121,15 +120,13 @@ namespace ZalleVia.Modules.Tours
             {
                 if (!(e is string item)) return;
 
-                _pendingSearches++;
-                IsSearchRunning = true;
+                StartSearch();
 
                 SearchText = item;
 
                 ResetPagination();
                 await LoadData(false, false, LoadListItems);
-                _pendingSearches--;
-                IsSearchRunning = _pendingSearches > 0;
+                EndSearch();
             });
 
             TourDetailCommand = new CustomCommand(async e =>

@@ -25,7 +25,6 @@ namespace ZalleVia.Modules.Vehicles
 
         private readonly IVehicleService Service;
         string SearchText { get; set; }
-        private int _pendingSearches;
         public MvvmHelpers.ObservableRangeCollection<VehicleDto> Vehicles
         {
             get
@@ -67,16 +66,14 @@ namespace ZalleVia.Modules.Vehicles
                 // A non-string parameter is ignored, so no search or reset happens.
                 if (e is string searchText)
                 {
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     SearchText = searchText;
                     // Paging restarts so the new search text is fetched from the first page.
                     ResetPagination();
                     await LoadData(false, false, LoadListItems);
                     // The flag stays true during the load so LoadListItems clears the old results
                     // before adding the new ones.
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 

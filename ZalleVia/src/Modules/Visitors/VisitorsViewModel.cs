@@ -36,7 +36,6 @@ namespace ZalleVia.Modules.Visitors
         /// Stays null until the first search, so the first load passes a null searchText.
         /// </summary>
         private string SearchText { get; set; }
-        private int _pendingSearches;
 
         #endregion
         #region Services
@@ -82,16 +81,14 @@ namespace ZalleVia.Modules.Visitors
                 {
                     // The flag makes LoadListItems clear the list rather than append, so results
                     // from earlier pages or queries are not kept.
-                    _pendingSearches++;
-                    IsSearchRunning = true;
+                    StartSearch();
                     this.SearchText = searchText;
                     // Paging restarts for each new query, so the first page of results is fetched.
                     this.ResetPagination();
                     await this.LoadData(usePartialLoading: false, usePageLoading: false, LoadListItems);
                     // This reset is skipped if the load throws, which leaves later page loads
                     // clearing the list.
-                    _pendingSearches--;
-                    IsSearchRunning = _pendingSearches > 0;
+                    EndSearch();
                 }
             });
 
