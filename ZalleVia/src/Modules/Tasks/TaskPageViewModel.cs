@@ -93,13 +93,7 @@ namespace ZalleVia.Modules.Tasks
             _taskService = taskService;
 
             Title = Globalization.AppResources.TaskPageViewModel_YeniIsKaydi;
-            TaskDetail = new Models.TaskDetailDto
-            {
-                InternalBeginDate = { Value = DateTime.Now.Date },
-                InternalBeginTime = { Value = DateTime.Now.TimeOfDay },
-                InternalEndDate = { Value = DateTime.Now.Date },
-                InternalEndTime = { Value = DateTime.Now.TimeOfDay }
-            };
+            TaskDetail = NewTaskDetail();
 
             // Init runs without being awaited, so the constructor returns before the lists or the
             // task detail are loaded. Commands are created at the start of Init, so they exist
@@ -114,16 +108,19 @@ namespace ZalleVia.Modules.Tasks
             Title = Globalization.AppResources.TaskPageViewModel_YapilacakIsDetayi;
 
             if (string.IsNullOrEmpty(taskExternalId) || taskExternalId == Guid.Empty.ToString())
-                TaskDetail = new Models.TaskDetailDto
-                {
-                    InternalBeginDate = { Value = DateTime.Now.Date },
-                    InternalBeginTime = { Value = DateTime.Now.TimeOfDay },
-                    InternalEndDate = { Value = DateTime.Now.Date },
-                    InternalEndTime = { Value = DateTime.Now.TimeOfDay }
-                };
+                TaskDetail = NewTaskDetail();
 
             _ = Init();
         }
+
+        /// <summary>A new task starts and ends now.</summary>
+        private static Models.TaskDetailDto NewTaskDetail() => new Models.TaskDetailDto
+        {
+            InternalBeginDate = { Value = DateTime.Now.Date },
+            InternalBeginTime = { Value = DateTime.Now.TimeOfDay },
+            InternalEndDate = { Value = DateTime.Now.Date },
+            InternalEndTime = { Value = DateTime.Now.TimeOfDay }
+        };
 
         private async Task Init()
         {
