@@ -13,10 +13,13 @@ namespace ZalleVia.Droid.DS
 {
     public class PrinterBluetoothAndroid : IPrinterBluetooth
     {
+        const int EnableTimeoutMs = 5000;
+
         public void PrintViaBluetooth(byte[] data)
         {
             BluetoothAdapter bluetoothAdapter = BluetoothUtil.GetBTAdapter();
-            // Called for its side effect of enabling the adapter and waiting until it is on.
+            // Called for its side effect of enabling the adapter and waiting until it is on (or the
+            // wait runs out).
             BluetoothIsEnabled();
             BluetoothDevice btDevice = BluetoothUtil.GetDevice(bluetoothAdapter);
             BluetoothSocket bluetoothSocket = BluetoothUtil.GetSocket(btDevice);
@@ -62,13 +65,14 @@ namespace ZalleVia.Droid.DS
             {
                 bluetoothAdapter.Enable();
             }
-            // Polls every 30 ms with no timeout, so the calling thread blocks until the adapter
-            // reports enabled. Avoid calling this from the UI thread.
-            while (!bluetoothAdapter.IsEnabled)
+            // Polls every 30 ms, so the calling thread blocks until the adapter reports enabled, or
+            // for EnableTimeoutMs when the user or the system does not turn it on. Avoid calling this
+            // from the UI thread.
+            for (var waited = 0; !bluetoothAdapter.IsEnabled && waited < EnableTimeoutMs; waited += 30)
             {
                 Thread.Sleep(30);
             }
-            return true;
+            return bluetoothAdapter.IsEnabled;
 
         }
 

@@ -65,8 +65,7 @@ namespace ZalleVia.Droid.Renderers
 				AndroidBug5497WorkaroundForXamarinAndroid.Instance.AddListener();
 
 
-				// This subscription is set up for every new element and is never released in
-				// Dispose.
+				// This subscription is set up for every new element and released in Dispose.
 				Event.Subscribe<CreditCardDto>("PaymentViewCreditCardRead", (CreditCardDto card) =>
 				{
 					Device.BeginInvokeOnMainThread(() =>
@@ -101,6 +100,9 @@ namespace ZalleVia.Droid.Renderers
 
 			if(AndroidBug5497WorkaroundForXamarinAndroid.Instance != null)
 				AndroidBug5497WorkaroundForXamarinAndroid.Instance.RemoveListener();
+
+			if (disposing)
+				Event.Unsubscribe<CreditCardDto>("PaymentViewCreditCardRead");
 
 			base.Dispose(disposing);
 

@@ -296,6 +296,7 @@ namespace ZalleVia.Modules.CollectionEntry
                     if (serviceResult.Data == null || serviceResult.Data.Apartments == null || !serviceResult.Data.Apartments.Any())
                     {
                         ShowSuccessToast("Seçilen profilin ilişkili bir dairesi bulunmamaktadır.", TimeSpan.FromSeconds(3));
+                        ApartmentList.Clear();
                         return;
                     }
                     else

@@ -100,15 +100,16 @@ namespace ZalleVia.Modules.Maintenance
                 ControlIsSelected = value != null;
                 InternalSelectedControl.Value = value?.ExternalId;
 
-                // Confirmations belong to the previous checklist, so both are cleared whenever the
-                // selection changes. AgreementList must exist before this setter runs.
+                // Confirmations and the detail belong to the previous checklist, so they are cleared
+                // whenever the selection changes. AgreementList must exist before this setter runs.
                 foreach (var item in AgreementList)
                 {
                     item.IsSelected = false;
                 }
-                // This runs in the background, so the setter returns before the detail arrives.
-                // CheckListDetail keeps its previous value until the load completes.
-                Task.Run(async () => await LoadData(usePartialLoading: false, usePageLoading: false, GetCheckListDetail));
+                CheckListDetail = null;
+                // This runs on the main thread after the setter returns, so the detail arrives
+                // later; until then CheckListDetail is empty.
+                Device.BeginInvokeOnMainThread(async () => await LoadData(usePartialLoading: false, usePageLoading: false, GetCheckListDetail));
             }
         }
 
@@ -295,9 +296,11 @@ namespace ZalleVia.Modules.Maintenance
         }
         public async Task GetCheckListDetail()
         {
-            var result = await MaintenanceService.GetCheckListDetail(SelectedControl.ExternalId);
+            var selectedControl = SelectedControl;
+            var result = await MaintenanceService.GetCheckListDetail(selectedControl.ExternalId);
             await ControlServiceResult(result);
-            if (result.Success)
+            // A reply for a checklist that is no longer chosen is dropped.
+            if (result.Success && selectedControl == SelectedControl)
             {
                 if (CheckListDetail == null)
                 {

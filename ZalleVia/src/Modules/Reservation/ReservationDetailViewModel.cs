@@ -242,12 +242,13 @@ namespace ZalleVia.Modules.Reservation
         {
             CurrentReservationExternalId = reservationExternalId;
             ReservationMessageData = messageData;
-            SelectedReservationMessageSubject = ReservationMessageData?.SubjectList?.FirstOrDefault();
             Notification = new ReservationNotificationDto
             {
                 ReservationExternalId = CurrentReservationExternalId,
                 IsApproved = isApproved,
             };
+            // The subject setter writes into Notification, so it comes after the new one.
+            SelectedReservationMessageSubject = ReservationMessageData?.SubjectList?.FirstOrDefault();
             IsApproved = isApproved;
             SendStatementPopupPage = new SendStatementPopup()
             {

@@ -16,8 +16,9 @@ using Xamarin.Forms;
 namespace ZalleVia.Modules.Ticket
 {
     /// <summary>
-    /// Hosts the two ticket tabs: index 0 is built with isCompleted false (open tickets) and index
-    /// 1 with isCompleted true. Each tab keeps its own filter and IsFiltered flag.
+    /// Hosts the ticket tabs: index 0 is built with isCompleted false (open tickets) and index 1,
+    /// which the not-assigned listing lacks, with isCompleted true. Each tab keeps its own filter
+    /// and IsFiltered flag.
     /// </summary>
     public class TicketListLayoutViewModel : BaseViewModel
     {
@@ -95,8 +96,12 @@ namespace ZalleVia.Modules.Ticket
             // Init must come before the toolbar item so that FilterPageCommand is already
             // assigned.
             Init();
+            TabContents = new List<TicketListViewModel>() {
+                new TicketListViewModel(currentPage,IsNotAssigned,false,Service,menuService)
+            };
       
-            // The filter toolbar button is added only for the assigned-ticket listing.
+            // The filter toolbar button and the completed tab are added only for the
+            // assigned-ticket listing.
             if (!IsNotAssigned)
             {
                 CurrentPage.ToolbarItems.Add(
@@ -104,10 +109,6 @@ namespace ZalleVia.Modules.Ticket
                 );
                 TabContents.Add(new TicketListViewModel(currentPage, IsNotAssigned, true, Service, menuService));
             }
-            TabContents = new List<TicketListViewModel>() {
-                new TicketListViewModel(currentPage,IsNotAssigned,false,Service,menuService),
-                new TicketListViewModel(currentPage,false,true,Service,menuService)
-            };
             TicketFilter = new TicketFilterDto();
             SubscribeMessages();
         }
